@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+
+namespace CloudPublish.Base
+{
+
+    /// <summary>
+    /// 信息栏目列表
+    /// </summary>		
+    public class InfoFolderListBase : List<Model.InfoFolder>
+    {
+        public Model.InfoFolder Find(string id)
+        {
+            Model.InfoFolder newsContent = null;
+            for (int i = 0; i < this.Count; i++)
+            {
+                if (this[i].Id == id)
+                {
+                    newsContent = this[i];
+                    break;
+                }
+            }
+            return newsContent;
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using CloudPublish.Model;
+using CloudPublish.Base;
+using System;
+using System.Collections.Generic;
+
+namespace CloudPublish.Base
+{
+    public class LanguageValusListBase : List<LanguageValus>
+    {
+        public LanguageValus Find(Guid iD)
+        {
+            LanguageValus item = null;
+            for (int i = 0; i < Count; i++)
+            {
+                if (this[i].ID == iD)
+                {
+                    item = this[i];
+                    break;
+
+                }
+            }
+            return item;
+        }
+    }
+}

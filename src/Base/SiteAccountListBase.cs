@@ -1,0 +1,19 @@
+using System.Collections.Generic;
+using CloudPublish.Model;
+namespace CloudPublish.Base {
+			public class SiteAccountListBase : List<SiteAccount>  {
+		/// <summary>
+		/// 根据UID查询
+		/// </summary>
+		public SiteAccount Find(string id) {
+			SiteAccount site=null;
+			for(int i=0;i<this.Count;i++) {
+				if(this[i].Id == id) {
+					site = this[i];
+					break;
+				}
+			}
+			return site;
+		}
+			}
+		}

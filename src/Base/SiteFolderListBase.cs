@@ -1,0 +1,20 @@
+using Framework;
+using System.Collections.Generic;
+using Framework.DbModel;
+using CloudPublish.Model;
+
+
+namespace CloudPublish.Base {
+	public class SiteFolderListBase : System.Collections.Generic.List<SiteFolder> {
+		public new SiteFolder Find(string id) {
+			SiteFolder site = null;
+			for (int i = 0; i < this.Count; i++) {
+				if (this[i].Id == id) {
+					site = this[i];
+					break;
+				}
+			}
+			return site;
+}
+	}
+}

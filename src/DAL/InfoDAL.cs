@@ -1,0 +1,365 @@
+using System;
+using System.Text;
+using System.Data;
+using System.Data.SqlClient;
+using Framework.Message;
+using CloudPublish.Model;
+using CloudPublish.Dict;
+using dorvara.data.sql;
+using dorvara.Json;
+namespace CloudPublish.DAL
+{
+	/// <summary>
+	/// 数据访问类:Info
+	/// </summary>
+	public class InfoDAL : Framework.Base.DALBase
+	{
+		public readonly string TableName = TableDict.Info;
+		public readonly string KeyField = "Info_Id";
+		public InfoDAL()
+		{}
+
+		#region  BasicMethod
+
+		/// <summary>
+		/// 是否存在该记录,使用主键
+		/// </summary>
+		public bool  Exists(string keyValue)
+		{
+			return Exists(KeyField,keyValue);
+		}
+
+
+        public bool Exists(string keyField, string keyValue)
+        {
+            SqlBuilder builder = new SqlBuilder();
+            builder.fields.Add("count(1)");
+            builder.AddTables(TableName);
+            builder.where.AddQuery(keyField, keyValue);
+            return Exists(builder.ToString());
+        }
+
+
+        public string GetUpdateSql(CloudPublish.Model.Info entity)
+        {
+            CloudPublish.Model.Info model = (CloudPublish.Model.Info)entity;
+            UpdateBuilder builder = new UpdateBuilder();
+            builder.addTable(this.TableName);
+            builder.Add("Info_Title", model.Title);
+            builder.Add("Info_Content", model.Content);
+            builder.Add("Info_CreateTime", model.CreateTime);
+            builder.Add("Info_UserId", model.UserId);
+            builder.Add("Info_FolderId", model.FolderId);
+            builder.Add("Info_Price", model.Price);
+            builder.Add("Info_Category", model.Category);
+            builder.Add("Info_Type", model.Type);
+            builder.Add("Info_PublishTime", model.PublishTime);
+            builder.query.AddQuery("Info_Id", entity.Id.ToString());
+            return builder.ToString();
+        }
+
+        public string GetInsertSql(CloudPublish.Model.Info entity)
+        {
+            CloudPublish.Model.Info model = (CloudPublish.Model.Info)entity;
+            InsertBuilder builder = new InsertBuilder();
+            builder.tableName = this.TableName;
+            builder.Add("Info_Title", model.Title);
+            builder.Add("Info_Content", model.Content);
+            builder.Add("Info_CreateTime", model.CreateTime);
+            builder.Add("Info_UserId", model.UserId);
+            builder.Add("Info_FolderId", model.FolderId);
+            builder.Add("Info_Price", model.Price);
+            builder.Add("Info_Category", model.Category);
+            builder.Add("Info_Type", model.Type);
+            builder.Add("Info_PublishTime", model.PublishTime);
+            if (!this.IsAutoKey)
+                builder.Add("Info_Id", model.Id);
+            return builder.ToString();
+        }
+
+
+        /// <summary>
+        /// 增加一条数据
+        /// </summary>
+        public bool Insert(CloudPublish.Model.Info model)
+        {
+            string strSql = this.GetInsertSql(model);
+            return this.Execute(strSql);
+        }
+
+        /// <summary>
+        /// 更新一条数据
+        /// </summary>
+        public bool Update(CloudPublish.Model.Info model)
+        {
+            string strSql = this.GetUpdateSql(model);
+            return this.Execute(strSql);
+        }
+
+        public int Count(string where)
+        {
+            return base.Count(TableName, where);
+        }
+
+        public int Count(QueryBuilder where)
+        {
+            return base.Count(TableName, where.ToString());
+        }
+
+        public CloudPublish.Model.Info Load(string fieldName, string value)
+        {
+            QueryBuilder builder = new QueryBuilder();
+            builder.AddQuery(fieldName, value);
+            return this.QueryLoad(builder);
+        }
+
+        /// <summary>
+        /// 分页查询
+        /// </summary>
+        /// <param name="start"></param>
+        /// <param name="limit"></param>
+        /// <returns></returns>
+        public DataSet PageGet(int start, int limit)
+        {
+            return PageGet("*", "", start, limit);
+        }
+
+
+        public DataSet PageGet(string strWhere, int start, int limit)
+        {
+            return PageGet("*", strWhere, start, limit);
+        }
+
+        public DataSet PageGet(string fields, string strWhere, int start, int limit)
+        {
+            string sql = SqlPage.simplePager(this.TableName, fields, strWhere, this.KeyField, start, limit);
+            DataSet ds = Query(sql);
+            return ds;
+        }
+
+
+        public bool Delete(QueryBuilder Where)
+        {
+            DeleteBuilder builder = new DeleteBuilder();
+            builder.from(TableName);
+            builder.where(Where);
+            return base.Execute(builder.ToString());
+        }
+
+        public bool Delete(string fieldName, string value)
+        {
+            DeleteBuilder builder = new DeleteBuilder();
+            builder.from(TableName);
+            builder.where(fieldName, value);
+            return base.Execute(builder.ToString());
+        }
+
+        /// <summary>
+        /// 删除一条数据
+        /// </summary>
+        public bool Delete(string keyValue)
+        {
+            DeleteBuilder builder = new DeleteBuilder();
+            builder.from(TableName);
+            builder.where(this.KeyField, keyValue);
+            return base.Execute(builder.ToString());
+        }
+
+        public bool DeleteList(string IdList)
+        {
+            StringBuilder strSql = new StringBuilder();
+            strSql.Append("delete from ");
+            strSql.Append(TableName);
+            strSql.Append(" where ");
+            strSql.Append(KeyField);
+            strSql.Append(" in (" + QuoteIdList(IdList) + ")  ");
+            return Execute(strSql.ToString());
+        }
+
+        private static string QuoteIdList(string idList)
+        {
+            string[] ids = (idList ?? "").Split(',');
+            for (int i = 0; i < ids.Length; i++)
+            {
+                string id = ids[i].Trim();
+                if (id.Length >= 2 && id.StartsWith("'") && id.EndsWith("'"))
+                    id = id.Substring(1, id.Length - 2);
+                ids[i] = "'" + id.Replace("'", "''") + "'";
+            }
+            return string.Join(",", ids);
+        }
+
+        public CloudPublish.Model.Info Load(DataRow row)
+        {
+            CloudPublish.Model.Info model = new CloudPublish.Model.Info();
+
+            if (FieldExists(row, "Info_Id")) model.Id = (string)row["Info_Id"];
+            if (FieldExists(row, "Info_Title")) model.Title = (string)row["Info_Title"];
+            if (FieldExists(row, "Info_Content")) model.Content = (string)row["Info_Content"];
+            if (FieldExists(row, "Info_CreateTime")) model.CreateTime = (string)row["Info_CreateTime"];
+            if (FieldExists(row, "Info_UserId")) model.UserId = (string)row["Info_UserId"];
+            if (FieldExists(row, "Info_FolderId")) model.FolderId = (string)row["Info_FolderId"];
+            if (FieldExists(row, "Info_Price")) model.Price = (string)row["Info_Price"];
+            if (FieldExists(row, "Info_Category")) model.Category = (string)row["Info_Category"];
+            if (FieldExists(row, "Info_Type")) model.Type = (string)row["Info_Type"];
+            if (FieldExists(row, "Info_PublishTime")) model.PublishTime = (string)row["Info_PublishTime"];
+
+            return model;
+        }
+
+        public CloudPublish.Model.Info Load(string keyValue)
+        {
+            QueryBuilder builder = new QueryBuilder();
+            builder.AddQuery(this.KeyField, keyValue);
+            return QueryLoad(builder);
+        }
+
+        public CloudPublish.Model.Info QueryLoad(QueryBuilder where)
+        {
+            SqlBuilder sql = new SqlBuilder();
+            sql.AddTables(TableName);
+            sql.fields.Add("*");
+            sql.where = where;
+            CloudPublish.Model.Info model = new CloudPublish.Model.Info();
+            DataSet ds = base.Query(sql.ToString());
+            if (ds.Tables[0].Rows.Count > 0)
+            {
+                return this.Load(ds.Tables[0].Rows[0]);
+            }
+            else
+            {
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// 获得数据列表
+        /// </summary>
+        public DataSet GetDataSet(string strFields, string strWhere)
+        {
+            SqlBuilder builder = new SqlBuilder();
+            builder.fieldList = strFields;
+            builder.tables = this.TableName;
+            if (strWhere.Trim() != "")
+                builder.where.Add(strWhere);
+            return this.Query(builder.ToString());
+        }
+
+        public DataSet GetDataSet(string strWhere)
+        {
+            return GetDataSet("*", strWhere);
+        }
+        public CloudPublish.Model.InfoList GetList(QueryBuilder where)
+        {
+            return GetList("*", where.ToString());
+        }
+
+        public CloudPublish.Model.InfoList GetList(dorvara.data.sql.Fields fields, QueryBuilder where)
+        {
+            return GetList(fields.ToString(), where.ToString());
+        }
+
+        public CloudPublish.Model.InfoList GetList(string where)
+        {
+            return GetList("*", where);
+        }
+
+        public CloudPublish.Model.InfoList GetList(SqlBuilder sql)
+        {
+            DataSet ds = Query(sql.ToString());
+            return LoadTable(ds.Tables[0]);
+        }
+        public CloudPublish.Model.InfoList QueryList(string sql)
+        {
+            DataSet ds = Query(sql);
+            return LoadTable(ds.Tables[0]);
+        }
+
+        /// <summary>
+        /// 获得数据列表
+        /// </summary>
+        public CloudPublish.Model.InfoList GetList(string fields, string where)
+        {
+            CloudPublish.Model.InfoList models = new CloudPublish.Model.InfoList();
+            DataSet ds = GetDataSet(fields, where);
+            if (ds.Tables[0].Rows.Count > 0)
+            {
+                for (int n = 0; n < ds.Tables[0].Rows.Count; n++)
+                {
+                    CloudPublish.Model.Info model = this.Load(ds.Tables[0].Rows[n]);
+                    models.Add(model);
+                }
+            }
+            return models;
+        }
+
+        public CloudPublish.Model.InfoList LoadTable(DataTable dt)
+        {
+            CloudPublish.Model.InfoList models = new CloudPublish.Model.InfoList();
+            for (int i = 0; i < dt.Rows.Count; i++)
+            {
+                CloudPublish.Model.Info model = this.Load(dt.Rows[i]);
+                models.Add(model);
+            }
+            return models;
+        }
+
+
+        public string PageGet(QueryBuilder where, int start, int limit)
+        {
+            int total = this.Count(where);
+            DataSet ds = PageGet(where.ToString(), start, limit);
+            if (ds == null) return "";
+            string json = JsonBuilder.Convert(ds.Tables[0], total);
+            return json;
+        }
+
+      
+
+        public DataSet PageGet(string fields, string strWhere, int start, int limit, string orderby)
+        {
+            string sql = "";
+            if (orderby.Equals(""))
+            {
+                sql = SqlPage.simplePager(this.TableName, fields, strWhere, this.KeyField, start, limit);
+            }
+            else
+            {
+                sql = SqlPage.simplePager(this.TableName, fields, strWhere, orderby, this.KeyField, start, limit);
+            }
+            DataSet ds = Query(sql);
+            return ds;
+        }
+
+
+        public DataSet PageGet(int start, int limit, string strWhere, string orderby)
+        {
+            string sql = "";
+            if (orderby.Equals(""))
+            {
+                sql = SqlPage.simplePager(this.TableName, "*", strWhere, this.KeyField, start, limit);
+            }
+            else
+            {
+                sql = SqlPage.simplePager(this.TableName, "*", strWhere, orderby, this.KeyField, start, limit);
+            }
+            DataSet ds = Query(sql);
+            return ds;
+        }
+
+
+        /// <summary>
+        /// 分页获取数据列表
+        /// </summary>
+        public DataSet GetPage(string whereStr, string orderStr, int pageSize, int pageIndex, out int recordCount)
+        {
+            return GetPage(this.TableName, "*", whereStr, orderStr, pageSize, pageIndex, out recordCount);
+        }
+
+        #endregion  BasicMethod
+
+
+
+
+    }
+}

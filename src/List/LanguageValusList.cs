@@ -1,0 +1,11 @@
+using CloudPublish.Base;
+
+namespace CloudPublish.List
+{
+    public class LanguageValusList : LanguageValusListBase
+    {
+        public LanguageValusList()
+        {
+        }
+    }
+}

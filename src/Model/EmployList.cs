@@ -1,0 +1,11 @@
+using System;
+using CloudPublish.Base;
+using Newtonsoft.Json;
+namespace CloudPublish.Model {
+    public class EmployList : EmployListBase
+    {
+        public String toJSON() {
+            return JavaScriptConvert.SerializeObject(this);
+        }
+    }
+}

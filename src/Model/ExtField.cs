@@ -1,0 +1,27 @@
+namespace CloudPublish.Model{
+	using CloudPublish.Base;
+	using System;
+	using CloudPublish.Dict;
+	using Newtonsoft.Json;
+
+    [Serializable]
+	public class ExtField : ExtFieldBase{
+		public ExtField(){
+		}
+		public ExtField clone(){
+			try{
+				ExtField obj = (ExtField)this.MemberwiseClone();
+				return obj;
+			}catch(Exception ){
+				return new ExtField();
+			}
+		}
+		public string ToJson() {
+			return base.ToJson(this, typeof(CloudPublish.Dict.ExtFieldDict));
+		}
+
+		public string toJSON() {
+			return JavaScriptConvert.SerializeObject(this);
+		}
+	}
+}

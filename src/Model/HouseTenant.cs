@@ -1,0 +1,38 @@
+using System;
+using CloudPublish.Base;
+
+namespace CloudPublish.Model
+{
+    [Serializable]
+    public class HouseTenant : HouseTenantBase
+    {
+        public HouseTenant()
+            : base()
+        {
+        }
+
+        public HouseTenant clone()
+        {
+            try
+            {
+                HouseTenant entity = (HouseTenant)this.MemberwiseClone();
+
+                return entity;
+            }
+            catch (Exception cnse)
+            {
+                return new HouseTenant();
+            }
+        }
+
+        public string ToJson()
+        {
+            return base.ToJson(this, typeof(Dict.HouseTenantDict));
+        }
+
+        public string toJSON()
+        {
+            return Newtonsoft.Json.JavaScriptConvert.SerializeObject(this);
+        }
+    }
+}

@@ -1,0 +1,38 @@
+using System;
+using CloudPublish.Base;
+
+namespace CloudPublish.Model
+{
+    [Serializable]
+    public class Info : InfoBase
+    {
+        public Info()
+            : base()
+        {
+        }
+
+        public Info clone()
+        {
+            try
+            {
+                Info entity = (Info)this.MemberwiseClone();
+
+                return entity;
+            }
+            catch (Exception cnse)
+            {
+                return new Info();
+            }
+        }
+
+        public string ToJson()
+        {
+            return base.ToJson(this, typeof(Dict.InfoDict));
+        }
+
+        public string toJSON()
+        {
+            return Newtonsoft.Json.JavaScriptConvert.SerializeObject(this);
+        }
+    }
+}

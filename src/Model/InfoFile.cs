@@ -1,0 +1,27 @@
+namespace CloudPublish.Model{
+	using CloudPublish.Base;
+	using System;
+	using CloudPublish.Dict;
+	using Newtonsoft.Json;
+
+    [Serializable]
+	public class InfoFile : InfoFileBase{
+		public InfoFile(){
+		}
+		public InfoFile clone(){
+			try{
+				InfoFile obj = (InfoFile)this.MemberwiseClone();
+				return obj;
+			}catch(Exception ){
+				return new InfoFile();
+			}
+		}
+		public string ToJson() {
+			return base.ToJson(this, typeof(CloudPublish.Dict.InfoFileDict));
+		}
+
+		public string toJSON() {
+			return JavaScriptConvert.SerializeObject(this);
+		}
+	}
+}

@@ -1,0 +1,68 @@
+using System;
+using Framework;
+using CloudPublish.Dict;
+
+namespace CloudPublish.Model {
+
+	[Serializable]
+	public class TaskGroup : Base.TaskGroupBase {
+		public TaskGroup()
+				: base() {
+			IsDelete = 0;
+			CreateTime = DateTime.Now.ToString();
+			m_InfoName = "";
+			m_SiteCount = 0;
+		}
+
+		private string m_InfoName = "";
+		public string InfoName {
+			get {
+				return m_InfoName;
+			}
+			set {
+				m_InfoName = value;
+			}
+		} //InfoName 
+
+
+		private int m_SiteCount = 0;
+		public int SiteCount {
+			get {
+				return m_SiteCount;
+			}
+			set {
+				m_SiteCount = value;
+			}
+		}
+
+
+		/// <summary>
+		/// 克隆
+		/// </summary>
+		/// <returns></returns>
+		new public TaskGroup clone() {
+			try {
+				TaskGroup model = (TaskGroup)(this.MemberwiseClone());
+				return model;
+			}
+			catch (Exception e) {
+				#region catch - exception handler
+				e = null; // NO-OP
+				return new TaskGroup();
+				#endregion
+			}
+		} // clone
+
+		public new string ToJson() {
+			return ToJson(this, typeof (TaskGroupDict));
+		}
+
+
+		public string toJSON() {
+			return Newtonsoft.Json.JavaScriptConvert.SerializeObject(this);
+		}
+
+	} // class TaskGroup
+
+
+} // end of namespace CloudPublish

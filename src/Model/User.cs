@@ -1,0 +1,38 @@
+using System;
+using CloudPublish.Base;
+
+namespace CloudPublish.Model
+{
+    [Serializable]
+    public class User : UserBase
+    {
+        public User()
+            : base()
+        {
+        }
+
+        public User clone()
+        {
+            try
+            {
+                User entity = (User)this.MemberwiseClone();
+
+                return entity;
+            }
+            catch (Exception cnse)
+            {
+                return new User();
+            }
+        }
+
+        public string ToJson()
+        {
+            return base.ToJson(this, typeof(Dict.UserDict));
+        }
+
+        public string toJSON()
+        {
+            return Newtonsoft.Json.JavaScriptConvert.SerializeObject(this);
+        }
+    }
+}

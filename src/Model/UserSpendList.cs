@@ -1,0 +1,10 @@
+namespace CloudPublish.Model{
+    using CloudPublish.Base;
+	using Newtonsoft.Json;
+	public class UserSpendList : UserSpendListBase {
+		 public string toJSON()
+		{
+            return JavaScriptConvert.SerializeObject(this);
+		}
+	}
+}

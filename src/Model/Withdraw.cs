@@ -1,0 +1,38 @@
+using System;
+using CloudPublish.Base;
+
+namespace CloudPublish.Model
+{
+    [Serializable]
+    public class Withdraw : WithdrawBase
+    {
+        public Withdraw()
+            : base()
+        {
+        }
+
+        public Withdraw clone()
+        {
+            try
+            {
+                Withdraw entity = (Withdraw)this.MemberwiseClone();
+
+                return entity;
+            }
+            catch (Exception cnse)
+            {
+                return new Withdraw();
+            }
+        }
+
+        public string ToJson()
+        {
+            return base.ToJson(this, typeof(Dict.WithdrawDict));
+        }
+
+        public string toJSON()
+        {
+            return Newtonsoft.Json.JavaScriptConvert.SerializeObject(this);
+        }
+    }
+}
