@@ -2,7 +2,6 @@ using System;
 using Framework.Base;
 
 using CloudPublish.Model;
-using dorvara.Validate;
 using CloudPublish.Manager;
 
 namespace CloudPublish.Base

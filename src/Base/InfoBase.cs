@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Serialization;
 using Framework.Base;
-using dorvara.Common.Ext;
 
 namespace CloudPublish.Base
 {

@@ -3,7 +3,6 @@ using dorvara.http;
 using dorvara.Common;
 using dorvara.Json;
 using dorvara.data.sql;
-using dorvara.Check;
 using Framework.Base;
 
 namespace CloudPublish.Base

@@ -1,4 +1,3 @@
-using Framework.DbModel;
 using Framework;
 using Newtonsoft.Json;
 using Framework.Base;

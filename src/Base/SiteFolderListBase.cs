@@ -1,6 +1,5 @@
 using Framework;
 using System.Collections.Generic;
-using Framework.DbModel;
 using CloudPublish.Model;
 
 

@@ -1,6 +1,5 @@
 using System;
 using Framework.Base;
-using dorvara.Validate;
 
 using CloudPublish.Model;
 using CloudPublish.Manager;

@@ -1,5 +1,4 @@
 using System;
-using Framework.DbModel;
 using Framework;
 using Newtonsoft.Json;
 using Framework.Base;

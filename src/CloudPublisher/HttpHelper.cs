@@ -1,7 +1,6 @@
 using System;
 using System.Net;
 using dorvara.Common;
-using dorvara.Cryptography;
 using System.Windows.Forms;
 using CloudPublish.Model;
 using Newtonsoft.Json;

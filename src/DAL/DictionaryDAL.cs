@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using System.Data;
-using dorvara.data.dao;
 using dorvara.data.sql;
 using dorvara.Json;
 using SqlBuilder = dorvara.data.sql.SqlBuilder;

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Text;
-using dorvara.data.db;
 using dorvara.data.sql;
 using dorvara.Common;
 using dorvara.http;

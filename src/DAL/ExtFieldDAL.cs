@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Text;
 using dorvara.data;
-using dorvara.tools;
 using dorvara.data.sql;
 using Framework.Base;
 

@@ -3,7 +3,6 @@ using System.Text;
 using CloudPublish.Model;
 using System.Data;
 using Framework.Base;
-using dorvara.Common.Ext;
 using dorvara.Common;
 using CloudPublish.Base;
 using dorvara.data.sql;

@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.Data;
 using System.Data.SqlClient;
-using Framework.Message;
 using CloudPublish.Model;
 using CloudPublish.Dict;
 using dorvara.data.sql;

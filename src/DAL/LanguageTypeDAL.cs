@@ -9,7 +9,6 @@ using dorvara;
 using dorvara.Json;
  
 
-using dorvara.JXL;
 using System.Web;
 using dorvara.Common;
 using CloudPublish.List;

@@ -1,13 +1,9 @@
 using System;
 using System.Data;
 using System.Collections.Generic;
-using dorvara.util;
 using dorvara.data.sql;
-using dorvara.data.web;
 using dorvara;
 using dorvara.Common;
-using dorvara.daoInterface;
-using dorvara.viewModel;
 using CloudPublish.Dict;
 using CloudPublish.Manager;
 using CloudPublish.Model;

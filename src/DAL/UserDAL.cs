@@ -5,7 +5,6 @@ using Framework.Base;
 using dorvara.data.sql;
 using CloudPublish;
 using Framework;
-using Framework.DbModel;
 
 
 namespace CloudPublish.DAL {

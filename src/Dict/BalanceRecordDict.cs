@@ -1,4 +1,3 @@
-using dorvara.dotnet;
 using dorvara.validate;
 namespace CloudPublish.Dict {
 /// <summary>

@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using dorvara.Validate;
 using dorvara.Common;
 namespace CloudPublish.Dict {
 	public  class SysLogDict {

@@ -10,7 +10,6 @@ using dorvara.Json;
 using CloudPublish.Model;
 using CloudPublish.Manager;
 using CloudPublish.Dict;
-using CloudPublish.Dao;
 
 
 namespace CloudPublish.Facade

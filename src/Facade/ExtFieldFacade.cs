@@ -6,7 +6,6 @@ using CloudPublish.Dict;
 using CloudPublish.Model;
 using dorvara.data.sql;
 using dorvara.ext;
-using CloudPublish.Dao;
 using dorvara.http;
 using dorvara.Json;
 using CloudPublish.Manager;

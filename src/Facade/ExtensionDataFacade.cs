@@ -13,12 +13,9 @@ using CloudPublish.Dict;
 using dorvara.data;
 using dorvara.data.sql;
 using dorvara.ext;
-using dorvara.ext.reportrt;
-using dorvara.dhtmlx;
 using dorvara.jquery;
 using dorvara.http;
 using dorvara.Json;
-using dorvara.http.pagefile;
 namespace CloudPublish.Facade
 {
     /// <summary>

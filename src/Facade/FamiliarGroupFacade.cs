@@ -9,7 +9,6 @@ using dorvara.data.sql;
 using dorvara.data;
 using dorvara.ext;
 using dorvara.http;
-using dorvara.tree;
 using dorvara.Json;
 
 

@@ -11,8 +11,6 @@ using CloudPublish.Dict;
 using Dorvara.Facade;
 using dorvara.Common;
 using dorvara.Json;
-using dorvara.lang;
-using dorvara.data.dao;
 
 namespace CloudPublish.Facade {
     public class SiteFolderFacade {

@@ -10,7 +10,7 @@ using Newtonsoft.Json.Linq;
 using dorvara.data.sql;
 using dorvara.Common;
 using dorvara.http;
-using Constants = CloudPublish.Model.Constants;
+using Constants = CloudPublish.Constants;
 using CloudPublish.Dict;
 using dorvara;
 using System.Web.Management;
@@ -43,20 +43,20 @@ namespace CloudPublish.Facade
         public Fields getFieldList()
         {
             Fields fields = new Fields();
-            fields.Add(TaskDict.task_Id);//task_Id
-            fields.Add(TaskDict.task_GroupId);//task_GroupId
-            fields.Add(TaskDict.task_SiteName);//task_SiteName
-            fields.Add(TaskDict.task_SiteId);//task_SiteId
-            fields.Add(TaskDict.task_UserId);//task_UserId
-            fields.Add(TaskDict.task_WakerId);//task_WakerId
-            fields.Add(TaskDict.task_CreateTime);//task_CreateTime
-            fields.Add(TaskDict.task_WakerTime);//task_WakerTime
-            fields.Add(TaskDict.task_Status);//task_Status
-            fields.Add(TaskDict.task_ResultUrl);//task_ResultUrl
-            fields.Add(TaskDict.task_Remark);//task_Remark
-            fields.Add(TaskDict.task_WakerRemark);//task_WakerRemark
-            fields.Add(TaskDict.task_Type);//task_Type
-            fields.Add(TaskDict.task_FigureStatus);//task_FigureStatus
+            fields.Add(TaskDict.Id);//task_Id
+            fields.Add(TaskDict.GroupId);//task_GroupId
+            fields.Add(TaskDict.SiteName);//task_SiteName
+            fields.Add(TaskDict.SiteId);//task_SiteId
+            fields.Add(TaskDict.UserId);//task_UserId
+            fields.Add(TaskDict.WakerId);//task_WakerId
+            fields.Add(TaskDict.CreateTime);//task_CreateTime
+            fields.Add(TaskDict.WakerTime);//task_WakerTime
+            fields.Add(TaskDict.Status);//task_Status
+            fields.Add(TaskDict.ResultUrl);//task_ResultUrl
+            fields.Add(TaskDict.Remark);//task_Remark
+            fields.Add(TaskDict.WakerRemark);//task_WakerRemark
+            fields.Add(TaskDict.Type);//task_Type
+            fields.Add(TaskDict.FigureStatus);//task_FigureStatus
 
             return fields;
         }
@@ -73,14 +73,14 @@ namespace CloudPublish.Facade
             ExtGridColumns cols = extgrid.columnSet;
             //用AddColumn添加纪录集字段的列,字段名要和DataSet 里数据表的列名匹配。
 
-            cols.AddColumn("", TaskDict.task_Id, 100, true, true);
-            cols.AddColumn("", TaskDict.task_GroupId, 100, true);
-            cols.AddColumn("", TaskDict.task_SiteId, 100, true);
-            cols.AddColumn("", TaskDict.task_UserId, 100, true);
-            cols.AddColumn("", TaskDict.task_WakerId, 100, true);
-            cols.AddColumn("", TaskDict.task_CreateTime, 100, true); 
-            cols.AddColumn("", TaskDict.task_WakerTime, 100, true); 
-            cols.AddColumn("", TaskDict.task_Status, 100, true); 
+            cols.AddColumn("", TaskDict.Id, 100, true, true);
+            cols.AddColumn("", TaskDict.GroupId, 100, true);
+            cols.AddColumn("", TaskDict.SiteId, 100, true);
+            cols.AddColumn("", TaskDict.UserId, 100, true);
+            cols.AddColumn("", TaskDict.WakerId, 100, true);
+            cols.AddColumn("", TaskDict.CreateTime, 100, true); 
+            cols.AddColumn("", TaskDict.WakerTime, 100, true); 
+            cols.AddColumn("", TaskDict.Status, 100, true); 
 
             return extgrid;
         }
@@ -171,7 +171,7 @@ namespace CloudPublish.Facade
         public TaskList GetList()
         {
             QueryBuilder where = new QueryBuilder();
-            where.AndNot(TaskDict.task_IsDelete, 1);
+            where.AndNot(TaskDict.IsDelete, 1);
             return manager.GetList(where);
 
         }
@@ -203,8 +203,8 @@ namespace CloudPublish.Facade
         public TaskList GetListByGroupId(string groupId)
         {
             QueryBuilder where = new QueryBuilder();
-            where.AddQuery(TaskDict.task_GroupId, groupId);
-            where.setOrderBy(TaskDict.task_CreateTime + " DESC");
+            where.AddQuery(TaskDict.GroupId, groupId);
+            where.setOrderBy(TaskDict.CreateTime + " DESC");
             return manager.GetList(getFieldList(), where);
         }
 
@@ -216,9 +216,9 @@ namespace CloudPublish.Facade
         public TaskList GetListByUserId(string userId)
         {
             QueryBuilder where = new QueryBuilder();
-            where.AddQuery(TaskDict.task_UserId, userId);
+            where.AddQuery(TaskDict.UserId, userId);
             where.AndNot("task_IsDelete", 1);
-            where.setOrderBy(TaskDict.task_CreateTime + " DESC", TaskDict.task_Status);
+            where.setOrderBy(TaskDict.CreateTime + " DESC", TaskDict.Status);
 
             return manager.GetList(getFieldList(),where);
         }
@@ -239,9 +239,9 @@ namespace CloudPublish.Facade
 		/// <returns></returns>
 		public TaskList GetWakerFinishList(string WakerId){
 			QueryBuilder where = new QueryBuilder();
-			where.AddQuery(TaskDict.task_WakerId,"=",WakerId);
-			where.AddQuery(TaskDict.task_Status, TaskStatusEnum.发布完成);
-            where.AddQuery(TaskDict.task_FigureStatus,0);//显示未结算的。
+			where.AddQuery(TaskDict.WakerId,"=",WakerId);
+			where.AddQuery(TaskDict.Status, TaskStatusEnum.发布完成);
+            where.AddQuery(TaskDict.FigureStatus,0);//显示未结算的。
 			where.AndNot("task_IsDelete", 1);
 			return manager.GetList(getFieldList(),where);
 		}
@@ -266,13 +266,13 @@ namespace CloudPublish.Facade
 			QueryBuilder where = new QueryBuilder();
             where.AddSql(" and (("); 
                 where.AddSql("task_WakerId='"+(WakerId ?? "").Replace("'", "''")+"'");
-                where.AddQuery(TaskDict.task_Status, "<>", TaskStatusEnum.发布完成);
-                where.AddQuery(TaskDict.task_Status, "<>", TaskStatusEnum.发布失败);
+                where.AddQuery(TaskDict.Status, "<>", TaskStatusEnum.发布完成);
+                where.AddQuery(TaskDict.Status, "<>", TaskStatusEnum.发布失败);
             where.AddSql(")");
-                where.Or(TaskDict.task_Status, "=", TaskStatusEnum.提交发布);
+                where.Or(TaskDict.Status, "=", TaskStatusEnum.提交发布);
             where.AddSql(")");
             where.AndNot("task_IsDelete",1);
-             where.setOrderBy(TaskDict.task_CreateTime + " DESC", TaskDict.task_Status);
+             where.setOrderBy(TaskDict.CreateTime + " DESC", TaskDict.Status);
 			return manager.GetList(getFieldList(),where);
 		}
         /// <summary>
@@ -281,7 +281,7 @@ namespace CloudPublish.Facade
 		/// <param name="WakerId"></param>
 		/// <returns></returns>
 		public TaskList GetListByWakerId(string userId, QueryBuilder where){
-            where.AddQuery(TaskDict.task_WakerId, userId);
+            where.AddQuery(TaskDict.WakerId, userId);
             where.AndNot("task_IsDelete", 1);
 			return manager.GetList(getFieldList(),where);
 		}
@@ -504,13 +504,13 @@ namespace CloudPublish.Facade
             /*获取任务列表*/
             /*API获取任务列表未结算的信息*/
             QueryBuilder where = new QueryBuilder();
-            where.AddQuery(TaskDict.task_FigureStatus, 0);
+            where.AddQuery(TaskDict.FigureStatus, 0);
             TaskList tasks = GetListByWakerId(user.Id, where);
             if (tasks == null || tasks.Count == 0) return result;
             for (int i = 0; i < tasks.Count; i++)
             {
                 Task task = (Task)tasks[i];
-                totalMoney += CloudPublish.Model.Constants.InfoCost;//获取帐单的总金额
+                totalMoney += CloudPublish.Constants.InfoCost;//获取帐单的总金额
             }
             /* 新建结算账单*/
             BalanceRecord record = new BalanceRecord();

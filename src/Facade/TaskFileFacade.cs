@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Web;
 using dorvara.data.sql;
-using dorvara.util;
 using dorvara.Json;
 using dorvara.ext;
 using dorvara.http;
@@ -11,7 +10,6 @@ using CloudPublish.Model;
 using CloudPublish.Facade;
 using CloudPublish.Manager;
 using CloudPublish.Dict;
-using dorvara.data.web;
 using System.Web.UI;
 using System.Web.SessionState;
 

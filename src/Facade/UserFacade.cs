@@ -11,7 +11,6 @@ using dorvara.Common;
 using CloudPublish.Model;
 using CloudPublish.Manager;
 using CloudPublish.Dict;
-using CloudPublish.Dao;
 
 using dorvara.Common.StringUtil;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using dorvara.util;
 using CloudPublish.Base;
 
 using Newtonsoft.Json;

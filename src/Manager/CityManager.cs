@@ -4,8 +4,6 @@ using System.Web;
 
 using dorvara.Json;
 using dorvara.Common;
-using dorvara.Common.Utils;
-using dorvara.Common.Cache;
 using dorvara.data.sql;
 using dorvara.http;
 using dorvara.jquery;
@@ -14,7 +12,6 @@ using CloudPublish;
 using CloudPublish.Dict;
 using CloudPublish.Model;
 using CloudPublish.DAL;
-using CloudPublish.Dao;
 
 namespace CloudPublish.Manager
 {

@@ -3,7 +3,6 @@ using CloudPublish.Dict;
 using System.Data;
 using dorvara.http;
 using CloudPublish.Manager;
-using dorvara.lang;
 using dorvara.ext;
 using dorvara.jquery;
 using dorvara.data.sql;

@@ -11,10 +11,8 @@ using dorvara.data;
 using dorvara.ext;
 using dorvara.http;
 using dorvara.jquery;
-using dorvara.tree;
 using dorvara.Common;
 using dorvara.Json;
-using dorvara.dotnet;
 namespace CloudPublish.Manager
 {
 	/// <summary>

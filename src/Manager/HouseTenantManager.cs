@@ -11,9 +11,7 @@ using dorvara.Common;
 using dorvara.data;
 using dorvara.jquery;
 using CloudPublish.DAL;
-using dorvara.Page;
 using dorvara.Json;
-using dorvara.jquery.easyui;
 namespace CloudPublish.Manager 
 {
 	/// <summary>

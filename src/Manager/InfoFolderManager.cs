@@ -8,7 +8,6 @@ using dorvara.data;
 using dorvara.ext;
 using dorvara.http;
 using dorvara.jquery;
-using dorvara.tree;
 using dorvara.Common;
 using dorvara.Json;
 using CloudPublish.Model;

@@ -8,8 +8,6 @@ using dorvara.http;
 using CloudPublish.Base;
 using Framework.Base;
 using dorvara.data.sql;
-using dorvara.file;
-using dorvara.html;
 using dorvara.jquery;
 using CloudPublish.Model;
 using dorvara.Common;

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using dorvara.data.sql;
-using dorvara.util;
 using dorvara.Common;
 using dorvara;
 using dorvara.http;

@@ -9,7 +9,6 @@ using dorvara.data;
 using dorvara.data.sql;
 using dorvara.jquery;
 using dorvara.Json;
-using dorvara.Net.Utility;
 using CloudPublish.Model;
 using CloudPublish.DAL;
 using CloudPublish.Dict;

@@ -4,7 +4,6 @@ using dorvara.data.sql;
 using dorvara.jquery;
 using CloudPublish;
 using Framework;
-using Framework.DbModel;
 using dorvara.http;
 using dorvara.Json;
 using dorvara.Common;

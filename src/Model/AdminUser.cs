@@ -1,9 +1,6 @@
 using System;
 using dorvara.Common;
-using dorvara.util;
 using dorvara.data.sql;
-using dorvara.Tree;
-using dorvara.CachedRowSet;
 using dorvara.http;
 using CloudPublish.Base;
 using CloudPublish.Manager;

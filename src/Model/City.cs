@@ -1,6 +1,5 @@
 using System;
 using CloudPublish.Dict;
-using dorvara.data.entities;
 using dorvara.data.sql;
 
 namespace CloudPublish.Model{

@@ -6,7 +6,6 @@ using CloudPublish.Model;
 using CloudPublish.Dict;
 using CloudPublish.Base;
 using dorvara.Common;
-using dorvara.Validate;
 using dorvara.Json;
 
 namespace CloudPublish.Model {

@@ -1,0 +1,29 @@
+using Newtonsoft.Json;
+
+namespace dorvara.ext
+{
+    /// <summary>
+    /// Ext 表格的定义; ToString() 为其 JSON 配置
+    /// </summary>
+    public class ExtGridPanel
+    {
+        public string id;
+        public string renderTo;
+        public string divId;
+        public string url;
+        public ExtGridColumns columnSet = new ExtGridColumns();
+
+        public ExtGridPanel(string id, string renderTo, string divId, string url = "")
+        {
+            this.id = id;
+            this.renderTo = renderTo;
+            this.divId = divId;
+            this.url = url;
+        }
+
+        public override string ToString()
+        {
+            return JsonConvert.SerializeObject(new { id = id, renderTo = renderTo, divId = divId, url = url, columns = columnSet });
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace CloudPublish.Model{
+    using System.Collections.Generic;
+	public class FamiliarList : List<Familiar>
+	{
+	}
+}

@@ -1,0 +1,6 @@
+namespace CloudPublish.Model{
+    using CloudPublish.Base;
+	public class InfoFileList : InfoFileListBase
+	{
+	}
+}
