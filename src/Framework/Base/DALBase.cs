@@ -9,11 +9,11 @@ namespace Framework.Base
 {
     /// <summary>
     /// 数据访问基类: 在 MariaDB 上执行 SQL。连接串取自配置的 connectionStrings 中的 CloudPublish。
-    /// SQL 中由 dorvara.data.sql 写入的参数标记 {@p:Base64} 绑定为命令参数。
+    /// SQL 中由 dorvara.data.sql 写入的参数标记 {@p:Base64} (文本) 与 {@b:Base64} (字节) 绑定为命令参数。
     /// </summary>
     public class DALBase
     {
-        private static readonly Regex ParameterMark = new Regex(@"\{@p:([A-Za-z0-9+/=]*)\}");
+        private static readonly Regex ParameterMark = new Regex(@"\{@([pb]):([A-Za-z0-9+/=]*)\}");
 
         /// <summary>
         /// 主键是否由数据库生成; 为 false 时插入语句带上主键
@@ -35,7 +35,8 @@ namespace Framework.Base
             command.CommandText = ParameterMark.Replace(sql, m =>
             {
                 string name = "@p" + index++;
-                command.Parameters.AddWithValue(name, Encoding.UTF8.GetString(Convert.FromBase64String(m.Groups[1].Value)));
+                byte[] value = Convert.FromBase64String(m.Groups[2].Value);
+                command.Parameters.AddWithValue(name, m.Groups[1].Value == "b" ? (object)value : Encoding.UTF8.GetString(value));
                 return name;
             });
             return command;

@@ -5,7 +5,8 @@ using System.Text;
 namespace dorvara.data.sql
 {
     /// <summary>
-    /// 查询条件。条件中的值不拼进 SQL, 以参数标记 {@p:Base64} 写入, DALBase 执行时绑定为命令参数。
+    /// 查询条件。条件中的值不拼进 SQL, 以参数标记 {@p:Base64} (字节数组为 {@b:Base64}) 写入,
+    /// DALBase 执行时绑定为命令参数。
     /// ToString() 带排序, ToString(false) 不带排序。
     /// </summary>
     public class QueryBuilder
@@ -21,6 +22,10 @@ namespace dorvara.data.sql
             if (value == null || value is DBNull)
             {
                 return "NULL";
+            }
+            if (value is byte[])
+            {
+                return "{@b:" + Convert.ToBase64String((byte[])value) + "}";
             }
             string text = value is DateTime ? ((DateTime)value).ToString("yyyy-MM-dd HH:mm:ss")
                 : value is bool ? ((bool)value ? "1" : "0")

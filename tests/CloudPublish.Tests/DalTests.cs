@@ -1,0 +1,93 @@
+using System;
+using System.Data;
+using CloudPublish.Manager;
+using CloudPublish.Model;
+using dorvara.data.sql;
+using Xunit;
+
+namespace CloudPublish.Tests
+{
+    public class DalTests
+    {
+        private readonly SiteManager sites = SiteManager.getInstance();
+        private readonly string folder = Guid.NewGuid().ToString();
+
+        private Site NewSite(string name)
+        {
+            Site site = new Site();
+            site.Id = Guid.NewGuid().ToString();
+            site.Name = name;
+            site.Url = "http://" + site.Id + ".example/";
+            site.FolderId = folder;
+            Assert.True(sites.Insert(site));
+            return site;
+        }
+
+        private QueryBuilder InFolder()
+        {
+            QueryBuilder where = new QueryBuilder();
+            where.AddQuery("site_FolderId", folder);
+            return where;
+        }
+
+        [Fact]
+        public void AddLoadUpdateDelete()
+        {
+            Site site = NewSite("甲");
+            Assert.Equal("甲", sites.Load(site.Id).Name);
+            site.Name = "乙";
+            Assert.True(sites.Update(site));
+            Assert.Equal("乙", sites.Load(site.Id).Name);
+            Assert.True(sites.Exists(site.Id));
+            Assert.True(sites.Delete(site.Id));
+            Assert.False(sites.Exists(site.Id));
+            Assert.Null(sites.Load(site.Id));
+        }
+
+        [Fact]
+        public void ListCountAndDeleteListByCondition()
+        {
+            Site a = NewSite("a");
+            Site b = NewSite("b");
+            NewSite("c");
+            Assert.Equal(3, sites.GetList(InFolder()).Count);
+            Assert.Equal(3, sites.Count(InFolder()));
+            Assert.True(sites.DeleteList(a.Id + "," + b.Id));
+            Assert.Equal("c", sites.GetList(InFolder())[0].Name);
+        }
+
+        [Fact]
+        public void ValuesReachTheDatabaseAsParameters()
+        {
+            Site site = NewSite("O'Brien \\ {@p:x} ; drop table cpp_Site");
+            QueryBuilder where = InFolder();
+            where.AddQuery("site_Name", site.Name);
+            Assert.Equal(site.Id, sites.QueryLoad(where).Id);
+        }
+
+        [Fact]
+        public void PagesCountFromZeroInPageGetAndFromOneInGetPage()
+        {
+            foreach (string name in new[] { "d", "b", "e", "a", "c" })
+            {
+                NewSite(name);
+            }
+            DataSet second = sites.PageGet(1, 2, InFolder().ToString(false), "site_Name");
+            Assert.Equal("c", second.Tables[0].Rows[0]["site_Name"]);
+            Assert.Equal("d", second.Tables[0].Rows[1]["site_Name"]);
+            int total;
+            DataSet third = sites.GetPage(InFolder().ToString(false), "site_Name desc", 2, 3, out total);
+            Assert.Equal(5, total);
+            Assert.Equal(1, third.Tables[0].Rows.Count);
+            Assert.Equal("a", third.Tables[0].Rows[0]["site_Name"]);
+        }
+
+        [Fact]
+        public void OrderedConditionWithoutTermsStillSelects()
+        {
+            QueryBuilder where = new QueryBuilder();
+            where.setOrderBy("site_Name");
+            Assert.Equal(sites.Count(""), sites.GetDataSet(where.ToString()).Tables[0].Rows.Count);
+        }
+    }
+}
