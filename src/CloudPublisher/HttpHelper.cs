@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Net;
 using dorvara.Common;
 using System.Windows.Forms;
@@ -25,7 +26,7 @@ namespace CloudPublisher {
                     return "http://localhost:3675/";
                 }
                 else {
-                    return "http://publish-server.example:5555/";
+                    return ConfigurationManager.AppSettings["ServerUrl"] ?? "http://publish-server.example:5555/";
                 }
             }
         }
