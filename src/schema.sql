@@ -363,3 +363,12 @@ CREATE TABLE IF NOT EXISTS sys_SysLog (
     UserParentID VARCHAR(64) NULL,
     PRIMARY KEY (LogId)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+
+-- LanguageValusManager.GetEntityListByTypeCode reads the texts with their language's code from this view
+CREATE OR REPLACE VIEW LanguageView AS
+    SELECT v.Lan_ID, v.Lan_Key, v.Lan_Value, v.Lan_type, v.Lan_Remark, t.LanT_Name, t.LanT_Code
+    FROM sys_LanguageValus v JOIN sys_LanguageType t ON v.Lan_type = t.LanT_ID;
+
+-- the default language type: LanguageTypeManager.GetDefaultType loads the type whose id is the empty Guid
+INSERT IGNORE INTO sys_LanguageType (LanT_ID, LanT_Name, LanT_Code)
+    VALUES ('00000000-0000-0000-0000-000000000000', '默认', 'default');

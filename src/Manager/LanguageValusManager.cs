@@ -359,7 +359,7 @@ namespace CloudPublish.Manager
 		{
 			SqlBuilder sql = new SqlBuilder();
 			
-			sql.From("dbo.LanguageView");
+			sql.From("LanguageView");
 			sql.fieldList = "*";
 			sql.where.AddQuery("LanT_Code", code);
 
