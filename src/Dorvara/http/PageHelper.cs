@@ -8,11 +8,11 @@ namespace dorvara.http
     public class PageHelper
     {
         /// <summary>
-        /// 参数值, 没有时为空串
+        /// 参数值 (查询串或表单, 不含 Cookie 与服务器变量), 没有时为空串
         /// </summary>
         public static string GetParameter(HttpRequest request, string name)
         {
-            return request[name] ?? "";
+            return request.QueryString[name] ?? request.Form[name] ?? "";
         }
 
         /// <summary>
