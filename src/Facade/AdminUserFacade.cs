@@ -223,7 +223,7 @@ namespace  CloudPublish.Facade {
 			}
 			
 			// 检查手机是否重复
-			if(entity.Mobile != null && LoadByMobile(entity.Mobile) != null)
+			if(entity.Mobile != "" && LoadByMobile(entity.Mobile) != null)
 			{
 				result.returnMessage = "该手机已被其它用户注册。";
 				return result;
