@@ -505,6 +505,7 @@ namespace CloudPublish.Facade
             /*API获取任务列表未结算的信息*/
             QueryBuilder where = new QueryBuilder();
             where.AddQuery(TaskDict.FigureStatus, 0);
+            where.AddQuery(TaskDict.Status, TaskStatusEnum.发布完成);
             TaskList tasks = GetListByWakerId(user.Id, where);
             if (tasks == null || tasks.Count == 0) return result;
             for (int i = 0; i < tasks.Count; i++)
