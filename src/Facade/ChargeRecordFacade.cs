@@ -42,7 +42,7 @@ namespace CloudPublish.Facade
 		}
 
 		public string Query(HttpRequest request){
-			QueryBuilder query = ReflectionObject.GetQuery(request,typeof(CloudPublish.Dict.SiteDict));
+			QueryBuilder query = ReflectionObject.GetQuery(request,typeof(CloudPublish.Dict.ChargeRecordDict));
 			DataSet set = manager.GetDataSet(query.ToString());
 			return JsonBuilder.Convert(set.Tables[0]);
 		}
@@ -55,7 +55,7 @@ namespace CloudPublish.Facade
 
 		public string Delete(HttpRequest request){
 			string id = PageHelper.GetParameter(request,"id");
-			return SiteManager.getInstance().DeleteEntity(id).getJsonMessage();
+			return manager.DeleteEntity(id).getJsonMessage();
 		}
 		public string Edit(HttpRequest request){
 			string id = PageHelper.GetParameter(request,"id");

@@ -51,7 +51,7 @@ namespace CloudPublish.Facade {
         }
 
         public string Query(HttpRequest request) {
-            QueryBuilder qb = ReflectionObject.GetQuery(request, typeof(SiteDict));
+            QueryBuilder qb = ReflectionObject.GetQuery(request, typeof(SiteAccountDict));
             DataSet ds = this.manager.GetDataSet(qb.ToString());
             return JsonBuilder.Convert(ds.Tables[0]);
         }

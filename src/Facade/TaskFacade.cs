@@ -87,7 +87,7 @@ namespace CloudPublish.Facade
      
         public string Query(HttpRequest request)
         {
-            QueryBuilder queryBuilder = ReflectionObject.GetQuery(request, typeof(SiteDict));
+            QueryBuilder queryBuilder = ReflectionObject.GetQuery(request, typeof(TaskDict));
              
             DataSet set = manager.GetDataSet(queryBuilder.ToString());
             return JsonBuilder.Convert(set.Tables[0]);

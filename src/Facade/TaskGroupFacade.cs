@@ -64,7 +64,7 @@ namespace CloudPublish.Facade
 
         public string Query(HttpRequest request)
         {
-            QueryBuilder query = ReflectionObject.GetQuery(request, typeof(CloudPublish.Dict.SiteDict));
+            QueryBuilder query = ReflectionObject.GetQuery(request, typeof(CloudPublish.Dict.TaskGroupDict));
             DataSet ds = manager.GetDataSet(query.ToString());
             return JsonBuilder.Convert(ds.Tables[0]);
         }
