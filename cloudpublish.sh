@@ -16,6 +16,17 @@ db() {
     mariadb cloudpublish < src/schema.sql
 }
 
+# FTP server for the client's downloads (the FtpHost, FtpUser and FtpPass settings), on 127.0.0.1:2121
+ftp() {
+    export CLOUDPUBLISH_FTP_ROOT=/tmp/cloudpublish-ftp
+    mkdir -p "$CLOUDPUBLISH_FTP_ROOT"
+    if ! (exec 3<>/dev/tcp/127.0.0.1/2121) 2>/dev/null; then
+        /usr/bin/python3 -m pyftpdlib -i 127.0.0.1 -p 2121 -u cloudpublish -P cloudpublish \
+            -d "$CLOUDPUBLISH_FTP_ROOT" >/dev/null 2>&1 &
+        sleep 1
+    fi
+}
+
 build() {
     dotnet build host/CloudPublish.Host.csproj -nologo -v q
     dotnet build tests/CloudPublish.Tests/CloudPublish.Tests.csproj -nologo -v q
@@ -23,12 +34,12 @@ build() {
 
 case "${1:-}" in
     test)
-        db; build
+        db; ftp; build
         mono ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe \
             tests/CloudPublish.Tests/bin/Debug/net48/CloudPublish.Tests.dll
         ;;
     server)
-        db; build
+        db; ftp; build
         exec mono web/bin/CloudPublish.Host.exe "${2:-8080}"
         ;;
     *)

@@ -1,3 +1,4 @@
+using System.Configuration;
 using Dorvara.Net.Ftp;
 
 namespace CloudPublish
@@ -18,9 +19,9 @@ namespace CloudPublish
         public static decimal YearMemberPrice = 3680; //年费会员价格
         public static decimal MonthMemberPrice = 680; //月费会员价格
 
-        public static string FtpHost = "203.0.113.10";
-        public static string FtpUser = "ftpuser";
-        public static string FtpPass = "YOUR_FTP_PASSWORD";
+        public static string FtpHost = ConfigurationManager.AppSettings["FtpHost"] ?? "203.0.113.10";
+        public static string FtpUser = ConfigurationManager.AppSettings["FtpUser"] ?? "ftpuser";
+        public static string FtpPass = ConfigurationManager.AppSettings["FtpPass"] ?? "YOUR_FTP_PASSWORD";
         public static SimpleFtp ftpServer = new SimpleFtp(FtpHost, FtpUser, FtpPass);    
 
         public static SimpleFtp createNewFtpConnection()

@@ -429,7 +429,15 @@ namespace CloudPublisher
         public bool Download(string serverFile, string localFile)
         {
             SimpleFtp ftp = new SimpleFtp();
-            return false;
+            try
+            {
+                ftp.Download(serverFile, localFile);
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
         }
 
         /// <summary>
