@@ -25,7 +25,7 @@ case "${1:-}" in
     test)
         db; build
         mono ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe \
-            tests/CloudPublish.Tests/bin/Debug/net48/CloudPublish.Tests.dll
+            tests/CloudPublish.Tests/bin/Debug/net48/CloudPublish.Tests.dll -noshadow
         ;;
     server)
         db; build
