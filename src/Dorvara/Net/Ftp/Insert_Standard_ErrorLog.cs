@@ -1,4 +1,5 @@
-using System.Data.SqlClient;
+using CloudPublish.Manager;
+using CloudPublish.Model;
 
 namespace Dorvara.Net.Ftp
 {
@@ -6,6 +7,10 @@ namespace Dorvara.Net.Ftp
     {
             public static void Insert(string spName, string errorText)
             {
+                SysLog log = new SysLog();
+                log.Operate = spName;
+                log.Message = errorText;
+                SysLogManager.getInstance().AddEntity(log);
     }
 }
 }
