@@ -1,0 +1,2 @@
+<%@ Page Language="C#" %>
+注册成功!
