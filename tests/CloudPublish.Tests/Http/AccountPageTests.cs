@@ -1,0 +1,101 @@
+using System;
+using CloudPublish.Facade;
+using CloudPublish.Manager;
+using CloudPublish.Model;
+using dorvara.Common.StringUtil;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace CloudPublish.Tests.Http
+{
+    [Collection("server")]
+    public class AccountPageTests
+    {
+        private const string AdminUserPage = "adminext/ServerPage/AdminUserServer.aspx";
+        private const string UserPage = "adminext/ServerPage/UserServer.aspx";
+        private readonly ServerFixture server;
+
+        public AccountPageTests(ServerFixture server)
+        {
+            this.server = server;
+        }
+
+        private static User NewUser(string referId)
+        {
+            User user = new User();
+            user.Id = Guid.NewGuid().ToString();
+            user.LoginName = "user-" + user.Id;
+            user.Mobile = "m-" + user.Id;
+            user.Email = user.Id + "@example.com";
+            user.Password = StringHelper.Md5("secret");
+            user.ReferId = referId;
+            Assert.True(UserManager.getInstance().Insert(user));
+            return user;
+        }
+
+        private string Message(string page, string query)
+        {
+            return (string)JObject.Parse(server.Get(page, query))["msg"];
+        }
+
+        [Fact]
+        public void AdminChangesPasswordOnlyWithTheOldOneAndTheSameConfirmation()
+        {
+            AdminUser admin = new AdminUser();
+            admin.Id = Guid.NewGuid().ToString();
+            admin.LoginName = "admin-" + admin.Id;
+            admin.Password = StringHelper.Md5("old");
+            Assert.True(AdminUserManager.getInstance().Insert(admin));
+            string change = "mode=changepassword&id=" + admin.Id;
+
+            Assert.Equal("密码二次确认不相同，请重新输入", Message(AdminUserPage, change + "&oldPassword=old&newPassword=new&confirm=other"));
+            Assert.Equal("密码不正确,无法更改", Message(AdminUserPage, change + "&oldPassword=wrong&newPassword=new&confirm=new"));
+            Assert.True((bool)JObject.Parse(server.Get(AdminUserPage, change + "&oldPassword=old&newPassword=new&confirm=new"))["success"]);
+            JObject account = JObject.Parse(server.Get("Admin/ServerPage/LoginServer.aspx", "model=login&username=" + admin.LoginName + "&password=new"));
+            Assert.Equal(admin.Id, (string)account["Id"]);
+        }
+
+        [Fact]
+        public void UserLogsInByLoginNameMobileOrEmailAndChangesPassword()
+        {
+            User user = NewUser("");
+            foreach (string name in new[] { user.LoginName, user.Mobile, user.Email })
+            {
+                JObject account = JObject.Parse(server.Get("User/ServerPage/LoginServer.aspx", "model=login&username=" + Uri.EscapeDataString(name) + "&password=secret"));
+                Assert.Equal(user.Id, (string)account["Id"]);
+            }
+
+            Assert.True((bool)JObject.Parse(server.Get(UserPage, "mode=changepassword&id=" + user.Id + "&oldPassword=secret&newPassword=new&confirm=new"))["success"]);
+            Assert.Equal(StringHelper.Md5("new"), UserManager.getInstance().Load(user.Id).Password);
+        }
+
+        [Fact]
+        public void RegistrationRefusesATakenLoginNameEmailOrMobile()
+        {
+            string name = "reg-" + Guid.NewGuid();
+            string email = Guid.NewGuid() + "@example.com";
+            string mobile = "m-" + Guid.NewGuid();
+            Assert.Equal("注册成功!", Message("User/Register.aspx", "LoginName=" + name + "&Password=secret&Email=" + Uri.EscapeDataString(email) + "&Mobile=" + mobile));
+            Assert.Equal(StringHelper.Md5("secret"), UserFacade.getInstance().LoadByAccount(name).Password);
+
+            Assert.Equal("该登录名已被其它用户注册。", Message("User/Register.aspx", "LoginName=" + name + "&Password=other"));
+            Assert.Equal("该邮箱已被其它用户注册。", Message("User/Register.aspx", "LoginName=" + name + "-2&Password=other&Email=" + Uri.EscapeDataString(email)));
+            Assert.Equal("该手机已被其它用户注册。", Message("User/Register.aspx", "LoginName=" + name + "-3&Password=other&Mobile=" + mobile));
+        }
+
+        [Fact]
+        public void SaleListGivesTheUsersOfOneReferrer()
+        {
+            string sales = Guid.NewGuid().ToString();
+            User first = NewUser(sales);
+            User second = NewUser(sales);
+            NewUser(Guid.NewGuid().ToString());
+
+            UserList users = JsonConvert.DeserializeObject<UserList>(server.Get(UserPage, "mode=saleList&ReferId=" + sales));
+            Assert.Equal(2, users.Count);
+            Assert.NotNull(users.Find(first.Id));
+            Assert.NotNull(users.Find(second.Id));
+        }
+    }
+}
