@@ -55,7 +55,7 @@ namespace CloudPublish.Facade
 
 		public string Delete(HttpRequest request){
 			string id = PageHelper.GetParameter(request,"id");
-			return SiteManager.getInstance().DeleteEntity(id).getJsonMessage();
+			return ChargeRecordManager.getInstance().DeleteEntity(id).getJsonMessage();
 		}
 		public string Edit(HttpRequest request){
 			string id = PageHelper.GetParameter(request,"id");
