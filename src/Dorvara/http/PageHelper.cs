@@ -12,7 +12,7 @@ namespace dorvara.http
         /// </summary>
         public static string GetParameter(HttpRequest request, string name)
         {
-            return request[name] ?? "";
+            return request.QueryString[name] ?? request.Form[name] ?? "";
         }
 
         /// <summary>

@@ -35,7 +35,7 @@ namespace dorvara.http
         {
             foreach (PropertyInfo property in type.GetProperties(BindingFlags.Public | BindingFlags.Instance))
             {
-                string value = request[property.Name];
+                string value = request.QueryString[property.Name] ?? request.Form[property.Name];
                 if (value == null || !property.CanWrite || property.GetIndexParameters().Length > 0)
                 {
                     continue;
