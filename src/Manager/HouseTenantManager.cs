@@ -296,6 +296,7 @@ namespace CloudPublish.Manager
 			HouseTenant model = new HouseTenant();
 
 			model = (HouseTenant)ReflectionObject.GetModel(model, model.GetType(), request);
+			model.Id = Guid.NewGuid().ToString();
 
 			return AddEntity(model).getJQueryMessage();
 		}
