@@ -279,7 +279,7 @@ namespace CloudPublisher
         public Result FinishTask(string taskId)
         {
             HttpParam param = new HttpParam();
-            param.add("id", taskId);
+            param.add("ids", taskId);
             param.add("mode", "setTaskStatus");
             string s = http.httpPost(http.TaskUrl, param);
             Result rt = new Result();
