@@ -279,7 +279,7 @@ namespace CloudPublisher
         public Result FinishTask(string taskId)
         {
             HttpParam param = new HttpParam();
-            param.add("id", taskId);
+            param.add("ids", taskId);
             param.add("mode", "setTaskStatus");
             string s = http.httpPost(http.TaskUrl, param);
             Result rt = new Result();
@@ -429,7 +429,15 @@ namespace CloudPublisher
         public bool Download(string serverFile, string localFile)
         {
             SimpleFtp ftp = new SimpleFtp();
-            return false;
+            try
+            {
+                ftp.Download(serverFile, localFile);
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
         }
 
         /// <summary>
