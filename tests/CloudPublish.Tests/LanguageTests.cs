@@ -11,9 +11,8 @@ using Xunit;
 namespace CloudPublish.Tests
 {
     /// <summary>
-    /// S5 and S14: the menu HTML and the interface language (one process-wide text cache, so one collection).
+    /// S5 and S14: the menu HTML and the interface language.
     /// </summary>
-    [Collection("language")]
     public class LanguageTests
     {
         private readonly LanguageValusManager values = LanguageValusManager.getInstance();
