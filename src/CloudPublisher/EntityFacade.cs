@@ -569,7 +569,7 @@ namespace CloudPublisher
         {
             HttpParam param = new HttpParam();
             param.add("mode", "clientList");
-            string json = HttpHelper.getInstance().httpPost(HttpHelper.getInstance().TaskListUrl, param);
+            string json = HttpHelper.getInstance().httpPost(HttpHelper.getInstance().ExtensionDataUrl, param);
             ExtensionDataList list = (ExtensionDataList)JavaScriptConvert.DeserializeObject(json, typeof(ExtensionDataList));
             return list;
         }
