@@ -99,7 +99,6 @@ namespace CloudPublisher
         {
             HttpParam param = new HttpParam();
             param.add("id", id);
-            param.add("mode", "load");
 
             string s = http.addParams(http.SiteAccountDetail, param);
             string result = http.httpGet(s);
@@ -114,7 +113,6 @@ namespace CloudPublisher
             HttpParam param = new HttpParam();
             param.add("UserId", UserId);
             param.add("SiteId", SiteId);
-            param.add("mode", "load");
 
             string s = http.addParams(http.SiteAccountDetail, param);
             string result = http.httpGet(s);
