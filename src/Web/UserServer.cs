@@ -45,7 +45,7 @@ namespace CloudPublish.Web
                 case "clientList": return facade.GetList("");
                 case "load": return facade.Load(Request);
                 case "saleList": return facade.GetSaleUserList(Request);
-                case "online": return facade.Online(Request);
+                case "online": facade.Online(Request); return new dorvara.Common.Result { returnResult = true };
                 case "changepassword": return UserLoginFacade.getInstance().ChangePassword(Param("id"), Param("oldPassword"), Param("newPassword"), Param("confirm"));
                 case "query": return manager.Query(Request);
                 case "treeQuery": return manager.TreeQuery(Request);
