@@ -1,0 +1,40 @@
+using System;
+using System.Linq;
+using CloudPublish.Manager;
+using CloudPublish.Model;
+using CloudPublisher;
+using Xunit;
+
+namespace CloudPublish.Tests.Client
+{
+    [Collection("server")]
+    public class MoneyTests
+    {
+        private readonly EntityFacade facade = EntityFacade.getInstance();
+
+        [Fact]
+        public void ChargeAndWithdrawAreStoredAndListed()
+        {
+            User user = new User();
+            user.Id = Guid.NewGuid().ToString();
+            user.Money = 5;
+            Assert.True(UserManager.getInstance().Insert(user));
+            string admin = Guid.NewGuid().ToString();
+            facade.Charge(user.Id, 12.5m, admin);
+            Assert.Equal(17.5m, UserManager.getInstance().Load(user.Id).Money);
+            ChargeRecord record = facade.LoadChargeRecordManageList(admin).Single();
+            Assert.Equal(new object[] { user.Id, 12.5m }, new object[] { record.UserId, record.PayMoney });
+            Assert.Contains(facade.LoadChargeRecordManageList(), r => r.Id == record.Id);
+
+            AdminUser waker = new AdminUser();
+            waker.Id = Guid.NewGuid().ToString();
+            waker.Money = 150;
+            Assert.True(AdminUserManager.getInstance().Insert(waker));
+            Assert.True(facade.Withdraw(waker.Id).success);
+            Assert.Equal(0m, AdminUserManager.getInstance().Load(waker.Id).Money);
+            Withdraw withdraw = facade.LoadWithdrawListByUserId(waker.Id).Single();
+            Assert.Equal(150m, withdraw.Money);
+            Assert.Contains(facade.LoadWithdrawList(), w => w.Id == withdraw.Id);
+        }
+    }
+}

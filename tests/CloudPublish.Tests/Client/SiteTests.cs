@@ -1,0 +1,42 @@
+using System;
+using System.Linq;
+using CloudPublish.Manager;
+using CloudPublish.Model;
+using CloudPublisher;
+using dorvara.data.sql;
+using Xunit;
+
+namespace CloudPublish.Tests.Client
+{
+    [Collection("server")]
+    public class SiteTests
+    {
+        private readonly EntityFacade facade = EntityFacade.getInstance();
+
+        [Fact]
+        public void SiteCreatedLoadedCountedAndDeletedWithManageFoldersAndSiteAccounts()
+        {
+            SiteFolder folder = new SiteFolder();
+            folder.Id = Guid.NewGuid().ToString();
+            folder.UserId = "";
+            Assert.True(SiteFolderManager.getInstance().Insert(folder));
+            Assert.Contains(facade.GetFolderListManageView(), f => f.Id == folder.Id);
+
+            Assert.True(facade.CreateSiteEntity("news", "http://news.example/", folder.Id).success);
+            QueryBuilder inFolder = new QueryBuilder();
+            inFolder.AddQuery("site_FolderId", folder.Id);
+            string id = SiteManager.getInstance().GetList(inFolder).Single().Id;
+            Site site = facade.LoadSiteEntity(id);
+            Assert.Equal(new[] { "news", "http://news.example/" }, new[] { site.Name, site.Url });
+            Assert.True(int.Parse(facade.GetSiteCount().msg) > 0);
+
+            string user = Guid.NewGuid().ToString();
+            SiteAccount account = facade.LoadSiteAccountEntity(user, id);
+            Assert.Equal(id, SiteAccountManager.getInstance().Load(account.Id).SiteId);
+            Assert.Equal(user, facade.LoadSiteAccountEntity(account.Id).UserId);
+
+            Assert.True(facade.createResult(facade.DeleteSite(id)).success);
+            Assert.Null(SiteManager.getInstance().Load(id));
+        }
+    }
+}

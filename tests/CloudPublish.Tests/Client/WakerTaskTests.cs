@@ -1,0 +1,58 @@
+using System;
+using System.Linq;
+using CloudPublish.Manager;
+using CloudPublish.Model;
+using CloudPublisher;
+using Xunit;
+
+namespace CloudPublish.Tests.Client
+{
+    [Collection("server")]
+    public class WakerTaskTests
+    {
+        private readonly EntityFacade facade = EntityFacade.getInstance();
+        private readonly TaskManager tasks = TaskManager.getInstance();
+
+        private Task NewTask(TaskGroup group, string status, string wakerId)
+        {
+            Task task = new Task();
+            task.Id = Guid.NewGuid().ToString();
+            task.GroupId = group.Id;
+            task.UserId = group.UserId;
+            task.Status = status;
+            task.WakerId = wakerId;
+            Assert.True(tasks.Insert(task));
+            return task;
+        }
+
+        [Fact]
+        public void WakerAcceptsFinishesAndFailsTasksAndIsSettled()
+        {
+            AdminUser waker = new AdminUser();
+            waker.Id = Guid.NewGuid().ToString();
+            waker.RealName = "waker-" + waker.Id;
+            Assert.True(AdminUserManager.getInstance().Insert(waker));
+            TaskGroup group = new TaskGroup();
+            group.Id = Guid.NewGuid().ToString();
+            group.UserId = Guid.NewGuid().ToString();
+            Assert.True(TaskGroupManager.getInstance().Insert(group));
+            Task done = NewTask(group, TaskStatusEnum.提交发布, "");
+            Task failed = NewTask(group, TaskStatusEnum.提交发布, "");
+            Task settled = NewTask(group, TaskStatusEnum.发布完成, waker.Id);
+
+            Assert.Equal(new[] { done.Id, failed.Id, settled.Id }.OrderBy(x => x), facade.LoadTaskList(group.UserId).Select(t => t.Id).OrderBy(x => x));
+            facade.AcceptTask(done.Id, waker.Id);
+            Assert.Equal(new[] { "正在发布中", waker.Id }, new[] { tasks.Load(done.Id).Status, tasks.Load(done.Id).WakerId });
+            facade.FinishTask(done.Id);
+            Assert.Equal(TaskStatusEnum.发布完成, facade.LoadTaskEntity(done.Id).Status);
+
+            Assert.Contains("已完成对会员(" + waker.RealName + ")的1项任务的结算", facade.Figure().msg);
+            Assert.Equal(1, tasks.Load(settled.Id).FigureStatus);
+            Assert.Equal(Constants.InfoCost, AdminUserManager.getInstance().Load(waker.Id).Money);
+
+            facade.FailTask(failed.Id, waker.Id, "账号被封");
+            Task fail = facade.LoadTaskEntity(failed.Id);
+            Assert.Equal(new[] { TaskStatusEnum.发布失败, "账号被封" }, new[] { fail.Status, fail.WakerRemark });
+        }
+    }
+}
