@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# CloudPublish: bash cloudpublish.sh test | server [port] | example [port]
+# CloudPublish: bash cloudpublish.sh test | server [port] | example
 set -euo pipefail
 cd "$(dirname "$0")"
 root=$(pwd)
@@ -42,7 +42,31 @@ case "${1:-}" in
         db; ftp; build
         exec mono web/bin/CloudPublish.Host.exe "${2:-8080}"
         ;;
+    example)
+        # on the started server (the ServerUrl setting): the user demo and the waker waker (password
+        # secret), an info and two sites, a task group of that info with a task per site; then the example
+        url=$(sed -n 's/.*key="ServerUrl" value="\([^"]*\)".*/\1/p' web/Web.config)
+        get() { curl -sfG "$url$1" "${@:2}"; }
+        id() { python3 -c 'import json, sys; d = json.load(sys.stdin); print((d[-1] if isinstance(d, list) else d)["Id"])'; }
+        pages=adminext/ServerPage
+        get User/Register.aspx -d LoginName=demo -d Password=secret >/dev/null
+        get Waker/ServerPage/LoginServer.aspx -d model=login -d username=waker -d password=secret | grep -q '^{' ||
+            get $pages/AdminUserServer.aspx -d mode=add -d LoginName=waker -d Password=secret -d RealName=waker >/dev/null
+        user=$(get User/ServerPage/LoginServer.aspx -d model=login -d username=demo -d password=secret | id)
+        get $pages/InfoServer.aspx -d mode=add -d Title=hello -d Content=text -d UserId=$user >/dev/null
+        info=$(get $pages/InfoServer.aspx -d mode=clientList -d UserId=$user | id)
+        sites=""
+        for name in news forum; do
+            get $pages/SiteServer.aspx -d mode=add -d Name=$name -d Url=http://$name.example/ -d UserId=$user >/dev/null
+            sites=$sites,$(get $pages/SiteServer.aspx -d mode=clientList -d Name=$name -d UserId=$user | id)
+        done
+        group=$(cat /proc/sys/kernel/random/uuid)
+        get $pages/TaskGroupServer.aspx -d mode=add -d Id=$group -d InfoId=$info -d UserId=$user >/dev/null
+        get $pages/TaskGroupServer.aspx -d mode=addtasks -d id=$group -d ids=${sites#,} -d userid=$user >/dev/null
+        dotnet build example/ClientExample.csproj -nologo -v q >/dev/null
+        mono example/bin/Debug/net48/ClientExample.exe demo secret waker secret
+        ;;
     *)
-        echo "usage: bash cloudpublish.sh test | server [port]" >&2; exit 2
+        echo "usage: bash cloudpublish.sh test | server [port] | example" >&2; exit 2
         ;;
 esac
