@@ -99,7 +99,6 @@ namespace CloudPublisher
         {
             HttpParam param = new HttpParam();
             param.add("id", id);
-            param.add("mode", "load");
 
             string s = http.addParams(http.SiteAccountDetail, param);
             string result = http.httpGet(s);
@@ -114,7 +113,6 @@ namespace CloudPublisher
             HttpParam param = new HttpParam();
             param.add("UserId", UserId);
             param.add("SiteId", SiteId);
-            param.add("mode", "load");
 
             string s = http.addParams(http.SiteAccountDetail, param);
             string result = http.httpGet(s);
@@ -134,14 +132,13 @@ namespace CloudPublisher
         
 
         /// <summary>
-        /// Posts the id to SiteFolderDeleteUrl and hands back the raw reply text without parsing
-        /// it.
+        /// Posts the id to SiteDeleteUrl and hands back the raw reply text without parsing it.
         /// </summary>
         public string DeleteSite(string id)
         {
             HttpParam param = new HttpParam();
             param.add("Id", id);
-            return http.httpPost(http.SiteFolderDeleteUrl, param);
+            return http.httpPost(http.SiteDeleteUrl, param);
         }
 
         /// <summary>
@@ -570,7 +567,7 @@ namespace CloudPublisher
         {
             HttpParam param = new HttpParam();
             param.add("mode", "clientList");
-            string json = HttpHelper.getInstance().httpPost(HttpHelper.getInstance().TaskListUrl, param);
+            string json = HttpHelper.getInstance().httpPost(HttpHelper.getInstance().ExtensionDataUrl, param);
             ExtensionDataList list = (ExtensionDataList)JavaScriptConvert.DeserializeObject(json, typeof(ExtensionDataList));
             return list;
         }
