@@ -2,7 +2,6 @@
 # CloudPublish: bash cloudpublish.sh test | server [port] | example
 set -euo pipefail
 cd "$(dirname "$0")"
-root=$(pwd)
 
 # MariaDB running, with the database, its user and the schema
 db() {

@@ -85,9 +85,10 @@ namespace CloudPublish.Tests
         [Fact]
         public void OrderedConditionWithoutTermsStillSelects()
         {
+            Site site = NewSite("z");
             QueryBuilder where = new QueryBuilder();
             where.setOrderBy("site_Name");
-            Assert.Equal(sites.Count(""), sites.GetDataSet(where.ToString()).Tables[0].Rows.Count);
+            Assert.Contains(sites.GetList(where), s => s.Id == site.Id);
         }
     }
 }
