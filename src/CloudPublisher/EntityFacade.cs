@@ -132,13 +132,14 @@ namespace CloudPublisher
         
 
         /// <summary>
-        /// Posts the id to SiteDeleteUrl and hands back the raw reply text without parsing it.
+        /// Posts the id to SiteFolderDeleteUrl and hands back the raw reply text without parsing
+        /// it.
         /// </summary>
         public string DeleteSite(string id)
         {
             HttpParam param = new HttpParam();
             param.add("Id", id);
-            return http.httpPost(http.SiteDeleteUrl, param);
+            return http.httpPost(http.SiteFolderDeleteUrl, param);
         }
 
         /// <summary>

@@ -14,7 +14,7 @@ namespace CloudPublish.Tests.Client
         private readonly EntityFacade facade = EntityFacade.getInstance();
 
         [Fact]
-        public void SiteCreatedLoadedCountedAndDeletedWithManageFoldersAndSiteAccounts()
+        public void SitesCreatedLoadedAndCountedSiteAccountsAndFolderDeleted()
         {
             SiteFolder folder = new SiteFolder();
             folder.Id = Guid.NewGuid().ToString();
@@ -35,8 +35,8 @@ namespace CloudPublish.Tests.Client
             Assert.Equal(id, SiteAccountManager.getInstance().Load(account.Id).SiteId);
             Assert.Equal(user, facade.LoadSiteAccountEntity(account.Id).UserId);
 
-            Assert.True(facade.createResult(facade.DeleteSite(id)).success);
-            Assert.Null(SiteManager.getInstance().Load(id));
+            Assert.True(facade.createResult(facade.DeleteSite(folder.Id)).success);
+            Assert.Null(SiteFolderManager.getInstance().Load(folder.Id));
         }
     }
 }
