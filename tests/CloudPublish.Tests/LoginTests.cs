@@ -32,6 +32,10 @@ namespace CloudPublish.Tests
             Assert.True(admins.ChangePassword(admin.Id, "secret", "new", "new").returnResult);
             Assert.True(admins.CheckLogin(admin.LoginName, "new").returnResult);
             Assert.False(admins.CheckLogin(admin.LoginName, "secret").returnResult);
+
+            Assert.True(admins.ForceChangePassword(admin.Id, "forced").returnResult);
+            Assert.True(admins.CheckLogin(admin.LoginName, "forced").returnResult);
+            Assert.Equal("账号资料无效", admins.ForceChangePassword("nobody-" + admin.Id, "x").returnMessage);
         }
 
         [Fact]
