@@ -42,32 +42,11 @@ namespace CloudPublish.Host
     /// </summary>
     public sealed class Server
     {
-        private readonly string webRoot;
-        private volatile AppHost host;
+        private readonly AppHost host;
 
         public Server(string webRoot)
         {
-            this.webRoot = webRoot;
-            host = CreateHost();
-        }
-
-        private AppHost CreateHost()
-        {
-            return (AppHost)ApplicationHost.CreateApplicationHost(typeof(AppHost), "/", webRoot);
-        }
-
-        // ASP.NET unloads its domain when Web.config or bin/ changes: start a new one.
-        private AppHost Restart(AppHost failed)
-        {
-            lock (this)
-            {
-                if (host == failed)
-                {
-                    Console.WriteLine("Web application restarted");
-                    host = CreateHost();
-                }
-                return host;
-            }
+            host = (AppHost)ApplicationHost.CreateApplicationHost(typeof(AppHost), "/", webRoot);
         }
 
         public void Serve(HttpListenerContext context)
@@ -75,18 +54,7 @@ namespace CloudPublish.Host
             HttpListenerResponse response = context.Response;
             try
             {
-                RequestData request = ReadRequest(context.Request);
-                AppHost current = host;
-                ResponseData result;
-                try
-                {
-                    result = current.Process(request);
-                }
-                catch (AppDomainUnloadedException)
-                {
-                    result = Restart(current).Process(request);
-                }
-                WriteResponse(result, response);
+                WriteResponse(host.Process(ReadRequest(context.Request)), response);
             }
             catch (Exception ex)
             {
@@ -322,13 +290,6 @@ namespace CloudPublish.Host
 
         public override void SendUnknownResponseHeader(string name, string value)
         {
-            // Mono names the charset only when a page has read or set Response.Charset; IIS names it always.
-            if (string.Equals(name, "Content-Type", StringComparison.OrdinalIgnoreCase)
-                && (value == "text/html" || value == "text/plain")
-                && HttpContext.Current != null)
-            {
-                value += "; charset=" + HttpContext.Current.Response.ContentEncoding.WebName;
-            }
             Response.HeaderNames.Add(name);
             Response.HeaderValues.Add(value);
         }
@@ -341,14 +302,6 @@ namespace CloudPublish.Host
         public override void SendResponseFromFile(string filename, long offset, long length)
         {
             using (var file = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
-            {
-                CopyFrom(file, offset, length);
-            }
-        }
-
-        public override void SendResponseFromFile(IntPtr handle, long offset, long length)
-        {
-            using (var file = new FileStream(new Microsoft.Win32.SafeHandles.SafeFileHandle(handle, false), FileAccess.Read))
             {
                 CopyFrom(file, offset, length);
             }
