@@ -1,9 +1,7 @@
-using Newtonsoft.Json;
-
 namespace dorvara.ext
 {
     /// <summary>
-    /// Ext 表格的定义; ToString() 为其 JSON 配置
+    /// Ext 表格的定义
     /// </summary>
     public class ExtGridPanel
     {
@@ -19,11 +17,6 @@ namespace dorvara.ext
             this.renderTo = renderTo;
             this.divId = divId;
             this.url = url;
-        }
-
-        public override string ToString()
-        {
-            return JsonConvert.SerializeObject(new { id = id, renderTo = renderTo, divId = divId, url = url, columns = columnSet });
         }
     }
 }

@@ -10,7 +10,7 @@ namespace dorvara.jquery
     public class JQueryTreeBuilder
     {
         /// <summary>
-        /// 是否把整行作为节点的 attributes 输出
+        /// 是否输出整行 (调用者都为 false)
         /// </summary>
         public bool isPutoutItem = false;
         public string IdField = "";
@@ -27,27 +27,10 @@ namespace dorvara.jquery
             {
                 foreach (DataRow row in ds.Tables[0].Rows)
                 {
-                    Dictionary<string, object> node = new Dictionary<string, object>();
-                    node["id"] = row[IdField];
-                    node["text"] = row[NameFiled == "" ? IdField : NameFiled];
-                    if (isPutoutItem)
-                    {
-                        node["attributes"] = RowValues(row);
-                    }
-                    children.Add(node);
+                    children.Add(new { id = row[IdField], text = row[NameFiled == "" ? IdField : NameFiled] });
                 }
             }
             return JsonConvert.SerializeObject(new[] { new { id = rootId, text = rootName, children = children } });
-        }
-
-        private static Dictionary<string, object> RowValues(DataRow row)
-        {
-            Dictionary<string, object> values = new Dictionary<string, object>();
-            foreach (DataColumn column in row.Table.Columns)
-            {
-                values[column.ColumnName] = row[column];
-            }
-            return values;
         }
     }
 }

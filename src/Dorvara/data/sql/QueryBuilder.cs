@@ -28,7 +28,6 @@ namespace dorvara.data.sql
                 return "{@b:" + Convert.ToBase64String((byte[])value) + "}";
             }
             string text = value is DateTime ? ((DateTime)value).ToString("yyyy-MM-dd HH:mm:ss")
-                : value is bool ? ((bool)value ? "1" : "0")
                 : Convert.ToString(value, CultureInfo.InvariantCulture);
             return "{@p:" + Convert.ToBase64String(Encoding.UTF8.GetBytes(text)) + "}";
         }
