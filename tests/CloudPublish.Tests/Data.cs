@@ -10,7 +10,7 @@ using Xunit;
 namespace CloudPublish.Tests
 {
     /// <summary>
-    /// Requests, sessions and rows with fresh ids for the facade tests.
+    /// Requests, sessions and rows with fresh ids for the tests.
     /// </summary>
     public static class Data
     {
@@ -40,7 +40,7 @@ namespace CloudPublish.Tests
             return admin;
         }
 
-        public static User NewUser(decimal money, string password = "secret")
+        public static User NewUser(decimal money, string password = "secret", string referId = "")
         {
             User user = new User();
             user.Id = Guid.NewGuid().ToString();
@@ -50,6 +50,7 @@ namespace CloudPublish.Tests
             user.Password = StringHelper.Md5(password);
             user.RealName = "用户" + user.Id;
             user.Money = money;
+            user.ReferId = referId;
             Assert.True(UserManager.getInstance().Insert(user));
             return user;
         }

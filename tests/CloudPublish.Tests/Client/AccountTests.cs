@@ -15,22 +15,14 @@ namespace CloudPublish.Tests.Client
         [Fact]
         public void UsersAndWakersListedLoadedAndMarkedOnline()
         {
-            User user = new User();
-            user.Id = Guid.NewGuid().ToString();
-            user.LoginName = "user-" + user.Id;
-            user.ReferId = Guid.NewGuid().ToString();
-            Assert.True(UserManager.getInstance().Insert(user));
+            User user = Data.NewUser(0, referId: Guid.NewGuid().ToString());
             Assert.Contains(facade.LoadUserList(), u => u.Id == user.Id);
             Assert.Equal(user.Id, facade.LoadSaleUserList(user.ReferId).Single().Id);
             Assert.Equal(user.LoginName, facade.LoadUserEntity(user.Id).LoginName);
             Assert.True(facade.UserOnline(user.Id).success);
             Assert.NotEmpty(UserManager.getInstance().Load(user.Id).OnlineTime);
 
-            AdminUser waker = new AdminUser();
-            waker.Id = Guid.NewGuid().ToString();
-            waker.LoginName = "waker-" + waker.Id;
-            waker.RealName = "name-" + waker.Id;
-            Assert.True(AdminUserManager.getInstance().Insert(waker));
+            AdminUser waker = Data.NewAdmin(0);
             Assert.Contains(facade.LoadWakerList(), w => w.Id == waker.Id);
             Assert.Equal(waker.LoginName, facade.LoadAdminUserEntity(waker.Id).LoginName);
             Assert.Equal(waker.Id, facade.LoadAdminUserEntityByName(waker.RealName).Id);

@@ -1,9 +1,6 @@
-using System;
-using CloudPublish.Manager;
 using CloudPublish.Model;
 using CloudPublisher;
 using dorvara.Common;
-using dorvara.Common.StringUtil;
 using Xunit;
 
 namespace CloudPublish.Tests.Client
@@ -14,16 +11,8 @@ namespace CloudPublish.Tests.Client
         [Fact]
         public void UserAndWakerLogInAndAWrongPasswordGivesTheMessage()
         {
-            User user = new User();
-            user.Id = Guid.NewGuid().ToString();
-            user.LoginName = "user-" + user.Id;
-            user.Password = StringHelper.Md5("secret");
-            Assert.True(UserManager.getInstance().Insert(user));
-            AdminUser waker = new AdminUser();
-            waker.Id = Guid.NewGuid().ToString();
-            waker.LoginName = "waker-" + waker.Id;
-            waker.Password = StringHelper.Md5("secret");
-            Assert.True(AdminUserManager.getInstance().Insert(waker));
+            User user = Data.NewUser(0);
+            AdminUser waker = Data.NewAdmin(0);
             HttpHelper http = HttpHelper.getInstance();
 
             Result login = http.webLogin(user.LoginName, "secret");

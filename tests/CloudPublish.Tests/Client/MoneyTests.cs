@@ -15,10 +15,7 @@ namespace CloudPublish.Tests.Client
         [Fact]
         public void ChargeAndWithdrawAreStoredAndListed()
         {
-            User user = new User();
-            user.Id = Guid.NewGuid().ToString();
-            user.Money = 5;
-            Assert.True(UserManager.getInstance().Insert(user));
+            User user = Data.NewUser(5);
             string admin = Guid.NewGuid().ToString();
             facade.Charge(user.Id, 12.5m, admin);
             Assert.Equal(17.5m, UserManager.getInstance().Load(user.Id).Money);
@@ -26,10 +23,7 @@ namespace CloudPublish.Tests.Client
             Assert.Equal(new object[] { user.Id, 12.5m }, new object[] { record.UserId, record.PayMoney });
             Assert.Contains(facade.LoadChargeRecordManageList(), r => r.Id == record.Id);
 
-            AdminUser waker = new AdminUser();
-            waker.Id = Guid.NewGuid().ToString();
-            waker.Money = 150;
-            Assert.True(AdminUserManager.getInstance().Insert(waker));
+            AdminUser waker = Data.NewAdmin(150);
             Assert.True(facade.Withdraw(waker.Id).success);
             Assert.Equal(0m, AdminUserManager.getInstance().Load(waker.Id).Money);
             Withdraw withdraw = facade.LoadWithdrawListByUserId(waker.Id).Single();

@@ -16,10 +16,7 @@ namespace CloudPublish.Tests.Client
         [Fact]
         public void GroupsListedLoadedAndPublishedAndBatchRegistrationsBySitesOrFolder()
         {
-            User user = new User();
-            user.Id = Guid.NewGuid().ToString();
-            user.Money = 10;
-            Assert.True(UserManager.getInstance().Insert(user));
+            User user = Data.NewUser(10);
             Info info = new Info();
             info.Id = Guid.NewGuid().ToString();
             Assert.True(InfoManager.getInstance().Insert(info));

@@ -28,10 +28,7 @@ namespace CloudPublish.Tests.Client
         [Fact]
         public void WakerAcceptsFinishesAndFailsTasksAndIsSettled()
         {
-            AdminUser waker = new AdminUser();
-            waker.Id = Guid.NewGuid().ToString();
-            waker.RealName = "waker-" + waker.Id;
-            Assert.True(AdminUserManager.getInstance().Insert(waker));
+            AdminUser waker = Data.NewAdmin(0);
             TaskGroup group = new TaskGroup();
             group.Id = Guid.NewGuid().ToString();
             group.UserId = Guid.NewGuid().ToString();

@@ -21,19 +21,6 @@ namespace CloudPublish.Tests.Http
             this.server = server;
         }
 
-        private static User NewUser(string referId)
-        {
-            User user = new User();
-            user.Id = Guid.NewGuid().ToString();
-            user.LoginName = "user-" + user.Id;
-            user.Mobile = "m-" + user.Id;
-            user.Email = user.Id + "@example.com";
-            user.Password = StringHelper.Md5("secret");
-            user.ReferId = referId;
-            Assert.True(UserManager.getInstance().Insert(user));
-            return user;
-        }
-
         private string Message(string page, string query)
         {
             return (string)JObject.Parse(server.Get(page, query))["msg"];
@@ -42,11 +29,7 @@ namespace CloudPublish.Tests.Http
         [Fact]
         public void AdminChangesPasswordOnlyWithTheOldOneAndTheSameConfirmation()
         {
-            AdminUser admin = new AdminUser();
-            admin.Id = Guid.NewGuid().ToString();
-            admin.LoginName = "admin-" + admin.Id;
-            admin.Password = StringHelper.Md5("old");
-            Assert.True(AdminUserManager.getInstance().Insert(admin));
+            AdminUser admin = Data.NewAdmin(0, "old");
             string change = "mode=changepassword&id=" + admin.Id;
 
             Assert.Equal("密码二次确认不相同，请重新输入", Message(AdminUserPage, change + "&oldPassword=old&newPassword=new&confirm=other"));
@@ -59,7 +42,7 @@ namespace CloudPublish.Tests.Http
         [Fact]
         public void UserLogsInByLoginNameMobileOrEmailAndChangesPassword()
         {
-            User user = NewUser("");
+            User user = Data.NewUser(0);
             foreach (string name in new[] { user.LoginName, user.Mobile, user.Email })
             {
                 JObject account = JObject.Parse(server.Get("User/ServerPage/LoginServer.aspx", "model=login&username=" + Uri.EscapeDataString(name) + "&password=secret"));
@@ -88,9 +71,9 @@ namespace CloudPublish.Tests.Http
         public void SaleListGivesTheUsersOfOneReferrer()
         {
             string sales = Guid.NewGuid().ToString();
-            User first = NewUser(sales);
-            User second = NewUser(sales);
-            NewUser(Guid.NewGuid().ToString());
+            User first = Data.NewUser(0, referId: sales);
+            User second = Data.NewUser(0, referId: sales);
+            Data.NewUser(0, referId: Guid.NewGuid().ToString());
 
             UserList users = JsonConvert.DeserializeObject<UserList>(server.Get(UserPage, "mode=saleList&ReferId=" + sales));
             Assert.Equal(2, users.Count);

@@ -1,7 +1,4 @@
-using System;
-using CloudPublish.Manager;
 using CloudPublish.Model;
-using dorvara.Common.StringUtil;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -20,11 +17,7 @@ namespace CloudPublish.Tests.Http
         [Fact]
         public void AdminLoginGivesTheAccountOrTheMessage()
         {
-            AdminUser admin = new AdminUser();
-            admin.Id = Guid.NewGuid().ToString();
-            admin.LoginName = "admin-" + admin.Id;
-            admin.Password = StringHelper.Md5("secret");
-            Assert.True(AdminUserManager.getInstance().Insert(admin));
+            AdminUser admin = Data.NewAdmin(0);
 
             JObject account = JObject.Parse(server.Get("Admin/ServerPage/LoginServer.aspx", "model=login&username=" + admin.LoginName + "&password=secret"));
             Assert.Equal(admin.Id, (string)account["Id"]);

@@ -21,10 +21,7 @@ namespace CloudPublish.Tests.Http
         [Fact]
         public void ChargeRecordsThePaymentAndRaisesTheUsersMoney()
         {
-            User user = new User();
-            user.Id = Guid.NewGuid().ToString();
-            user.Money = 5;
-            Assert.True(UserManager.getInstance().Insert(user));
+            User user = Data.NewUser(5);
             string admin = Guid.NewGuid().ToString();
 
             Assert.True((bool)JObject.Parse(server.Get(ChargePage, "mode=charge&userid=" + user.Id + "&money=20&adminid=" + admin))["success"]);
@@ -39,10 +36,7 @@ namespace CloudPublish.Tests.Http
         [Fact]
         public void WakerWithdrawsHisWholeMoneyFromAHundredAndFinanceFinishesIt()
         {
-            AdminUser waker = new AdminUser();
-            waker.Id = Guid.NewGuid().ToString();
-            waker.Money = 50;
-            Assert.True(AdminUserManager.getInstance().Insert(waker));
+            AdminUser waker = Data.NewAdmin(50);
             string withdraw = "mode=withdraw&userid=" + waker.Id;
 
             Assert.Equal("提现最少金额为100元。", (string)JObject.Parse(server.Get("adminext/ServerPage/AdminUserServer.aspx", withdraw))["msg"]);

@@ -42,10 +42,7 @@ namespace CloudPublish.Tests.Http
         [Fact]
         public void PublishSubmitsTheGroupsNewTasksAndChargesTheUserForEach()
         {
-            User user = new User();
-            user.Id = Guid.NewGuid().ToString();
-            user.Money = 10;
-            Assert.True(UserManager.getInstance().Insert(user));
+            User user = Data.NewUser(10);
             Info info = new Info();
             info.Id = Guid.NewGuid().ToString();
             Assert.True(InfoManager.getInstance().Insert(info));
