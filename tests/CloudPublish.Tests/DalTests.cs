@@ -12,17 +12,6 @@ namespace CloudPublish.Tests
         private readonly SiteManager sites = SiteManager.getInstance();
         private readonly string folder = Guid.NewGuid().ToString();
 
-        private Site NewSite(string name)
-        {
-            Site site = new Site();
-            site.Id = Guid.NewGuid().ToString();
-            site.Name = name;
-            site.Url = "http://" + site.Id + ".example/";
-            site.FolderId = folder;
-            Assert.True(sites.Insert(site));
-            return site;
-        }
-
         private QueryBuilder InFolder()
         {
             QueryBuilder where = new QueryBuilder();
@@ -33,7 +22,7 @@ namespace CloudPublish.Tests
         [Fact]
         public void AddLoadUpdateDelete()
         {
-            Site site = NewSite("甲");
+            Site site = Data.NewSite(folder, "甲");
             Assert.Equal("甲", sites.Load(site.Id).Name);
             site.Name = "乙";
             Assert.True(sites.Update(site));
@@ -47,9 +36,9 @@ namespace CloudPublish.Tests
         [Fact]
         public void ListCountAndDeleteListByCondition()
         {
-            Site a = NewSite("a");
-            Site b = NewSite("b");
-            NewSite("c");
+            Site a = Data.NewSite(folder, "a");
+            Site b = Data.NewSite(folder, "b");
+            Data.NewSite(folder, "c");
             Assert.Equal(3, sites.GetList(InFolder()).Count);
             Assert.Equal(3, sites.Count(InFolder()));
             Assert.True(sites.DeleteList(a.Id + "," + b.Id));
@@ -59,7 +48,7 @@ namespace CloudPublish.Tests
         [Fact]
         public void ValuesReachTheDatabaseAsParameters()
         {
-            Site site = NewSite("O'Brien \\ {@p:x} ; drop table cpp_Site");
+            Site site = Data.NewSite(folder, "O'Brien \\ {@p:x} ; drop table cpp_Site");
             QueryBuilder where = InFolder();
             where.AddQuery("site_Name", site.Name);
             Assert.Equal(site.Id, sites.QueryLoad(where).Id);
@@ -70,7 +59,7 @@ namespace CloudPublish.Tests
         {
             foreach (string name in new[] { "d", "b", "e", "a", "c" })
             {
-                NewSite(name);
+                Data.NewSite(folder, name);
             }
             DataSet second = sites.PageGet(1, 2, InFolder().ToString(false), "site_Name");
             Assert.Equal("c", second.Tables[0].Rows[0]["site_Name"]);
@@ -85,7 +74,7 @@ namespace CloudPublish.Tests
         [Fact]
         public void OrderedConditionWithoutTermsStillSelects()
         {
-            Site site = NewSite("z");
+            Site site = Data.NewSite(folder, "z");
             QueryBuilder where = new QueryBuilder();
             where.setOrderBy("site_Name");
             Assert.Contains(sites.GetList(where), s => s.Id == site.Id);

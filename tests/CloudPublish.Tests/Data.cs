@@ -54,5 +54,49 @@ namespace CloudPublish.Tests
             Assert.True(UserManager.getInstance().Insert(user));
             return user;
         }
+
+        public static Info NewInfo(string userId)
+        {
+            Info info = new Info();
+            info.Id = Guid.NewGuid().ToString();
+            info.Title = "信息" + info.Id;
+            info.UserId = userId;
+            Assert.True(InfoManager.getInstance().Insert(info));
+            return info;
+        }
+
+        public static Site NewSite(string folderId, string name = null, string userId = "")
+        {
+            Site site = new Site();
+            site.Id = Guid.NewGuid().ToString();
+            site.Name = name ?? "site-" + site.Id;
+            site.Url = "http://" + site.Id + ".example/";
+            site.FolderId = folderId;
+            site.UserId = userId;
+            Assert.True(SiteManager.getInstance().Insert(site));
+            return site;
+        }
+
+        public static TaskGroup NewTaskGroup(string userId, string infoId = "")
+        {
+            TaskGroup group = new TaskGroup();
+            group.Id = Guid.NewGuid().ToString();
+            group.UserId = userId;
+            group.InfoId = infoId;
+            Assert.True(TaskGroupManager.getInstance().Insert(group));
+            return group;
+        }
+
+        public static Task NewTask(TaskGroup group, string status = "", string wakerId = "")
+        {
+            Task task = new Task();
+            task.Id = Guid.NewGuid().ToString();
+            task.GroupId = group.Id;
+            task.UserId = group.UserId;
+            task.Status = status;
+            task.WakerId = wakerId;
+            Assert.True(TaskManager.getInstance().Insert(task));
+            return task;
+        }
     }
 }

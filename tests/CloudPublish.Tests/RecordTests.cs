@@ -48,14 +48,8 @@ namespace CloudPublish.Tests
         public void FacadeQueriesAndDeleteWorkOnTheirOwnTable()
         {
             User user = Data.NewUser(0);
-            TaskGroup group = new TaskGroup();
-            group.Id = Guid.NewGuid().ToString();
-            group.UserId = user.Id;
-            Assert.True(TaskGroupManager.getInstance().Insert(group));
-            Task task = new Task();
-            task.Id = Guid.NewGuid().ToString();
-            task.GroupId = group.Id;
-            Assert.True(TaskManager.getInstance().Insert(task));
+            TaskGroup group = Data.NewTaskGroup(user.Id);
+            Task task = Data.NewTask(group);
             SiteAccount account = new SiteAccount();
             account.Id = Guid.NewGuid().ToString();
             account.UserId = user.Id;

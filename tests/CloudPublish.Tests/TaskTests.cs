@@ -16,31 +16,18 @@ namespace CloudPublish.Tests
         private readonly TaskGroupFacade groups = TaskGroupFacade.getInstance();
         private readonly TaskFacade tasks = TaskFacade.getInstance();
 
-        private static Site NewSite()
-        {
-            Site site = new Site();
-            site.Id = Guid.NewGuid().ToString();
-            site.Name = "站点" + site.Id;
-            Assert.True(SiteManager.getInstance().Insert(site));
-            return site;
-        }
-
         /// <summary>
         /// A task group of the user's new info, added as the admin page adds it, with a task for each of the sites
         /// </summary>
         private TaskGroup NewGroup(User user, int sites)
         {
-            Info info = new Info();
-            info.Id = Guid.NewGuid().ToString();
-            info.Title = "信息" + info.Id;
-            info.UserId = user.Id;
-            Assert.True(InfoManager.getInstance().Insert(info));
+            Info info = Data.NewInfo(user.Id);
             string id = Guid.NewGuid().ToString();
             Assert.Contains("\"success\":true", groups.Add(Data.Request("Id=" + id + "&InfoId=" + info.Id + "&UserId=" + user.Id + "&Remark=r")));
             List<string> siteIds = new List<string>();
             for (int i = 0; i < sites; i++)
             {
-                siteIds.Add(NewSite().Id);
+                siteIds.Add(Data.NewSite("").Id);
             }
             Assert.True(groups.addList(id, siteIds, user.Id).returnResult);
             return groups.Load(id);

@@ -17,19 +17,9 @@ namespace CloudPublish.Tests.Client
         public void GroupsListedLoadedAndPublishedAndBatchRegistrationsBySitesOrFolder()
         {
             User user = Data.NewUser(10);
-            Info info = new Info();
-            info.Id = Guid.NewGuid().ToString();
-            Assert.True(InfoManager.getInstance().Insert(info));
-            TaskGroup group = new TaskGroup();
-            group.Id = Guid.NewGuid().ToString();
-            group.UserId = user.Id;
-            group.InfoId = info.Id;
-            Assert.True(TaskGroupManager.getInstance().Insert(group));
-            Task task = new Task();
-            task.Id = Guid.NewGuid().ToString();
-            task.GroupId = group.Id;
-            task.Status = TaskStatusEnum.未开始;
-            Assert.True(TaskManager.getInstance().Insert(task));
+            Info info = Data.NewInfo(user.Id);
+            TaskGroup group = Data.NewTaskGroup(user.Id, info.Id);
+            Task task = Data.NewTask(group, TaskStatusEnum.未开始);
 
             Assert.Equal(group.Id, facade.LoadTaskGroupList(user.Id).Single().Id);
             Assert.Equal(info.Id, facade.LoadTaskGroupEntity(group.Id).InfoId);
@@ -38,10 +28,7 @@ namespace CloudPublish.Tests.Client
             Assert.Equal(10 - Constants.InfoPrice, UserManager.getInstance().Load(user.Id).Money);
 
             string folder = Guid.NewGuid().ToString();
-            Site site = new Site();
-            site.Id = Guid.NewGuid().ToString();
-            site.FolderId = folder;
-            Assert.True(SiteManager.getInstance().Insert(site));
+            Site site = Data.NewSite(folder);
             string bySites = Guid.NewGuid().ToString();
             string byFolder = Guid.NewGuid().ToString();
             facade.BatchRegister(site.Id, bySites);

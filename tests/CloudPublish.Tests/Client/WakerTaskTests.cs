@@ -13,29 +13,14 @@ namespace CloudPublish.Tests.Client
         private readonly EntityFacade facade = EntityFacade.getInstance();
         private readonly TaskManager tasks = TaskManager.getInstance();
 
-        private Task NewTask(TaskGroup group, string status, string wakerId)
-        {
-            Task task = new Task();
-            task.Id = Guid.NewGuid().ToString();
-            task.GroupId = group.Id;
-            task.UserId = group.UserId;
-            task.Status = status;
-            task.WakerId = wakerId;
-            Assert.True(tasks.Insert(task));
-            return task;
-        }
-
         [Fact]
         public void WakerAcceptsFinishesAndFailsTasksAndIsSettled()
         {
             AdminUser waker = Data.NewAdmin(0);
-            TaskGroup group = new TaskGroup();
-            group.Id = Guid.NewGuid().ToString();
-            group.UserId = Guid.NewGuid().ToString();
-            Assert.True(TaskGroupManager.getInstance().Insert(group));
-            Task done = NewTask(group, TaskStatusEnum.提交发布, "");
-            Task failed = NewTask(group, TaskStatusEnum.提交发布, "");
-            Task settled = NewTask(group, TaskStatusEnum.发布完成, waker.Id);
+            TaskGroup group = Data.NewTaskGroup(Guid.NewGuid().ToString());
+            Task done = Data.NewTask(group, TaskStatusEnum.提交发布);
+            Task failed = Data.NewTask(group, TaskStatusEnum.提交发布);
+            Task settled = Data.NewTask(group, TaskStatusEnum.发布完成, waker.Id);
 
             Assert.Equal(new[] { done.Id, failed.Id, settled.Id }.OrderBy(x => x), facade.LoadTaskList(group.UserId).Select(t => t.Id).OrderBy(x => x));
             facade.AcceptTask(done.Id, waker.Id);

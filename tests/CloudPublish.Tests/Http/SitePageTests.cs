@@ -21,18 +21,6 @@ namespace CloudPublish.Tests.Http
             this.server = server;
         }
 
-        private static Site NewSite(string folderId, string userId = "")
-        {
-            Site site = new Site();
-            site.Id = Guid.NewGuid().ToString();
-            site.Name = "site-" + site.Id;
-            site.Url = "http://" + site.Id + ".example/";
-            site.FolderId = folderId;
-            site.UserId = userId;
-            Assert.True(SiteManager.getInstance().Insert(site));
-            return site;
-        }
-
         private static SiteFolder NewFolder(string userId, string name)
         {
             SiteFolder folder = new SiteFolder();
@@ -61,8 +49,8 @@ namespace CloudPublish.Tests.Http
         {
             string folder = Guid.NewGuid().ToString();
             string user = Guid.NewGuid().ToString();
-            Site site = NewSite(folder, user);
-            NewSite(Guid.NewGuid().ToString(), user);
+            Site site = Data.NewSite(folder, userId: user);
+            Data.NewSite(Guid.NewGuid().ToString(), userId: user);
             SiteAccount account = new SiteAccount();
             account.Id = Guid.NewGuid().ToString();
             account.SiteId = site.Id;
@@ -78,7 +66,7 @@ namespace CloudPublish.Tests.Http
         [Fact]
         public void SiteEditChangesOnlyTheFieldsSent()
         {
-            Site site = NewSite(Guid.NewGuid().ToString());
+            Site site = Data.NewSite(Guid.NewGuid().ToString());
 
             Assert.True(JsonReturn.parse(server.Get(Pages + "SiteServer.aspx", "mode=edit&id=" + site.Id + "&Name=renamed")).success);
             Site edited = JsonConvert.DeserializeObject<Site>(server.Get(Pages + "SiteServer.aspx", "mode=load&Id=" + site.Id));
@@ -90,8 +78,8 @@ namespace CloudPublish.Tests.Http
         {
             string from = Guid.NewGuid().ToString();
             string to = Guid.NewGuid().ToString();
-            Site a = NewSite(from);
-            Site b = NewSite(from);
+            Site a = Data.NewSite(from);
+            Site b = Data.NewSite(from);
 
             Assert.True(JsonReturn.parse(server.Get(Pages + "SiteServer.aspx", "mode=cut&ids=" + a.Id + "," + b.Id + "&folderId=" + to)).success);
             Assert.Equal(to, SiteManager.getInstance().Load(a.Id).FolderId);
@@ -101,7 +89,7 @@ namespace CloudPublish.Tests.Http
         [Fact]
         public void CountIsTheNumberOfSites()
         {
-            NewSite(Guid.NewGuid().ToString());
+            Data.NewSite(Guid.NewGuid().ToString());
             int before = SiteManager.getInstance().Count(new QueryBuilder());
             JsonReturn count = JsonReturn.parse(server.Get(Pages + "SiteServer.aspx", "mode=count"));
             int after = SiteManager.getInstance().Count(new QueryBuilder());
@@ -129,9 +117,9 @@ namespace CloudPublish.Tests.Http
         public void BatchRegistrationMakesAGroupWithATaskPerSite()
         {
             string folder = Guid.NewGuid().ToString();
-            Site a = NewSite(folder);
-            Site b = NewSite(folder);
-            Site c = NewSite(Guid.NewGuid().ToString());
+            Site a = Data.NewSite(folder);
+            Site b = Data.NewSite(folder);
+            Site c = Data.NewSite(Guid.NewGuid().ToString());
             string byNode = Guid.NewGuid().ToString();
             string byIds = Guid.NewGuid().ToString();
 

@@ -18,38 +18,15 @@ namespace CloudPublish.Tests.Http
             this.server = server;
         }
 
-        private TaskGroup NewGroup(string userId, string infoId)
-        {
-            TaskGroup group = new TaskGroup();
-            group.Id = Guid.NewGuid().ToString();
-            group.UserId = userId;
-            group.InfoId = infoId;
-            Assert.True(TaskGroupManager.getInstance().Insert(group));
-            return group;
-        }
-
-        private Task NewTask(TaskGroup group, string status)
-        {
-            Task task = new Task();
-            task.Id = Guid.NewGuid().ToString();
-            task.GroupId = group.Id;
-            task.UserId = group.UserId;
-            task.Status = status;
-            Assert.True(tasks.Insert(task));
-            return task;
-        }
-
         [Fact]
         public void PublishSubmitsTheGroupsNewTasksAndChargesTheUserForEach()
         {
             User user = Data.NewUser(10);
-            Info info = new Info();
-            info.Id = Guid.NewGuid().ToString();
-            Assert.True(InfoManager.getInstance().Insert(info));
-            TaskGroup group = NewGroup(user.Id, info.Id);
-            Task first = NewTask(group, TaskStatusEnum.未开始);
-            Task second = NewTask(group, TaskStatusEnum.未开始);
-            NewTask(group, TaskStatusEnum.发布完成);
+            Info info = Data.NewInfo(user.Id);
+            TaskGroup group = Data.NewTaskGroup(user.Id, info.Id);
+            Task first = Data.NewTask(group, TaskStatusEnum.未开始);
+            Task second = Data.NewTask(group, TaskStatusEnum.未开始);
+            Data.NewTask(group, TaskStatusEnum.发布完成);
 
             Assert.True((bool)JObject.Parse(server.Get("adminext/ServerPage/TaskGroupServer.aspx", "mode=publish&ids=" + group.Id))["success"]);
             Assert.Equal(10 - 2 * Constants.InfoPrice, UserManager.getInstance().Load(user.Id).Money);
@@ -65,9 +42,9 @@ namespace CloudPublish.Tests.Http
         [Fact]
         public void WakerAcceptsAndFinishesATaskAndFailsAnotherWithARemark()
         {
-            TaskGroup group = NewGroup(Guid.NewGuid().ToString(), "");
-            Task done = NewTask(group, TaskStatusEnum.提交发布);
-            Task failed = NewTask(group, TaskStatusEnum.提交发布);
+            TaskGroup group = Data.NewTaskGroup(Guid.NewGuid().ToString());
+            Task done = Data.NewTask(group, TaskStatusEnum.提交发布);
+            Task failed = Data.NewTask(group, TaskStatusEnum.提交发布);
             string waker = Guid.NewGuid().ToString();
             string page = "adminext/ServerPage/TaskServer.aspx";
 
