@@ -10,7 +10,7 @@ using Xunit;
 namespace CloudPublish.Tests
 {
     /// <summary>
-    /// Requests, sessions and rows with fresh ids for the facade tests.
+    /// Requests, sessions and rows with fresh ids for the tests.
     /// </summary>
     public static class Data
     {
@@ -40,7 +40,7 @@ namespace CloudPublish.Tests
             return admin;
         }
 
-        public static User NewUser(decimal money, string password = "secret")
+        public static User NewUser(decimal money, string password = "secret", string referId = "")
         {
             User user = new User();
             user.Id = Guid.NewGuid().ToString();
@@ -50,8 +50,53 @@ namespace CloudPublish.Tests
             user.Password = StringHelper.Md5(password);
             user.RealName = "用户" + user.Id;
             user.Money = money;
+            user.ReferId = referId;
             Assert.True(UserManager.getInstance().Insert(user));
             return user;
+        }
+
+        public static Info NewInfo(string userId)
+        {
+            Info info = new Info();
+            info.Id = Guid.NewGuid().ToString();
+            info.Title = "信息" + info.Id;
+            info.UserId = userId;
+            Assert.True(InfoManager.getInstance().Insert(info));
+            return info;
+        }
+
+        public static Site NewSite(string folderId, string name = null, string userId = "")
+        {
+            Site site = new Site();
+            site.Id = Guid.NewGuid().ToString();
+            site.Name = name ?? "site-" + site.Id;
+            site.Url = "http://" + site.Id + ".example/";
+            site.FolderId = folderId;
+            site.UserId = userId;
+            Assert.True(SiteManager.getInstance().Insert(site));
+            return site;
+        }
+
+        public static TaskGroup NewTaskGroup(string userId, string infoId = "")
+        {
+            TaskGroup group = new TaskGroup();
+            group.Id = Guid.NewGuid().ToString();
+            group.UserId = userId;
+            group.InfoId = infoId;
+            Assert.True(TaskGroupManager.getInstance().Insert(group));
+            return group;
+        }
+
+        public static Task NewTask(TaskGroup group, string status = "", string wakerId = "")
+        {
+            Task task = new Task();
+            task.Id = Guid.NewGuid().ToString();
+            task.GroupId = group.Id;
+            task.UserId = group.UserId;
+            task.Status = status;
+            task.WakerId = wakerId;
+            Assert.True(TaskManager.getInstance().Insert(task));
+            return task;
         }
     }
 }
