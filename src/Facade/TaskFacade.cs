@@ -344,7 +344,7 @@ namespace CloudPublish.Facade
 				string id = ids[i];
 				Task task = TaskManager.getInstance().Load(id);
                 task.Status = status;
-				task.WakerId = wakerId;
+				if (!string.IsNullOrEmpty(wakerId)) task.WakerId = wakerId;
 				if(status == TaskStatusEnum.发布完成)
 					task.FinishTime = DateTime.Now.ToString();
 

@@ -20,16 +20,15 @@ namespace CloudPublish.Tests.Client
             TaskGroup group = Data.NewTaskGroup(Guid.NewGuid().ToString());
             Task done = Data.NewTask(group, TaskStatusEnum.提交发布);
             Task failed = Data.NewTask(group, TaskStatusEnum.提交发布);
-            Task settled = Data.NewTask(group, TaskStatusEnum.发布完成, waker.Id);
 
-            Assert.Equal(new[] { done.Id, failed.Id, settled.Id }.OrderBy(x => x), facade.LoadTaskList(group.UserId).Select(t => t.Id).OrderBy(x => x));
+            Assert.Equal(new[] { done.Id, failed.Id }.OrderBy(x => x), facade.LoadTaskList(group.UserId).Select(t => t.Id).OrderBy(x => x));
             facade.AcceptTask(done.Id, waker.Id);
             Assert.Equal(new[] { "正在发布中", waker.Id }, new[] { tasks.Load(done.Id).Status, tasks.Load(done.Id).WakerId });
             facade.FinishTask(done.Id);
-            Assert.Equal(TaskStatusEnum.发布完成, facade.LoadTaskEntity(done.Id).Status);
+            Assert.Equal(new[] { TaskStatusEnum.发布完成, waker.Id }, new[] { facade.LoadTaskEntity(done.Id).Status, tasks.Load(done.Id).WakerId });
 
             Assert.Contains("已完成对会员(" + waker.RealName + ")的1项任务的结算", facade.Figure().msg);
-            Assert.Equal(1, tasks.Load(settled.Id).FigureStatus);
+            Assert.Equal(1, tasks.Load(done.Id).FigureStatus);
             Assert.Equal(Constants.InfoCost, AdminUserManager.getInstance().Load(waker.Id).Money);
 
             facade.FailTask(failed.Id, waker.Id, "账号被封");
