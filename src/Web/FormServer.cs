@@ -28,7 +28,7 @@ namespace CloudPublish.Web
     }
 
     /// <summary>
-    /// 填表字段: clientList (有效的字段), load(id), add, edit, delete, query, sortQuery
+    /// 填表字段: clientList (有效的字段), groupList(groupid), load(id), add, edit, delete, query, sortQuery
     /// </summary>
     public class FamiliarServer : ServerPage
     {
@@ -38,6 +38,7 @@ namespace CloudPublish.Web
             switch (Mode)
             {
                 case "clientList": return facade.GetList();
+                case "groupList": return facade.GetListByGroupId(Request);
                 case "load": return facade.Load(Request);
                 case "add": return facade.Add(Request);
                 case "edit": return facade.Edit(Request);

@@ -82,7 +82,7 @@ namespace CloudPublish.Web
     }
 
     /// <summary>
-    /// 结算记录 (BalanceRecordFacade): 记录操作
+    /// 结算记录 (BalanceRecordFacade): allList (wakerId, status), wakerList (wakerid, status), charge (userid, money, adminid) 及记录操作
     /// </summary>
     public class BalanceRecordServer : ServerPage
     {
@@ -92,6 +92,9 @@ namespace CloudPublish.Web
             BalanceRecordManager manager = BalanceRecordManager.getInstance();
             switch (Mode)
             {
+                case "allList": return facade.GetAllList(Request);
+                case "wakerList": return facade.GetWakerList(Request);
+                case "charge": return facade.Charge(Request);
                 case "query": return manager.Query(Request);
                 case "sortQuery": return manager.SortQuery(Request);
                 case "queryJson": return facade.QueryJson(Request);

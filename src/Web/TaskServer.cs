@@ -5,7 +5,7 @@ using CloudPublish.Manager;
 namespace CloudPublish.Web
 {
     /// <summary>
-    /// 任务组 (TaskGroupFacade): clientList (UserId), load, add, addtasks, edit, delete (标记删除), publish (ids) 及记录操作
+    /// 任务组 (TaskGroupFacade): clientList (UserId), load, add, addtasks, edit, delete (标记删除), publish (ids), publishMoney (ids) 及记录操作
     /// </summary>
     public class TaskGroupServer : ServerPage
     {
@@ -22,6 +22,7 @@ namespace CloudPublish.Web
                 case "edit": return facade.Edit(Request);
                 case "delete": return facade.MarkDelete(Request);
                 case "publish": return facade.Publish(Request);
+                case "publishMoney": return facade.getPublishMoney(Request);
                 case "query": return manager.Query(Request);
                 case "sortQuery": return manager.SortQuery(Request);
                 case "queryJson": return facade.QueryJson(Request);
@@ -32,7 +33,7 @@ namespace CloudPublish.Web
     }
 
     /// <summary>
-    /// 任务 (TaskFacade): clientList, taskList (UserId), load, add, edit, delete, accept, setTaskStatus (完成), fail, figure 及记录操作
+    /// 任务 (TaskFacade): clientList, taskList (UserId), load, add, edit, delete, accept, setTaskStatus (完成), fail, figure, finishList (wakerid) 及记录操作
     /// </summary>
     public class TaskServer : ServerPage
     {
@@ -52,6 +53,7 @@ namespace CloudPublish.Web
                 case "setTaskStatus": return facade.TaskFinish(Request);
                 case "fail": return facade.TaskFail(Request);
                 case "figure": return facade.Figure();
+                case "finishList": return facade.GetWakerFinishList(Request);
                 case "query": return manager.Query(Request);
                 case "sortQuery": return manager.SortQuery(Request);
                 case "queryJson": return facade.QueryJson(Request);

@@ -4,7 +4,7 @@ using CloudPublish.Manager;
 namespace CloudPublish.Web
 {
     /// <summary>
-    /// 管理员、打码员 (AdminUserFacade): clientList, load, loadByName, online, withdraw, changepassword 及记录操作
+    /// 管理员、打码员 (AdminUserFacade): clientList, load, loadByName, online, withdraw, changepassword, register (登录名、邮箱、手机重复时不注册) 及记录操作
     /// </summary>
     public class AdminUserServer : ServerPage
     {
@@ -19,6 +19,7 @@ namespace CloudPublish.Web
                 case "loadByName": return facade.LoadByName(Request);
                 case "online": return facade.Online(Request);
                 case "withdraw": return facade.Withdraw(Request);
+                case "register": return facade.Register(Request);
                 case "changepassword": return AdminLoginFacade.getInstance().ChangePassword(Param("id"), Param("oldPassword"), Param("newPassword"), Param("confirm"));
                 case "query": return manager.Query(Request);
                 case "sortQuery": return manager.SortQuery(Request);

@@ -68,6 +68,15 @@ namespace CloudPublish.Tests.Http
         }
 
         [Fact]
+        public void AdminRegistrationRefusesATakenLoginName()
+        {
+            string name = "waker-" + Guid.NewGuid();
+            Assert.Equal("注册成功!", Message(AdminUserPage, "mode=register&LoginName=" + name + "&Password=secret"));
+            Assert.Equal(StringHelper.Md5("secret"), AdminUserFacade.getInstance().LoadByAccount(name).Password);
+            Assert.Equal("该登录名已被其它用户注册。", Message(AdminUserPage, "mode=register&LoginName=" + name + "&Password=other"));
+        }
+
+        [Fact]
         public void SaleListGivesTheUsersOfOneReferrer()
         {
             string sales = Guid.NewGuid().ToString();

@@ -37,6 +37,7 @@ namespace CloudPublish.Tests.Http
             Assert.Contains(JsonConvert.DeserializeObject<FamiliarGroupList>(server.Get(Pages + "FamiliarGroupServer.aspx", "mode=clientList")), g => g.Id == group.Id);
             Assert.Equal(group.Name, JsonConvert.DeserializeObject<FamiliarGroup>(server.Get(Pages + "FamiliarGroupServer.aspx", "mode=load&id=" + group.Id)).Name);
             Assert.Contains(JsonConvert.DeserializeObject<FamiliarList>(server.Get(Pages + "FamiliarServer.aspx", "mode=clientList")), f => f.Id == field.Id);
+            Assert.Equal(field.Id, JsonConvert.DeserializeObject<FamiliarList>(server.Get(Pages + "FamiliarServer.aspx", "mode=groupList&groupid=" + group.Id)).Single().Id);
             Assert.Equal("phone", JsonConvert.DeserializeObject<Familiar>(server.Get(Pages + "FamiliarServer.aspx", "mode=load&Id=" + field.Id)).Label);
 
             string site = Guid.NewGuid().ToString();

@@ -11,6 +11,7 @@ namespace CloudPublish.Tests.Http
     public class MoneyPageTests
     {
         private const string ChargePage = "adminext/ServerPage/ChargeRecordServer.aspx";
+        private const string BalancePage = "adminext/ServerPage/BalanceRecordServer.aspx";
         private readonly ServerFixture server;
 
         public MoneyPageTests(ServerFixture server)
@@ -31,6 +32,19 @@ namespace CloudPublish.Tests.Http
             Assert.Equal(user.Id, records[0].UserId);
             Assert.Equal(20m, records[0].PayMoney);
             Assert.Equal("未结算", records[0].Status);
+        }
+
+        [Fact]
+        public void BalanceChargeRaisesTheUsersMoneyAndIsListedByAdminAndByUser()
+        {
+            User user = Data.NewUser(5);
+            string admin = Guid.NewGuid().ToString();
+
+            Assert.True((bool)JObject.Parse(server.Get(BalancePage, "mode=charge&userid=" + user.Id + "&money=20&adminid=" + admin))["success"]);
+            Assert.Equal(25m, UserManager.getInstance().Load(user.Id).Money);
+            BalanceRecord record = Assert.Single(JsonConvert.DeserializeObject<BalanceRecordList>(server.Get(BalancePage, "mode=allList&wakerId=" + admin)));
+            Assert.Equal(new object[] { user.Id, 20m }, new object[] { record.UserId, record.Money });
+            Assert.Equal(record.Id, Assert.Single(JsonConvert.DeserializeObject<BalanceRecordList>(server.Get(BalancePage, "mode=wakerList&wakerid=" + user.Id))).Id);
         }
 
         [Fact]

@@ -1,7 +1,10 @@
 using System;
+using System.Globalization;
+using System.Linq;
 using CloudPublish.Manager;
 using CloudPublish.Model;
 using dorvara.data.sql;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -40,6 +43,17 @@ namespace CloudPublish.Tests.Http
         }
 
         [Fact]
+        public void PublishMoneyIsThePriceOfEachTaskOfTheGroup()
+        {
+            TaskGroup group = Data.NewTaskGroup(Guid.NewGuid().ToString());
+            Data.NewTask(group, TaskStatusEnum.未开始);
+            Data.NewTask(group, TaskStatusEnum.未开始);
+
+            string money = server.Get("adminext/ServerPage/TaskGroupServer.aspx", "mode=publishMoney&ids=" + group.Id);
+            Assert.Equal(2 * Constants.InfoPrice, decimal.Parse(money, CultureInfo.InvariantCulture));
+        }
+
+        [Fact]
         public void WakerAcceptsAndFinishesATaskAndFailsAnotherWithARemark()
         {
             TaskGroup group = Data.NewTaskGroup(Guid.NewGuid().ToString());
@@ -53,6 +67,7 @@ namespace CloudPublish.Tests.Http
             Assert.Equal(waker, tasks.Load(done.Id).WakerId);
             server.Get(page, "mode=setTaskStatus&ids=" + done.Id + "&wakerid=" + waker);
             Assert.Equal(TaskStatusEnum.发布完成, tasks.Load(done.Id).Status);
+            Assert.Equal(done.Id, JsonConvert.DeserializeObject<TaskList>(server.Get(page, "mode=finishList&wakerid=" + waker)).Single().Id);
             server.Get(page, "mode=fail&id=" + failed.Id + "&wakerid=" + waker + "&wakerremark=" + Uri.EscapeDataString("账号被封"));
             Assert.Equal(TaskStatusEnum.发布失败, tasks.Load(failed.Id).Status);
             Assert.Equal("账号被封", tasks.Load(failed.Id).WakerRemark);
