@@ -44,7 +44,7 @@ namespace CloudPublish.Tests
         }
 
         [Fact]
-        public void WritesThenReadsAndClearsSection()
+        public void WritesThenReadsAndClearsSections()
         {
             INIFile ini = new INIFile(path);
             ini.SetValue("A", "Key", "one");
@@ -57,6 +57,10 @@ namespace CloudPublish.Tests
             Assert.Equal("", ini.GetValue("A", "Key"));
             Assert.Equal("", ini.GetValue("A", "Other"));
             Assert.Equal("b", ini.GetValue("B", "Key"));
+            ini.SetValue("C", "Key", "c");
+            ini.ClearAllSection();
+            Assert.Equal("", ini.GetValue("B", "Key"));
+            Assert.Equal("", ini.GetValue("C", "Key"));
         }
     }
 }

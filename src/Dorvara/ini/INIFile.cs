@@ -86,8 +86,14 @@ namespace dorvara.ini
             return inValue;
         }
 
+        //清除INI文件中所有小节
         public void ClearAllSection()
         {
+            // A null section and key read the names of all sections, each ending in a zero byte.
+            Byte[] names = new Byte[32767];
+            GetPrivateProfileString(null, null, "", names, names.Length, path);
+            foreach (string section in Encoding.Default.GetString(names).Split(new char[] { '\0' }, StringSplitOptions.RemoveEmptyEntries))
+                ClearSection(section);
             SetValue(null, null, null);
         }
 
