@@ -36,7 +36,7 @@ namespace CloudPublish
         {
             Result result = new Result();
 
-            if (account.Trim().Equals(""))
+            if (account == null || account.Trim().Equals(""))
             {
                 result.returnMessage = "账号不允许为空";
                 return result;

@@ -106,7 +106,7 @@ namespace CloudPublish
         {
  
             Result result = new Result();
-            if (account.Trim().Equals(""))
+            if (account == null || account.Trim().Equals(""))
             {
                 result.returnMessage = "账号不允许为空";
                 return result;
@@ -154,6 +154,11 @@ namespace CloudPublish
         public Result ChangePassword(string id, string oldPassword, string newPassword, string confirm)
         {
             Result result = new Result();
+            if (!newPassword.Equals(confirm))
+            {
+                result.returnMessage = "密码二次确认不相同，请重新输入";
+                return result;
+            }
             Model.User account=manager.Load(id);
             if (account == null)
             {

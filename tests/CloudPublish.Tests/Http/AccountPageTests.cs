@@ -49,6 +49,8 @@ namespace CloudPublish.Tests.Http
                 Assert.Equal(user.Id, (string)account["Id"]);
             }
 
+            Assert.Equal("密码二次确认不相同，请重新输入", Message(UserPage, "mode=changepassword&id=" + user.Id + "&oldPassword=secret&newPassword=new&confirm=other"));
+            Assert.Equal(StringHelper.Md5("secret"), UserManager.getInstance().Load(user.Id).Password);
             Assert.True((bool)JObject.Parse(server.Get(UserPage, "mode=changepassword&id=" + user.Id + "&oldPassword=secret&newPassword=new&confirm=new"))["success"]);
             Assert.Equal(StringHelper.Md5("new"), UserManager.getInstance().Load(user.Id).Password);
         }
