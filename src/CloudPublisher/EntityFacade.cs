@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Windows.Forms;
 using dorvara.Common;
 using Newtonsoft.Json;
@@ -238,8 +239,8 @@ namespace CloudPublisher
         }
 
         /// <summary>
-        /// The reply in s is never read. returnResult is true whenever httpPost returns, so a
-        /// refusal from the service does not show up in the Result.
+        /// returnResult and returnMessage are those of the service's reply, so a refusal shows up in
+        /// the Result.
         /// </summary>
         public Result AcceptTask(string taskId, string wakerId)
         {
@@ -249,8 +250,10 @@ namespace CloudPublisher
 
             string s = http.httpPost(http.TaskAcceptUrl, param);
 
+            JsonReturn reply = createResult(s);
             Result rt = new Result();
-            rt.returnResult = true;
+            rt.returnResult = reply != null && reply.success;
+            if (reply != null) rt.returnMessage = reply.msg;
             return rt;
         }
 
@@ -260,14 +263,13 @@ namespace CloudPublisher
         {
             HttpParam param = new HttpParam();
             param.add("userid", userId);
-            // decimal.ToString uses the current culture, so 12.5m goes out as "12,5" on a machine
-            // whose decimal separator is a comma.
-            param.add("money", money.ToString());
+            param.add("money", money.ToString(CultureInfo.InvariantCulture));
             param.add("adminid", adminUser);
             string s = http.httpPost(http.ChargeUrl, param);
-            // As in AcceptTask, the reply is ignored and the Result always reports true.
+            JsonReturn reply = createResult(s);
             Result rt = new Result();
-            rt.returnResult = true;
+            rt.returnResult = reply != null && reply.success;
+            if (reply != null) rt.returnMessage = reply.msg;
             return rt;
         }
 
@@ -280,13 +282,15 @@ namespace CloudPublisher
             param.add("ids", taskId);
             param.add("mode", "setTaskStatus");
             string s = http.httpPost(http.TaskUrl, param);
+            JsonReturn reply = createResult(s);
             Result rt = new Result();
-            rt.returnResult = true;
+            rt.returnResult = reply != null && reply.success;
+            if (reply != null) rt.returnMessage = reply.msg;
             return rt;
         }
 
         /// <summary>
-        /// Mode "fail" on TaskUrl, carrying the worker id and remark. The reply is not inspected.
+        /// Mode "fail" on TaskUrl, carrying the worker id and remark.
         /// </summary>
         public Result FailTask(string taskId, string wakerid, string remark)
         {
@@ -297,8 +301,10 @@ namespace CloudPublisher
             param.add("wakerremark", remark);
             string s = http.httpPost(http.TaskUrl, param);
 
+            JsonReturn reply = createResult(s);
             Result rt = new Result();
-            rt.returnResult = true;
+            rt.returnResult = reply != null && reply.success;
+            if (reply != null) rt.returnMessage = reply.msg;
             return rt;
         }
 
@@ -311,8 +317,10 @@ namespace CloudPublisher
             HttpParam param = new HttpParam();
             param.add("ids", ids);
             string s = http.httpPost(http.PublishUrl, param);
+            JsonReturn reply = createResult(s);
             Result rt = new Result();
-            rt.returnResult = true;
+            rt.returnResult = reply != null && reply.success;
+            if (reply != null) rt.returnMessage = reply.msg;
             return rt;
         }
 
@@ -324,8 +332,10 @@ namespace CloudPublisher
 
             string s = http.httpPost(http.BatchRegisterUrl, param);
 
+            JsonReturn reply = createResult(s);
             Result rt = new Result();
-            rt.returnResult = true;
+            rt.returnResult = reply != null && reply.success;
+            if (reply != null) rt.returnMessage = reply.msg;
             return rt;
         }
 
@@ -341,14 +351,15 @@ namespace CloudPublisher
 
             string s = http.httpPost(http.BatchRegisterUrl, param);
 
+            JsonReturn reply = createResult(s);
             Result rt = new Result();
-            rt.returnResult = true;
+            rt.returnResult = reply != null && reply.success;
+            if (reply != null) rt.returnMessage = reply.msg;
             return rt;
         }
 
         /// <summary>
-        /// Mode "figure" on TaskUrl. Unlike the other TaskUrl posts, the reply is parsed and
-        /// returned.
+        /// Mode "figure" on TaskUrl. The reply is parsed and returned.
         /// </summary>
         public JsonReturn Figure()
         {
@@ -568,6 +579,7 @@ namespace CloudPublisher
         {
             HttpParam param = new HttpParam();
             param.add("mode", "clientList");
+            param.add("ObjectId", GroupId);
             string json = HttpHelper.getInstance().httpPost(HttpHelper.getInstance().ExtensionDataUrl, param);
             ExtensionDataList list = (ExtensionDataList)JavaScriptConvert.DeserializeObject(json, typeof(ExtensionDataList));
             return list;

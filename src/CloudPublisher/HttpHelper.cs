@@ -239,6 +239,22 @@ namespace CloudPublisher {
             return "";
         }
 
+        /// <summary>
+        /// POST of the parameters as a form, so that they (a password too) stay out of the URL and the
+        /// logs; when the request fails, the failure's message
+        /// </summary>
+        public string httpPostForm(String url, HttpParam param) {
+            try {
+                WebClient client = new WebClient();
+                client.Headers[HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded";
+                byte[] buffer = client.UploadData(url, System.Text.Encoding.UTF8.GetBytes(param.toString()));
+                return System.Text.Encoding.GetEncoding("utf-8").GetString(buffer);
+            }
+            catch (Exception ex) {
+                return ex.Message;
+            }
+        }
+
         public String httpPost(String url, HttpParam param) {
             String fullUrl = "";
             try {
@@ -305,8 +321,7 @@ namespace CloudPublisher {
             param.add("username", userName);
             param.add("password", password);
             param.add("id", GUIDBuilder.NewGuid().ToString());
-            String url = this.comineUrl(this.WakerLoginUrl, param);
-            String data = this.httpGet(url);
+            String data = this.httpPostForm(this.WakerLoginUrl, param);
             AdminUser info = this.ConvertAdminUserEntity(data);
             if (info != null) {
                 result.returnObject = info;
@@ -328,8 +343,7 @@ namespace CloudPublisher {
             param.add("username", userName);
             param.add("password", password);
             param.add("id", GUIDBuilder.NewGuid().ToString());
-            String url = this.comineUrl(serverUrl, param);
-            String data = this.httpGet(url);
+            String data = this.httpPostForm(serverUrl, param);
             User info = this.ConvertUserEntity(data);
             if (info != null) {
                 result.returnObject = info;

@@ -1,11 +1,13 @@
 using System;
+using System.Globalization;
 using System.Text;
+using System.Web;
 
 namespace CloudPublisher
 {
     /// <summary>
     /// Builds "name=value" pairs joined by "&amp;", e.g. add("a","1"); add("b",2) gives
-    /// "a=1&amp;b=2". Nothing is escaped.
+    /// "a=1&amp;b=2". Values are URL-encoded, so "&amp;", "+" or "%" in a value stay in it.
     /// </summary>
     public class HttpParam
     {
@@ -20,7 +22,7 @@ namespace CloudPublisher
 
             sb.Append(param);
             sb.Append("=");
-            sb.Append(value);
+            sb.Append(HttpUtility.UrlEncode(value));
         }
         public void add(String param, int value)
         {
@@ -29,8 +31,7 @@ namespace CloudPublisher
 
         public void add(String param, decimal value)
         {
-            // Decimal text follows the current culture, so 1.5 can come out as "1,5".
-            add(param, "" + value);
+            add(param, value.ToString(CultureInfo.InvariantCulture));
         }
 
         public string toString()

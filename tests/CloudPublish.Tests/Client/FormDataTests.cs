@@ -70,6 +70,9 @@ namespace CloudPublish.Tests.Client
             Assert.True(facade.AddExtension(data).success);
             Assert.Equal("navy", facade.LoadExtensionList().Single(d => d.FieldId == field.Id).Value);
             Assert.Equal("navy", facade.LoadExtensionDataList("").Single(d => d.FieldId == field.Id).Value);
+            data.ObjectId = Guid.NewGuid().ToString();
+            Assert.True(facade.AddExtension(data).success);
+            Assert.Equal(data.ObjectId, facade.LoadExtensionDataList(data.ObjectId).Single().ObjectId);
 
             Assert.True(facade.DeleteExtField(field.Id).success);
             Assert.Null(ExtFieldManager.getInstance().Load(field.Id));

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using CloudPublish.Manager;
 using CloudPublish.Model;
@@ -17,7 +18,16 @@ namespace CloudPublish.Tests.Client
         {
             User user = Data.NewUser(5);
             string admin = Guid.NewGuid().ToString();
-            facade.Charge(user.Id, 12.5m, admin);
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.True(facade.Charge(user.Id, 12.5m, admin).returnResult);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
             Assert.Equal(17.5m, UserManager.getInstance().Load(user.Id).Money);
             ChargeRecord record = facade.LoadChargeRecordManageList(admin).Single();
             Assert.Equal(new object[] { user.Id, 12.5m }, new object[] { record.UserId, record.PayMoney });
