@@ -232,6 +232,9 @@ namespace  CloudPublish.Facade {
 				 
 			entity.Id = System.Guid.NewGuid().ToString();
 			entity.CreateTime = System.DateTime.Now.ToString();
+			// 余额和类型不由注册请求设定
+			entity.Money = 0;
+			entity.Type = "";
 			entity.Password = StringHelper.Md5(entity.Password);
 			result =  AdminUserManager.getInstance().AddEntity(entity);
 			if(result.returnResult)

@@ -175,6 +175,9 @@ namespace CloudPublish.Facade
       entity.Id=Guid.NewGuid().ToString();
       entity.CreateTime=DateTime.Now.ToString();
       entity.Status="试用";
+      // 余额和类型不由注册请求设定
+      entity.Money=0;
+      entity.Type="";
       entity.Password=StringHelper.Md5(entity.Password);
       result=UserManager.getInstance().AddEntity(entity);
       if(result.returnResult)

@@ -59,8 +59,9 @@ namespace CloudPublish.Tests.Http
             string name = "reg-" + Guid.NewGuid();
             string email = Guid.NewGuid() + "@example.com";
             string mobile = "m-" + Guid.NewGuid();
-            Assert.Equal("注册成功!", Message("User/Register.aspx", "LoginName=" + name + "&Password=secret&Email=" + Uri.EscapeDataString(email) + "&Mobile=" + mobile));
-            Assert.Equal(StringHelper.Md5("secret"), UserFacade.getInstance().LoadByAccount(name).Password);
+            Assert.Equal("注册成功!", Message("User/Register.aspx", "LoginName=" + name + "&Password=secret&Email=" + Uri.EscapeDataString(email) + "&Mobile=" + mobile + "&Money=500&Type=vip"));
+            User registered = UserFacade.getInstance().LoadByAccount(name);
+            Assert.Equal(new object[] { StringHelper.Md5("secret"), email, mobile, 0m, "" }, new object[] { registered.Password, registered.Email, registered.Mobile, registered.Money, registered.Type });
 
             Assert.Equal("该登录名已被其它用户注册。", Message("User/Register.aspx", "LoginName=" + name + "&Password=other"));
             Assert.Equal("该邮箱已被其它用户注册。", Message("User/Register.aspx", "LoginName=" + name + "-2&Password=other&Email=" + Uri.EscapeDataString(email)));
@@ -71,8 +72,9 @@ namespace CloudPublish.Tests.Http
         public void AdminRegistrationRefusesATakenLoginName()
         {
             string name = "waker-" + Guid.NewGuid();
-            Assert.Equal("注册成功!", Message(AdminUserPage, "mode=register&LoginName=" + name + "&Password=secret"));
-            Assert.Equal(StringHelper.Md5("secret"), AdminUserFacade.getInstance().LoadByAccount(name).Password);
+            Assert.Equal("注册成功!", Message(AdminUserPage, "mode=register&LoginName=" + name + "&Password=secret&Money=500&Type=admin"));
+            AdminUser registered = AdminUserFacade.getInstance().LoadByAccount(name);
+            Assert.Equal(new object[] { StringHelper.Md5("secret"), 0m, "" }, new object[] { registered.Password, registered.Money, registered.Type });
             Assert.Equal("该登录名已被其它用户注册。", Message(AdminUserPage, "mode=register&LoginName=" + name + "&Password=other"));
         }
 
