@@ -74,10 +74,11 @@ namespace  CloudPublish.Facade {
 			// 取得主键
 			string id = PageHelper.GetParameter(request, "id");
 			AdminUser entity=AdminUserManager.getInstance().Load( id);
+			string password = entity.Password;
 			// 设置实体
 			entity= (AdminUser)ReflectionObject.GetModel(entity,entity.GetType(),request);
-			entity.CreateTime = System.DateTime.Now.ToString( ); 
-			entity.Password = StringHelper.Md5(entity.Password);
+			// 请求没有带新密码时保留原密码
+			entity.Password = PageHelper.GetParameter(request, "Password") == "" ? password : StringHelper.Md5(entity.Password);
 			
 
 			return manager.UpdateEntity(entity).getJsonMessage();   

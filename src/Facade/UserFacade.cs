@@ -87,7 +87,10 @@ namespace CloudPublish.Facade
     {
       string id=PageHelper.GetParameter(request,"id");
       User entity=UserManager.getInstance().Load(id);
+      string password=entity.Password;
       entity=(User)ReflectionObject.GetModel(entity,entity.GetType(),request);
+      // 请求没有带新密码时保留原密码
+      entity.Password=PageHelper.GetParameter(request,"Password")=="" ? password : StringHelper.Md5(entity.Password);
       return UserManager.getInstance().UpdateEntity(entity).getJsonMessage();
     }
 

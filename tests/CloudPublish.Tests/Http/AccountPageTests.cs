@@ -79,6 +79,23 @@ namespace CloudPublish.Tests.Http
         }
 
         [Fact]
+        public void EditHashesOnlyANewPassword()
+        {
+            AdminUser admin = Data.NewAdmin(0);
+            AdminUser stored = AdminUserManager.getInstance().Load(admin.Id);
+            Assert.Equal("保存成功", Message(AdminUserPage, "mode=edit&id=" + admin.Id + "&RealName=renamed"));
+            AdminUser edited = AdminUserManager.getInstance().Load(admin.Id);
+            Assert.Equal(new[] { stored.Password, "renamed" }, new[] { edited.Password, edited.RealName });
+            Assert.Equal("保存成功", Message(AdminUserPage, "mode=edit&id=" + admin.Id + "&Password=new"));
+            JObject account = JObject.Parse(server.Get("Admin/ServerPage/LoginServer.aspx", "model=login&username=" + admin.LoginName + "&password=new"));
+            Assert.Equal(admin.Id, (string)account["Id"]);
+
+            User user = Data.NewUser(0);
+            Assert.Equal("保存成功", Message(UserPage, "mode=edit&id=" + user.Id + "&Password=new"));
+            Assert.Equal(StringHelper.Md5("new"), UserManager.getInstance().Load(user.Id).Password);
+        }
+
+        [Fact]
         public void SaleListGivesTheUsersOfOneReferrer()
         {
             string sales = Guid.NewGuid().ToString();
