@@ -131,7 +131,7 @@ namespace  CloudPublish.Facade {
 		public  AdminUserList GetListByUserId(string userId)
 		{
 			QueryBuilder where = new QueryBuilder();
-			
+			where.AddQuery("admin_Id", userId);
 			return manager.GetList( getFieldList().ToString(), where.ToString());
 		}
 		

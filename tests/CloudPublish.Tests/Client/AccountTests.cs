@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using CloudPublish.Facade;
 using CloudPublish.Manager;
 using CloudPublish.Model;
 using CloudPublisher;
@@ -24,6 +25,7 @@ namespace CloudPublish.Tests.Client
 
             AdminUser waker = Data.NewAdmin(0);
             Assert.Contains(facade.LoadWakerList(), w => w.Id == waker.Id);
+            Assert.Equal(waker.Id, AdminUserFacade.getInstance().GetListByUserId(waker.Id).Single().Id);
             Assert.Equal(waker.LoginName, facade.LoadAdminUserEntity(waker.Id).LoginName);
             Assert.Equal(waker.Id, facade.LoadAdminUserEntityByName(waker.RealName).Id);
             Assert.True(facade.AdminUserOnline(waker.Id).success);
