@@ -74,6 +74,10 @@ namespace  CloudPublish.Facade {
 			// 取得主键
 			string id = PageHelper.GetParameter(request, "id");
 			AdminUser entity=AdminUserManager.getInstance().Load( id);
+			if (entity == null)
+			{
+				return new Result { returnMessage = "保存失败" }.getJsonMessage();
+			}
 			string password = entity.Password;
 			// 设置实体
 			entity= (AdminUser)ReflectionObject.GetModel(entity,entity.GetType(),request);
@@ -143,13 +147,17 @@ namespace  CloudPublish.Facade {
 			
 			string id = PageHelper.GetParameter(request, "id");
 			AdminUser entity = manager.Load(id);
-			return entity.toJSON();
+			return entity == null ? "" : entity.toJSON();
 		}
 
 		public  Result Online(HttpRequest request)
 		{
 			string id = PageHelper.GetParameter(request, "id");
 			AdminUser user = manager.Load( id);
+			if (user == null)
+			{
+				return new Result { returnMessage = "保存失败" };
+			}
 			user.OnlineTime= System.DateTime.Now.ToString();
 			return AdminUserManager.getInstance().UpdateEntity(user);
 		}
@@ -160,7 +168,7 @@ namespace  CloudPublish.Facade {
 			QueryBuilder where = new QueryBuilder();
 			where.AddQuery("admin_RealName", name);
 			AdminUser entity = manager.QueryLoad(where);
-			return entity.toJSON();
+			return entity == null ? "" : entity.toJSON();
 		}
 	
 		public  AdminUser Load(string id)

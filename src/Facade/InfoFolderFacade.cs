@@ -62,6 +62,10 @@ namespace CloudPublish.Facade
 		{
 			string parameter = PageHelper.GetParameter(request, "id");
 			InfoFolder infoFolder = InfoFolderManager.getInstance().Load(parameter);
+			if (infoFolder == null)
+			{
+				return new dorvara.Common.Result { returnMessage = "保存失败" }.getJsonMessage();
+			}
 			infoFolder = (InfoFolder)ReflectionObject.GetModel(infoFolder, infoFolder.GetType(), request);
 			return InfoFolderManager.getInstance().UpdateEntity(infoFolder).getJsonMessage();
 		}
@@ -96,7 +100,8 @@ namespace CloudPublish.Facade
 		public string Load(HttpRequest request)
 		{
 			string parameter = PageHelper.GetParameter(request, "id");
-			return InfoFolderManager.getInstance().Load(parameter).toJSON();
+			InfoFolder infoFolder = InfoFolderManager.getInstance().Load(parameter);
+			return infoFolder == null ? "" : infoFolder.toJSON();
 		}
 		
 		public InfoFolder Load(string id)
