@@ -146,8 +146,17 @@ namespace CloudPublish.Facade
             for (int i = 0; i < idsArr.Length; i++)
             {
                  Info model = manager.Load(idsArr[i]);
+                 // 已删除的信息或末尾逗号留下的空编号不移动
+                 if (model == null)
+                 {
+                     continue;
+                 }
                  model.FolderId = folderId;
                  result =   manager.UpdateEntity(model);
+                 if (!result.returnResult)
+                 {
+                     return result;
+                 }
             }
 	        return result;
 	    }
