@@ -74,10 +74,15 @@ namespace  CloudPublish.Facade {
 			// 取得主键
 			string id = PageHelper.GetParameter(request, "id");
 			AdminUser entity=AdminUserManager.getInstance().Load( id);
+			if (entity == null)
+			{
+				return new Result { returnMessage = "保存失败" }.getJsonMessage();
+			}
+			string password = entity.Password;
 			// 设置实体
 			entity= (AdminUser)ReflectionObject.GetModel(entity,entity.GetType(),request);
-			entity.CreateTime = System.DateTime.Now.ToString( ); 
-			entity.Password = StringHelper.Md5(entity.Password);
+			// 请求没有带新密码时保留原密码
+			entity.Password = PageHelper.GetParameter(request, "Password") == "" ? password : StringHelper.Md5(entity.Password);
 			
 
 			return manager.UpdateEntity(entity).getJsonMessage();   
@@ -130,7 +135,7 @@ namespace  CloudPublish.Facade {
 		public  AdminUserList GetListByUserId(string userId)
 		{
 			QueryBuilder where = new QueryBuilder();
-			
+			where.AddQuery("admin_Id", userId);
 			return manager.GetList( getFieldList().ToString(), where.ToString());
 		}
 		
@@ -142,13 +147,17 @@ namespace  CloudPublish.Facade {
 			
 			string id = PageHelper.GetParameter(request, "id");
 			AdminUser entity = manager.Load(id);
-			return entity.toJSON();
+			return entity == null ? "" : entity.toJSON();
 		}
 
 		public  Result Online(HttpRequest request)
 		{
 			string id = PageHelper.GetParameter(request, "id");
 			AdminUser user = manager.Load( id);
+			if (user == null)
+			{
+				return new Result { returnMessage = "保存失败" };
+			}
 			user.OnlineTime= System.DateTime.Now.ToString();
 			return AdminUserManager.getInstance().UpdateEntity(user);
 		}
@@ -159,7 +168,7 @@ namespace  CloudPublish.Facade {
 			QueryBuilder where = new QueryBuilder();
 			where.AddQuery("admin_RealName", name);
 			AdminUser entity = manager.QueryLoad(where);
-			return entity.toJSON();
+			return entity == null ? "" : entity.toJSON();
 		}
 	
 		public  AdminUser Load(string id)
@@ -232,6 +241,9 @@ namespace  CloudPublish.Facade {
 				 
 			entity.Id = System.Guid.NewGuid().ToString();
 			entity.CreateTime = System.DateTime.Now.ToString();
+			// 余额和类型不由注册请求设定
+			entity.Money = 0;
+			entity.Type = "";
 			entity.Password = StringHelper.Md5(entity.Password);
 			result =  AdminUserManager.getInstance().AddEntity(entity);
 			if(result.returnResult)

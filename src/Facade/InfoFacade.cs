@@ -58,6 +58,9 @@ namespace CloudPublish.Facade
 		public string Edit(HttpRequest request){
 			string id = PageHelper.GetParameter(request,"id");
 			Info model = InfoManager.getInstance().Load(id);
+			if (model == null) {
+				return new Result { returnMessage = "保存失败" }.getJsonMessage();
+			}
 			model = (Info)ReflectionObject.GetModel(model,model.GetType(), request);
 			return InfoManager.getInstance().UpdateEntity(model).getJsonMessage();
 		}
@@ -143,8 +146,17 @@ namespace CloudPublish.Facade
             for (int i = 0; i < idsArr.Length; i++)
             {
                  Info model = manager.Load(idsArr[i]);
+                 // 已删除的信息或末尾逗号留下的空编号不移动
+                 if (model == null)
+                 {
+                     continue;
+                 }
                  model.FolderId = folderId;
                  result =   manager.UpdateEntity(model);
+                 if (!result.returnResult)
+                 {
+                     return result;
+                 }
             }
 	        return result;
 	    }

@@ -87,7 +87,14 @@ namespace CloudPublish.Facade
     {
       string id=PageHelper.GetParameter(request,"id");
       User entity=UserManager.getInstance().Load(id);
+      if(entity==null)
+      {
+        return new Result{returnMessage="保存失败"}.getJsonMessage();
+      }
+      string password=entity.Password;
       entity=(User)ReflectionObject.GetModel(entity,entity.GetType(),request);
+      // 请求没有带新密码时保留原密码
+      entity.Password=PageHelper.GetParameter(request,"Password")=="" ? password : StringHelper.Md5(entity.Password);
       return UserManager.getInstance().UpdateEntity(entity).getJsonMessage();
     }
 
@@ -175,6 +182,9 @@ namespace CloudPublish.Facade
       entity.Id=Guid.NewGuid().ToString();
       entity.CreateTime=DateTime.Now.ToString();
       entity.Status="试用";
+      // 余额和类型不由注册请求设定
+      entity.Money=0;
+      entity.Type="";
       entity.Password=StringHelper.Md5(entity.Password);
       result=UserManager.getInstance().AddEntity(entity);
       if(result.returnResult)
@@ -211,7 +221,7 @@ namespace CloudPublish.Facade
     {
       string id=PageHelper.GetParameter(request,"id");
       User entity=UserManager.getInstance().Load(id);
-      return entity.toJSON();
+      return entity==null ? "" : entity.toJSON();
     }
     
     public string Online(HttpRequest request)

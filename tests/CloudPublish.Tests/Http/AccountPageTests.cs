@@ -61,8 +61,9 @@ namespace CloudPublish.Tests.Http
             string name = "reg-" + Guid.NewGuid();
             string email = Guid.NewGuid() + "@example.com";
             string mobile = "m-" + Guid.NewGuid();
-            Assert.Equal("注册成功!", Message("User/Register.aspx", "LoginName=" + name + "&Password=secret&Email=" + Uri.EscapeDataString(email) + "&Mobile=" + mobile));
-            Assert.Equal(StringHelper.Md5("secret"), UserFacade.getInstance().LoadByAccount(name).Password);
+            Assert.Equal("注册成功!", Message("User/Register.aspx", "LoginName=" + name + "&Password=secret&Email=" + Uri.EscapeDataString(email) + "&Mobile=" + mobile + "&Money=500&Type=vip"));
+            User registered = UserFacade.getInstance().LoadByAccount(name);
+            Assert.Equal(new object[] { StringHelper.Md5("secret"), email, mobile, 0m, "" }, new object[] { registered.Password, registered.Email, registered.Mobile, registered.Money, registered.Type });
 
             Assert.Equal("该登录名已被其它用户注册。", Message("User/Register.aspx", "LoginName=" + name + "&Password=other"));
             Assert.Equal("该邮箱已被其它用户注册。", Message("User/Register.aspx", "LoginName=" + name + "-2&Password=other&Email=" + Uri.EscapeDataString(email)));
@@ -73,9 +74,27 @@ namespace CloudPublish.Tests.Http
         public void AdminRegistrationRefusesATakenLoginName()
         {
             string name = "waker-" + Guid.NewGuid();
-            Assert.Equal("注册成功!", Message(AdminUserPage, "mode=register&LoginName=" + name + "&Password=secret"));
-            Assert.Equal(StringHelper.Md5("secret"), AdminUserFacade.getInstance().LoadByAccount(name).Password);
+            Assert.Equal("注册成功!", Message(AdminUserPage, "mode=register&LoginName=" + name + "&Password=secret&Money=500&Type=admin"));
+            AdminUser registered = AdminUserFacade.getInstance().LoadByAccount(name);
+            Assert.Equal(new object[] { StringHelper.Md5("secret"), 0m, "" }, new object[] { registered.Password, registered.Money, registered.Type });
             Assert.Equal("该登录名已被其它用户注册。", Message(AdminUserPage, "mode=register&LoginName=" + name + "&Password=other"));
+        }
+
+        [Fact]
+        public void EditHashesOnlyANewPassword()
+        {
+            AdminUser admin = Data.NewAdmin(0);
+            AdminUser stored = AdminUserManager.getInstance().Load(admin.Id);
+            Assert.Equal("保存成功", Message(AdminUserPage, "mode=edit&id=" + admin.Id + "&RealName=renamed"));
+            AdminUser edited = AdminUserManager.getInstance().Load(admin.Id);
+            Assert.Equal(new[] { stored.Password, "renamed" }, new[] { edited.Password, edited.RealName });
+            Assert.Equal("保存成功", Message(AdminUserPage, "mode=edit&id=" + admin.Id + "&Password=new"));
+            JObject account = JObject.Parse(server.Get("Admin/ServerPage/LoginServer.aspx", "model=login&username=" + admin.LoginName + "&password=new"));
+            Assert.Equal(admin.Id, (string)account["Id"]);
+
+            User user = Data.NewUser(0);
+            Assert.Equal("保存成功", Message(UserPage, "mode=edit&id=" + user.Id + "&Password=new"));
+            Assert.Equal(StringHelper.Md5("new"), UserManager.getInstance().Load(user.Id).Password);
         }
 
         [Fact]
