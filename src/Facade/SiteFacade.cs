@@ -179,8 +179,15 @@ namespace CloudPublish.Facade {
             string[] arr = ids.Split(',');
             for (int i = 0; i < arr.Length; i++) {
                 Site model = manager.Load(arr[i]);
+                // 已删除的网站或末尾逗号留下的空编号不移动
+                if (model == null) {
+                    continue;
+                }
                 model.FolderId = folderId;
                 result = manager.SaveEntity(model);
+                if (!result.returnResult) {
+                    return result;
+                }
             }
             return result;
         }
