@@ -373,7 +373,7 @@ namespace CloudPublish.Facade
 			}
 
 			/*abc,cde,edf, 这样的值 一般会出现*/
-			string[] id = ids.Split(',');
+			string[] id = ids.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
 			SetTaskStatus (id, status,wakerid);
 
 
@@ -401,7 +401,7 @@ namespace CloudPublish.Facade
 			}
 			 
 			/*abc,cde,edf, 这样的值 一般会出现*/
-			string[] id = ids.Split(',');
+			string[] id = ids.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
 			SetTaskStatus (id, status,wakerid);
 
 

@@ -182,7 +182,7 @@ namespace CloudPublish.Facade
         public decimal getPublishMoney(HttpRequest request)
         {
             String ids = PageHelper.GetParameter(request, "ids");
-            String[] jsons = ids.Split(',');
+            String[] jsons = ids.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             decimal price = 0;
             for (int i = 0; i < jsons.Length; i++)
             {
@@ -199,7 +199,7 @@ namespace CloudPublish.Facade
         {
             Result result = new Result();
             String ids = PageHelper.GetParameter(request, "ids");
-            String[] jsons = ids.Split(',');
+            String[] jsons = ids.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             for (int i = 0; i < jsons.Length; i++)
             {
                 result=this.Publish(jsons[i]);
@@ -287,7 +287,7 @@ namespace CloudPublish.Facade
         /// <returns></returns>
         public Result createBatchRegisterTask(String siteIds, String userId)
         {
-            String[] sites = siteIds.Split(',');
+            String[] sites = siteIds.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             return createBatchRegisterTaskBase(sites,userId);
 
         }
@@ -330,7 +330,7 @@ namespace CloudPublish.Facade
         {
             Result result = new Result();
             String ids = PageHelper.GetParameter(request, "id");
-            String[] datas = ids.Split(',');
+            String[] datas = ids.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             for (int i = 0; i < datas.Length; i++)
             {
                 result = MarkDelete(datas[i]);

@@ -188,7 +188,7 @@ namespace CloudPublish.Facade
         {
             string adminId = PageHelper.GetParameter(request, "adminid");
             string ids = PageHelper.GetParameter(request, "ids");
-            string[] idsArr = ids.Split(',');
+            string[] idsArr = ids.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
 
             for(int i = 0; i < idsArr.Length; i ++)
             {

@@ -43,7 +43,7 @@ namespace CloudPublish.Tests
             Assert.Matches("^信息.*-发布$", group.Title);
             Assert.Equal("未开始", group.Progress);
 
-            Assert.Equal("提交2个任务，共需" + 2 * Constants.InfoPrice + "元", groups.Publish(Data.Request("ids=" + group.Id)).returnMessage);
+            Assert.Equal("提交2个任务，共需" + 2 * Constants.InfoPrice + "元", groups.Publish(Data.Request("ids=" + group.Id + ",")).returnMessage);
             Assert.Equal("提交发布", groups.Load(group.Id).Status);
             foreach (Task task in tasks.GetListByGroupId(group.Id))
             {
@@ -76,10 +76,12 @@ namespace CloudPublish.Tests
             Assert.Equal(waker.Id, accepted.WakerId);
             Assert.NotEqual("", accepted.WakerTime);
 
-            Assert.True(tasks.TaskFinish(Data.Request("ids=" + done + "&wakerid=" + waker.Id)).returnResult);
+            Assert.True(tasks.TaskFinish(Data.Request("ids=" + done + ",&wakerid=" + waker.Id)).returnResult);
             Assert.Equal(TaskStatusEnum.发布完成, tasks.Load(done).Status);
             Assert.NotEqual("", tasks.Load(done).FinishTime);
             Assert.Equal("没有参数。", tasks.SetTaskStatus(Data.Request("status=x")).returnMessage);
+            Assert.True(tasks.SetTaskStatus(Data.Request("ids=" + failed + ",&status=" + Uri.EscapeDataString("正在发布中"))).returnResult);
+            Assert.Equal("正在发布中", tasks.Load(failed).Status);
 
             tasks.TaskFail(Data.Request("id=" + failed + "&wakerid=" + waker.Id + "&wakerremark=" + Uri.EscapeDataString("打不开")));
             Task fail = tasks.Load(failed);
