@@ -425,7 +425,7 @@ namespace CloudPublish.Facade
             task.WakerId = wakerid;
             task.WakerTime = DateTime.Now.ToString();
             task.Status = "正在发布中";
-            manager.UpdateEntity(task);
+            result = manager.UpdateEntity(task);
 
 
             TaskGroup group = TaskGroupFacade.getInstance().Load(task.GroupId);
@@ -451,7 +451,7 @@ namespace CloudPublish.Facade
 			task.WakerId = wakerid;
 			task.WakerRemark = wakerremark;
 			task.Status = "发布失败";
-			manager.UpdateEntity(task);
+			result = manager.UpdateEntity(task);
 
 			TaskGroup group = TaskGroupFacade.getInstance().Load(task.GroupId);
 			UpdateTaskGroupStatus(group);

@@ -62,13 +62,13 @@ namespace CloudPublish.Tests.Http
             string waker = Guid.NewGuid().ToString();
             string page = "adminext/ServerPage/TaskServer.aspx";
 
-            server.Get(page, "mode=accept&id=" + done.Id + "&wakerid=" + waker);
+            Assert.True((bool)JObject.Parse(server.Get(page, "mode=accept&id=" + done.Id + "&wakerid=" + waker))["success"]);
             Assert.Equal("正在发布中", tasks.Load(done.Id).Status);
             Assert.Equal(waker, tasks.Load(done.Id).WakerId);
             server.Get(page, "mode=setTaskStatus&ids=" + done.Id + "&wakerid=" + waker);
             Assert.Equal(TaskStatusEnum.发布完成, tasks.Load(done.Id).Status);
             Assert.Equal(done.Id, JsonConvert.DeserializeObject<TaskList>(server.Get(page, "mode=finishList&wakerid=" + waker)).Single().Id);
-            server.Get(page, "mode=fail&id=" + failed.Id + "&wakerid=" + waker + "&wakerremark=" + Uri.EscapeDataString("账号被封"));
+            Assert.True((bool)JObject.Parse(server.Get(page, "mode=fail&id=" + failed.Id + "&wakerid=" + waker + "&wakerremark=" + Uri.EscapeDataString("账号被封")))["success"]);
             Assert.Equal(TaskStatusEnum.发布失败, tasks.Load(failed.Id).Status);
             Assert.Equal("账号被封", tasks.Load(failed.Id).WakerRemark);
             Assert.Equal("(1/2)", TaskGroupManager.getInstance().Load(group.Id).Result);
