@@ -166,12 +166,12 @@ namespace CloudPublish.Facade
 	        balance.CreateTime = DateTime.Now.ToString();
 	        balance.Source = "客户充值";
             result = BalanceRecordManager.getInstance().AddEntity(balance); ;//结算
-            user.Money += saleSum;
-            AdminUserManager.getInstance().Update(user);
             if (!result.returnResult)
             {
                 return result;
             }
+            user.Money += saleSum;
+            AdminUserManager.getInstance().Update(user);
             for (int i = 0; i < records.Count; i++)
             {
                 ChargeRecord record = records[i];

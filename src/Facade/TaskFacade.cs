@@ -521,6 +521,7 @@ namespace CloudPublish.Facade
             record.CreateTime = DateTime.Now.ToString(); ;
             record.Source = "任务结算";
             result = (Result)BalanceRecordManager.getInstance().AddEntity(record);
+            if (!result.returnResult) return result;
 
             /*批量更新任务为已结算，记录结算的ID*/
             for (int i = 0; i < tasks.Count; i++)
