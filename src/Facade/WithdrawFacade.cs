@@ -159,12 +159,13 @@ namespace CloudPublish.Facade
             AdminUser user = AdminUserFacade.getInstance().Load(UserId);
             if(user != null)
             {
-                if(user.Money < 100) 
+                decimal backMoney;
+                if (!decimal.TryParse(Money, out backMoney) || backMoney > user.Money) backMoney = user.Money;
+                if(backMoney < 100) 
                 {
                     result.returnMessage ="提现最少金额为100元。";
                     return result;
                 }
-                decimal backMoney = user.Money;
                 user.Money -= backMoney;
                 result = AdminUserManager.getInstance().UpdateEntity(user);
                 if (result.returnResult)
