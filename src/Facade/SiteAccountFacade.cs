@@ -3,7 +3,7 @@ using System.Text;
 using CloudPublish.Manager;
 using dorvara.http;
 using CloudPublish.Dict;
-
+using dorvara.Common;
 using dorvara.jquery;
 using CloudPublish.Model;
 using System.Web;
@@ -68,6 +68,7 @@ namespace CloudPublish.Facade {
         public string Edit(HttpRequest request) {
             String id = PageHelper.GetParameter(request, "id");
             SiteAccount model = SiteAccountManager.getInstance().Load(id);
+            if (model == null) return new Result().getJsonMessage();
             model = (SiteAccount)ReflectionObject.GetModel(model, model.GetType(), request);
             return SiteAccountManager.getInstance().UpdateEntity(model).getJsonMessage();
         }

@@ -6,6 +6,7 @@ using dorvara.Json;
 using dorvara.ext;
 using dorvara.http;
 using dorvara;
+using dorvara.Common;
 using CloudPublish.Model;
 using CloudPublish.Facade;
 using CloudPublish.Manager;
@@ -103,6 +104,7 @@ namespace CloudPublish.Facade
         {		
 			string id = PageHelper.GetParameter(request, "id");				
 			TaskFile model = TaskFileManager.getInstance().Load(id);
+			if (model == null) return new Result().getJsonMessage();
 			model = (TaskFile)ReflectionObject.GetModel(model, model.GetType() , request);
             return manager.UpdateEntity(model).getJsonMessage();
         }

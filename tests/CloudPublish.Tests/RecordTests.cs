@@ -63,6 +63,7 @@ namespace CloudPublish.Tests
 
             Assert.Contains("\"success\":true", ChargeRecordFacade.getInstance().Delete(Data.Request("id=" + charge)));
             Assert.Null(ChargeRecordFacade.getInstance().Load(charge));
+            Assert.Contains("\"success\":false", TaskFileFacade.getInstance().Edit(Data.Request("id=" + charge)));
         }
     }
 }
