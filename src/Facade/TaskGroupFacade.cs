@@ -213,9 +213,9 @@ namespace CloudPublish.Facade
             TaskGroup entity = TaskGroupManager.getInstance().Load(id);
             Info info = InfoManager.getInstance().Load(entity.InfoId);
             entity.Status = "提交发布";
-            info.PublishTime = DateTime.Now.ToString();
+            if (info != null) info.PublishTime = DateTime.Now.ToString();
             Result result=this.manager.UpdateEntity(entity);
-            InfoManager.getInstance().Update(info);
+            if (info != null) InfoManager.getInstance().Update(info);
 
             decimal price = 0;
             int taskNum = 0;
