@@ -60,6 +60,7 @@ namespace CloudPublish.Facade
 		public string Edit(HttpRequest request){
 			string id = PageHelper.GetParameter(request,"id");
 			ChargeRecord model = ChargeRecordManager.getInstance().Load(id);
+			if (model == null) return new Result().getJsonMessage();
 			model = (ChargeRecord)ReflectionObject.GetModel(model,model.GetType(), request);
 			return ChargeRecordManager.getInstance().UpdateEntity(model).getJsonMessage();
 		}
@@ -166,12 +167,12 @@ namespace CloudPublish.Facade
 	        balance.CreateTime = DateTime.Now.ToString();
 	        balance.Source = "客户充值";
             result = BalanceRecordManager.getInstance().AddEntity(balance); ;//结算
-            user.Money += saleSum;
-            AdminUserManager.getInstance().Update(user);
             if (!result.returnResult)
             {
                 return result;
             }
+            user.Money += saleSum;
+            AdminUserManager.getInstance().Update(user);
             for (int i = 0; i < records.Count; i++)
             {
                 ChargeRecord record = records[i];

@@ -125,6 +125,7 @@ namespace CloudPublish.Facade
             string id = PageHelper.GetParameter(request, "id");
             
             Task task = TaskManager.getInstance().Load(id);
+            if (task == null) return new Result().getJsonMessage();
             task = (Task)ReflectionObject.GetModel(task, task.GetType(), request);
 
             return TaskManager.getInstance().UpdateEntity(task).getJsonMessage();
@@ -373,7 +374,7 @@ namespace CloudPublish.Facade
 			}
 
 			/*abc,cde,edf, 这样的值 一般会出现*/
-			string[] id = ids.Split(',');
+			string[] id = ids.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
 			SetTaskStatus (id, status,wakerid);
 
 
@@ -401,7 +402,7 @@ namespace CloudPublish.Facade
 			}
 			 
 			/*abc,cde,edf, 这样的值 一般会出现*/
-			string[] id = ids.Split(',');
+			string[] id = ids.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
 			SetTaskStatus (id, status,wakerid);
 
 
@@ -425,7 +426,7 @@ namespace CloudPublish.Facade
             task.WakerId = wakerid;
             task.WakerTime = DateTime.Now.ToString();
             task.Status = "正在发布中";
-            manager.UpdateEntity(task);
+            result = manager.UpdateEntity(task);
 
 
             TaskGroup group = TaskGroupFacade.getInstance().Load(task.GroupId);
@@ -451,7 +452,7 @@ namespace CloudPublish.Facade
 			task.WakerId = wakerid;
 			task.WakerRemark = wakerremark;
 			task.Status = "发布失败";
-			manager.UpdateEntity(task);
+			result = manager.UpdateEntity(task);
 
 			TaskGroup group = TaskGroupFacade.getInstance().Load(task.GroupId);
 			UpdateTaskGroupStatus(group);
@@ -521,6 +522,7 @@ namespace CloudPublish.Facade
             record.CreateTime = DateTime.Now.ToString(); ;
             record.Source = "任务结算";
             result = (Result)BalanceRecordManager.getInstance().AddEntity(record);
+            if (!result.returnResult) return result;
 
             /*批量更新任务为已结算，记录结算的ID*/
             for (int i = 0; i < tasks.Count; i++)

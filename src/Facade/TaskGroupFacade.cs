@@ -85,6 +85,7 @@ namespace CloudPublish.Facade
         {
             String id = PageHelper.GetParameter(request, "id");
             CloudPublish.Model.TaskGroup entity = TaskGroupManager.getInstance().Load(id);
+            if (entity == null) return new Result().getJsonMessage();
             entity = (TaskGroup)ReflectionObject.GetModel(entity, entity.GetType(), request);
             return TaskGroupManager.getInstance().UpdateEntity(entity).getJsonMessage();
             
@@ -182,7 +183,7 @@ namespace CloudPublish.Facade
         public decimal getPublishMoney(HttpRequest request)
         {
             String ids = PageHelper.GetParameter(request, "ids");
-            String[] jsons = ids.Split(',');
+            String[] jsons = ids.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             decimal price = 0;
             for (int i = 0; i < jsons.Length; i++)
             {
@@ -199,7 +200,7 @@ namespace CloudPublish.Facade
         {
             Result result = new Result();
             String ids = PageHelper.GetParameter(request, "ids");
-            String[] jsons = ids.Split(',');
+            String[] jsons = ids.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             for (int i = 0; i < jsons.Length; i++)
             {
                 result=this.Publish(jsons[i]);
@@ -212,9 +213,9 @@ namespace CloudPublish.Facade
             TaskGroup entity = TaskGroupManager.getInstance().Load(id);
             Info info = InfoManager.getInstance().Load(entity.InfoId);
             entity.Status = "提交发布";
-            info.PublishTime = DateTime.Now.ToString();
+            if (info != null) info.PublishTime = DateTime.Now.ToString();
             Result result=this.manager.UpdateEntity(entity);
-            InfoManager.getInstance().Update(info);
+            if (info != null) InfoManager.getInstance().Update(info);
 
             decimal price = 0;
             int taskNum = 0;
@@ -287,7 +288,7 @@ namespace CloudPublish.Facade
         /// <returns></returns>
         public Result createBatchRegisterTask(String siteIds, String userId)
         {
-            String[] sites = siteIds.Split(',');
+            String[] sites = siteIds.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             return createBatchRegisterTaskBase(sites,userId);
 
         }
@@ -330,7 +331,7 @@ namespace CloudPublish.Facade
         {
             Result result = new Result();
             String ids = PageHelper.GetParameter(request, "id");
-            String[] datas = ids.Split(',');
+            String[] datas = ids.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             for (int i = 0; i < datas.Length; i++)
             {
                 result = MarkDelete(datas[i]);

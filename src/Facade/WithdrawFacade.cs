@@ -91,6 +91,7 @@ namespace CloudPublish.Facade
         {
             string id = PageHelper.GetParameter(request, "id");
             CloudPublish.Model.Withdraw model = WithdrawManager.getInstance().Load(id);
+            if (model == null) return new Result().getJsonMessage();
             model = (CloudPublish.Model.Withdraw)ReflectionObject.GetModel(model, model.GetType(), request);
             return (WithdrawManager.getInstance().UpdateEntity(model)).getJsonMessage();
         }
@@ -159,12 +160,13 @@ namespace CloudPublish.Facade
             AdminUser user = AdminUserFacade.getInstance().Load(UserId);
             if(user != null)
             {
-                if(user.Money < 100) 
+                decimal backMoney;
+                if (!decimal.TryParse(Money, out backMoney) || backMoney > user.Money) backMoney = user.Money;
+                if(backMoney < 100) 
                 {
                     result.returnMessage ="提现最少金额为100元。";
                     return result;
                 }
-                decimal backMoney = user.Money;
                 user.Money -= backMoney;
                 result = AdminUserManager.getInstance().UpdateEntity(user);
                 if (result.returnResult)
@@ -188,7 +190,7 @@ namespace CloudPublish.Facade
         {
             string adminId = PageHelper.GetParameter(request, "adminid");
             string ids = PageHelper.GetParameter(request, "ids");
-            string[] idsArr = ids.Split(',');
+            string[] idsArr = ids.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
 
             for(int i = 0; i < idsArr.Length; i ++)
             {
