@@ -60,7 +60,7 @@ namespace CloudPublish.Facade
 		public string Edit(HttpRequest request){
 			string id = PageHelper.GetParameter(request,"id");
 			ChargeRecord model = ChargeRecordManager.getInstance().Load(id);
-			if (model == null) return new Result().getJsonMessage();
+			if (model == null) return new Result { returnMessage = "保存失败" }.getJsonMessage();
 			model = (ChargeRecord)ReflectionObject.GetModel(model,model.GetType(), request);
 			return ChargeRecordManager.getInstance().UpdateEntity(model).getJsonMessage();
 		}

@@ -68,7 +68,7 @@ namespace CloudPublish.Facade {
         public string Edit(HttpRequest request) {
             String id = PageHelper.GetParameter(request, "id");
             SiteAccount model = SiteAccountManager.getInstance().Load(id);
-            if (model == null) return new Result().getJsonMessage();
+            if (model == null) return new Result { returnMessage = "保存失败" }.getJsonMessage();
             model = (SiteAccount)ReflectionObject.GetModel(model, model.GetType(), request);
             return SiteAccountManager.getInstance().UpdateEntity(model).getJsonMessage();
         }

@@ -125,7 +125,7 @@ namespace CloudPublish.Facade
             string id = PageHelper.GetParameter(request, "id");
             
             Task task = TaskManager.getInstance().Load(id);
-            if (task == null) return new Result().getJsonMessage();
+            if (task == null) return new Result { returnMessage = "保存失败" }.getJsonMessage();
             task = (Task)ReflectionObject.GetModel(task, task.GetType(), request);
 
             return TaskManager.getInstance().UpdateEntity(task).getJsonMessage();

@@ -104,7 +104,7 @@ namespace CloudPublish.Facade
         {		
 			string id = PageHelper.GetParameter(request, "id");				
 			TaskFile model = TaskFileManager.getInstance().Load(id);
-			if (model == null) return new Result().getJsonMessage();
+			if (model == null) return new Result { returnMessage = "保存失败" }.getJsonMessage();
 			model = (TaskFile)ReflectionObject.GetModel(model, model.GetType() , request);
             return manager.UpdateEntity(model).getJsonMessage();
         }

@@ -85,7 +85,7 @@ namespace CloudPublish.Facade
         {
             String id = PageHelper.GetParameter(request, "id");
             CloudPublish.Model.TaskGroup entity = TaskGroupManager.getInstance().Load(id);
-            if (entity == null) return new Result().getJsonMessage();
+            if (entity == null) return new Result { returnMessage = "保存失败" }.getJsonMessage();
             entity = (TaskGroup)ReflectionObject.GetModel(entity, entity.GetType(), request);
             return TaskGroupManager.getInstance().UpdateEntity(entity).getJsonMessage();
             

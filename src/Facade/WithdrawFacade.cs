@@ -91,7 +91,7 @@ namespace CloudPublish.Facade
         {
             string id = PageHelper.GetParameter(request, "id");
             CloudPublish.Model.Withdraw model = WithdrawManager.getInstance().Load(id);
-            if (model == null) return new Result().getJsonMessage();
+            if (model == null) return new Result { returnMessage = "保存失败" }.getJsonMessage();
             model = (CloudPublish.Model.Withdraw)ReflectionObject.GetModel(model, model.GetType(), request);
             return (WithdrawManager.getInstance().UpdateEntity(model)).getJsonMessage();
         }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using CloudPublish.Facade;
 using CloudPublish.Manager;
@@ -18,7 +19,7 @@ namespace CloudPublish.Web
                 case "clientList": return facade.GetListByUserId(Param("UserId"));
                 case "load": return facade.Load(Request);
                 case "add": return facade.Add(Request);
-                case "addtasks": return facade.addList(Param("id"), new List<string>(Param("ids").Split(',')), Param("userid"));
+                case "addtasks": return facade.addList(Param("id"), new List<string>(Param("ids").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)), Param("userid"));
                 case "edit": return facade.Edit(Request);
                 case "delete": return facade.MarkDelete(Request);
                 case "publish": return facade.Publish(Request);
