@@ -46,7 +46,7 @@ namespace CloudPublish.DAL
             s.fields.Add("count(1)");
             s.AddTables(TableName);
             s.where.AddQuery(keyField, keyValue);
-            return Exists(s.ToString());
+            return base.Exists(s.ToString());
         }
 		#endregion  BasicMethod
 

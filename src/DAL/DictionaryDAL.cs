@@ -27,7 +27,7 @@ namespace CloudPublish.DAL
 			builder.fields.Add("count(1)");
 			builder.AddTables(new string[]{TableName});
 			builder.where.AddQuery(KeyField, keyValue);
-			return Exists(builder.ToString());
+			return base.Exists(builder.ToString());
 		}
 
 
@@ -36,7 +36,7 @@ namespace CloudPublish.DAL
 			builder.fields.Add("count(1)");
 			builder.AddTables(new string[] { TableName });
 			builder.where.AddQuery(keyField, keyValue);
-			return Exists(builder.ToString());
+			return base.Exists(builder.ToString());
 			
 		}
 

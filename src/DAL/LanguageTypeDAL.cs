@@ -41,7 +41,7 @@ namespace CloudPublish.DAL
             sql.fields.Add("count(1)");
             sql.AddTables(new string[] { this.TableName});
             sql.where.AddQuery(this.KeyField, keyValue);
-            return Exists(sql.ToString());
+            return base.Exists(sql.ToString());
  
 		}
         /// <summary>
@@ -53,7 +53,7 @@ namespace CloudPublish.DAL
             sql.fields.Add("count(1)");
             sql.AddTables(new string[] { this.TableName });
             sql.where.AddQuery(keyField, keyValue);
-            return Exists(sql.ToString());
+            return base.Exists(sql.ToString());
 
  
 		}

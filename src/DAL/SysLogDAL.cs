@@ -36,7 +36,7 @@ namespace CloudPublish.DAL
 			query.AddTables(TableName);
 			query.where.AddQuery(KeyField, keyValue);
 			
-			return Exists(query.ToString());
+			return base.Exists(query.ToString());
 		}
 		
 		/// <summary>
@@ -52,7 +52,7 @@ namespace CloudPublish.DAL
 			query.AddTables(TableName);
 			query.where.AddQuery(keyField, keyValue);
 			
-			return Exists(query.ToString());
+			return base.Exists(query.ToString());
 		}
 
 		/// <summary>

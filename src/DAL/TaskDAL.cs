@@ -40,7 +40,7 @@ namespace CloudPublish.DAL
 			s.AddTables(new string[] {TableName});
 			s.where.AddQuery(keyField, keyValue);
 			
-			return Exists(s.ToString());
+			return base.Exists(s.ToString());
 		}
 
 

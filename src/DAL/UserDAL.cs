@@ -29,7 +29,7 @@ namespace CloudPublish.DAL {
 			sql.fields.Add("count(1)");
 			sql.AddTables(TableName);
 			sql.where.AddQuery(keyField,keyValue);
-			return Exists(sql.ToString());		
+			return base.Exists(sql.ToString());		
 		}
 		
 

@@ -35,7 +35,7 @@ namespace CloudPublish.DAL
             builder.fields.Add("count(1)");
             builder.AddTables(TableName);
             builder.where.AddQuery(keyField, keyValue);
-            return Exists(builder.ToString());
+            return base.Exists(builder.ToString());
         }
 
 

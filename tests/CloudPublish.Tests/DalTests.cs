@@ -72,6 +72,31 @@ namespace CloudPublish.Tests
         }
 
         [Fact]
+        public void ExistsAnswersOnEveryTable()
+        {
+            User user = Data.NewUser(0);
+            Assert.True(UserManager.getInstance().Exists(user.Id));
+            string none = Guid.NewGuid().ToString();
+            foreach (Func<string, bool> exists in new Func<string, bool>[] {
+                AdminUserManager.getInstance().Exists, BalanceRecordManager.getInstance().Exists,
+                ChargeRecordManager.getInstance().Exists, ElementBindManager.getInstance().Exists,
+                InfoManager.getInstance().Exists, SiteAccountManager.getInstance().Exists,
+                SysSettingManager.getInstance().Exists, TaskManager.getInstance().Exists,
+                TaskFileManager.getInstance().Exists, WithdrawManager.getInstance().Exists,
+                DictionaryManager.getInstance().Exists, ExtFieldManager.getInstance().Exists,
+                LanguageTypeManager.getInstance().Exists, LanguageValusManager.getInstance().Exists,
+                SysLogManager.getInstance().Exists })
+            {
+                Assert.False(exists(none));
+            }
+            Assert.False(DictionaryManager.getInstance().Exists("Dic_ID", none));
+            Assert.False(ExtFieldManager.getInstance().Exists("ExtField_Id", none));
+            Assert.False(LanguageTypeManager.getInstance().Exists("LanT_ID", none));
+            Assert.False(LanguageValusManager.getInstance().Exists("Lan_ID", none));
+            Assert.False(SysLogManager.getInstance().Exists("UserId", none));
+        }
+
+        [Fact]
         public void OrderedConditionWithoutTermsStillSelects()
         {
             Site site = Data.NewSite(folder, "z");
