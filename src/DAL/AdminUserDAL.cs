@@ -309,7 +309,7 @@ namespace CloudPublish.DAL
         /// </summary>
         public string PageGet(QueryBuilder where, int start, int limit) {
             int count = Count(where);
-            DataSet ds = PageGet(start, limit);
+            DataSet ds = PageGet(where.ToString(false), start, limit);
             if (ds == null) return "";
             string json = dorvara.Json.JsonBuilder.Convert(ds.Tables[0], count);
             return json;

@@ -341,7 +341,7 @@ if (FieldExists(row, "Balance_Status")) model.Status = (string)row["Balance_Stat
         {
             // The total is computed from the filter so the grid can report the full match count.
             int Count = this.Count(where);
-            DataSet ds = PageGet(start, limit);
+            DataSet ds = PageGet(where.ToString(false), start, limit);
             // A missing DataSet yields an empty string rather than grid JSON.
             if (ds == null) return "";
             string json = dorvara.Json.JsonBuilder.Convert(ds.Tables[0], Count);

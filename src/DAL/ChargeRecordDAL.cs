@@ -479,7 +479,7 @@ namespace CloudPublish.DAL
         public string PageGet(QueryBuilder where, int start, int limit)
         {
             int count = this.Count(where);
-            DataSet ds = this.PageGet(start, limit);
+            DataSet ds = this.PageGet(where.ToString(false), start, limit);
             if (ds == null) return "";
             string result = dorvara.Json.JsonBuilder.Convert(ds.Tables[0], count);
             return result;

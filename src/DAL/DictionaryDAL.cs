@@ -300,7 +300,7 @@ namespace CloudPublish.DAL
         public string PageGet(QueryBuilder where, int start, int limit)
         {
             int count = Count(where);
-            DataSet pageRows = PageGet(start, limit);
+            DataSet pageRows = PageGet(where.ToString(false), start, limit);
 
             if (pageRows == null) return "";
 

@@ -341,7 +341,7 @@ namespace CloudPublish.DAL
         public string PageGet(QueryBuilder where, int start, int limit)
         {
             int total = Count(where);
-            DataSet dataset = this.PageGet(start, limit);
+            DataSet dataset = this.PageGet(where.ToString(false), start, limit);
             if (dataset == null) return "";
             string json = dorvara.Json.JsonBuilder.Convert(dataset.Tables[0], total);
             //返回带总数的数据字串

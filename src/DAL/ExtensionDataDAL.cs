@@ -266,7 +266,7 @@ namespace CloudPublish.DAL
         public string PageGet(QueryBuilder where,int start, int limit)
         {
             int count = this.Count(where);
-            DataSet ds = this.PageGet(start, limit);
+            DataSet ds = this.PageGet(where.ToString(false), start, limit);
             if (ds == null) return "";
             string json = JsonBuilder.Convert(ds.Tables[0], count);
             return json;

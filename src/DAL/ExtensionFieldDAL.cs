@@ -312,7 +312,7 @@ namespace CloudPublish.DAL {
 
 		public String PageGet(QueryBuilder where,int start,int limit){
 			int total=this.Count(where);
-			DataSet ds=this.PageGet(start,limit);
+			DataSet ds=this.PageGet(where.ToString(false),start,limit);
 			if (ds == null)return "";
 			String retVal=dorvara.Json.JsonBuilder.Convert(ds.Tables[0],total);
 			return retVal;

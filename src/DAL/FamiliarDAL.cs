@@ -313,7 +313,7 @@ namespace CloudPublish.DAL
         public string PageGet(QueryBuilder where,  int start, int limit)
         {
             int allCount = this.Count(where);
-            DataSet ds =this.PageGet(start, limit);
+            DataSet ds =this.PageGet(where.ToString(false), start, limit);
             if (ds == null) return "";
             string json = dorvara.Json.JsonBuilder.Convert(ds.Tables[0],allCount);
             return json;

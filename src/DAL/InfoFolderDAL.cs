@@ -316,7 +316,7 @@ namespace CloudPublish.DAL
     public string PageGet(QueryBuilder where, int start, int limit)
     {
       int c=this.Count(where);
-      DataSet ds=PageGet(start,limit);
+      DataSet ds=PageGet(where.ToString(false),start,limit);
       if(ds==null)return "";
       string rs=JsonBuilder.Convert(ds.Tables[0],c);
       return rs;

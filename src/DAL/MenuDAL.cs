@@ -295,7 +295,7 @@ namespace CloudPublish.DAL
         public string PageGet(QueryBuilder where, int start, int limit)
         {
             int count = Count(where);
-            DataSet ds = PageGet(start, limit);
+            DataSet ds = PageGet(where.ToString(false), start, limit);
             if (ds == null)
                 return "";
             String result = dorvara.Json.JsonBuilder.Convert(ds.Tables[0], count);

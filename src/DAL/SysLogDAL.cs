@@ -341,7 +341,7 @@ namespace CloudPublish.DAL
 		{
 			int count = Count(where);
 			
-			DataSet ds = PageGet(start,limit);
+			DataSet ds = PageGet(where.ToString(false),start,limit);
 			if (ds == null) return "";
 			
 			String ret =  dorvara.Json.JsonBuilder.Convert(ds.Tables[0], count);  

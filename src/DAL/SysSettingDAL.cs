@@ -327,7 +327,7 @@ if (FieldExists(row, "Setting_InfoCost")) model.InfoCost = (decimal)row["Setting
         {
             // The total is counted with the filter so the grid can show it beside the page rows.
             int Count = this.Count(where);
-            DataSet ds = PageGet(start, limit);
+            DataSet ds = PageGet(where.ToString(false), start, limit);
             // Returns an empty string, not JSON, when no DataSet comes back.
             if (ds == null) return "";
             string json = dorvara.Json.JsonBuilder.Convert(ds.Tables[0], Count);

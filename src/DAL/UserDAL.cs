@@ -361,7 +361,7 @@ namespace CloudPublish.DAL {
 			
 			int count=Count(where);
 			
-			DataSet dsList = PageGet(start,limit);
+			DataSet dsList = PageGet(where.ToString(false),start,limit);
 			if (dsList==null)
 				return "";
 			string josnStr =  dorvara.Json.JsonBuilder.Convert(dsList.Tables[0],count );

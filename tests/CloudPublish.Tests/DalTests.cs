@@ -3,6 +3,7 @@ using System.Data;
 using CloudPublish.Manager;
 using CloudPublish.Model;
 using dorvara.data.sql;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace CloudPublish.Tests
@@ -94,6 +95,18 @@ namespace CloudPublish.Tests
             Assert.False(LanguageTypeManager.getInstance().Exists("LanT_ID", none));
             Assert.False(LanguageValusManager.getInstance().Exists("Lan_ID", none));
             Assert.False(SysLogManager.getInstance().Exists("UserId", none));
+        }
+
+        [Fact]
+        public void JsonPageHoldsTheRowsOfItsCondition()
+        {
+            User user = Data.NewUser(0);
+            Data.NewUser(0);
+            QueryBuilder where = new QueryBuilder();
+            where.AddQuery("User_Id", user.Id);
+            JObject page = JObject.Parse(UserManager.getInstance().PageGet(where, 0, 10));
+            Assert.Equal(1, (int)page["total"]);
+            Assert.Equal(user.Id, (string)Assert.Single(page["rows"])["User_Id"]);
         }
 
         [Fact]
