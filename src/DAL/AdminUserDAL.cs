@@ -169,7 +169,7 @@ namespace CloudPublish.DAL
         private static string QuoteIdList(string idList) {
             List<string> ids = new List<string>();
             foreach (string id in (idList ?? "").Split(',')) {
-                ids.Add("'" + id.Trim().Trim('\'').Replace("'", "''") + "'");
+                ids.Add(QueryBuilder.Value(id.Trim().Trim('\'')));
             }
             return string.Join(",", ids);
         }

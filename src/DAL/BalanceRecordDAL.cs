@@ -179,8 +179,7 @@ s.Add("Balance_Status", entity.Status);
         /// </summary>
         public bool DeleteList(string IdList)
         {
-            // The id list passes through QuoteIdList first, so each id reaches SQL as a quoted
-            // literal.
+            // The id list passes through QuoteIdList first, so each id reaches SQL as a parameter.
             StringBuilder strSql = new StringBuilder();
             strSql.Append("delete from ");
             strSql.Append(TableName);
@@ -194,12 +193,12 @@ s.Add("Balance_Status", entity.Status);
             // Null or empty input leaves the IN list empty.
             if (string.IsNullOrEmpty(IdList)) return "";
             List<string> ids = new List<string>();
-            // Items are split on commas, stripped of surrounding spaces and single quotes, and
-            // have inner quotes doubled. For example, " 7,'8' ,x'y" gives '7','8','x''y'.
+            // Items are split on commas and stripped of surrounding spaces and single quotes. For
+            // example, " 7,'8' ,x'y" gives the values 7, 8 and x'y.
             foreach (string id in IdList.Split(','))
             {
                 string value = id.Trim().Trim('\'');
-                ids.Add("'" + value.Replace("'", "''") + "'");
+                ids.Add(QueryBuilder.Value(value));
             }
             return string.Join(",", ids);
         }

@@ -200,7 +200,7 @@ namespace CloudPublish.DAL
 			string[] ids = (idList ?? "").Split(',');
 			for (int i = 0; i < ids.Length; i++)
 			{
-				ids[i] = "'" + ids[i].Trim().Trim('\'').Replace("'", "''") + "'";
+				ids[i] = QueryBuilder.Value(ids[i].Trim().Trim('\''));
 			}
 			return string.Join(",", ids);
 		}

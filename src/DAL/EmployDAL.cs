@@ -168,7 +168,7 @@ namespace CloudPublish.DAL
             string[] ids = (IdList ?? "").Split(',');
             for (int i = 0; i < ids.Length; i++)
             {
-                ids[i] = "'" + ids[i].Trim().Trim('\'').Replace("'", "''") + "'";
+                ids[i] = QueryBuilder.Value(ids[i].Trim().Trim('\''));
             }
             StringBuilder strSql = new StringBuilder();
             strSql.Append("delete from ");

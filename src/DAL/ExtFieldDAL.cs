@@ -179,7 +179,7 @@ namespace CloudPublish.DAL
         /// </summary>
         public bool DeleteList(string IdList)
         {
-            // Each id in the comma-separated list is quoted before it goes into the IN list.
+            // Each id in the comma-separated list goes into the IN list as a parameter.
             StringBuilder s = new StringBuilder();
             s.Append("delete from ");
             s.Append(TableName);
@@ -190,9 +190,9 @@ namespace CloudPublish.DAL
         }
 
         /// <summary>
-        /// Turns "1, '2', a'b" into "'1','2','a''b'". Each part is trimmed and loses one pair of
-        /// surrounding quotes, its inner quotes are doubled, and it is then wrapped in quotes. Null
-        /// or empty input gives "''", so only an empty key can match.
+        /// Turns "1, '2', a'b" into parameters holding 1, 2 and a'b. Each part is trimmed and loses
+        /// one pair of surrounding quotes. Null or empty input gives one empty value, so only an
+        /// empty key can match.
         /// </summary>
         private static string QuoteIdList(string idList)
         {
@@ -206,8 +206,7 @@ namespace CloudPublish.DAL
                 {
                     id = id.Substring(1, id.Length - 2);
                 }
-                // Doubling quotes stops an id from ending the string literal early.
-                parts[i] = "'" + id.Replace("'", "''") + "'";
+                parts[i] = QueryBuilder.Value(id);
             }
             return string.Join(",", parts);
         }

@@ -141,10 +141,15 @@ namespace CloudPublish.DAL
 		/// </summary>
 		public  bool DeleteList(string IdList )
 		{
+			string[] ids = (IdList ?? "").Split(',');
+			for (int i = 0; i < ids.Length; i++)
+			{
+				ids[i] = QueryBuilder.Value(ids[i].Trim().Trim('\''));
+			}
 			StringBuilder strSql=new StringBuilder();
 			strSql.Append("delete from ");
             strSql.Append(TableName);
-			strSql.Append(" where " + KeyField + " in (" + IdList + ")  ");
+			strSql.Append(" where " + KeyField + " in (" + string.Join(",", ids) + ")  ");
             return base.Execute(strSql.ToString());
 		}
         public ExtensionData Load(DataRow row)

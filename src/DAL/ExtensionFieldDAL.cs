@@ -186,13 +186,13 @@ namespace CloudPublish.DAL {
 		}
 
 		/// <summary>
-		/// 将逗号分隔的主键转换为带引号的安全列表
+		/// 将逗号分隔的主键转换为参数列表
 		/// </summary>
 		private static string QuoteIdList(string idList) {
 			List<string> ids = new List<string>();
 			foreach (string id in (idList ?? "").Split(',')) {
 				string value = id.Trim().Trim('\'');
-				ids.Add("'" + value.Replace("'", "''") + "'");
+				ids.Add(QueryBuilder.Value(value));
 			}
 			return string.Join(",", ids.ToArray());
 		}

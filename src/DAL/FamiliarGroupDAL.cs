@@ -226,7 +226,7 @@ namespace CloudPublish.DAL
                 string id = rawId.Trim().Trim('\'');
                 if (id.Length == 0) continue;
                 if (idBuilder.Length > 0) idBuilder.Append(",");
-                idBuilder.Append("'" + id.Replace("'", "''") + "'");
+                idBuilder.Append(QueryBuilder.Value(id));
             }
 
             StringBuilder strSql = new StringBuilder();

@@ -172,7 +172,7 @@ namespace CloudPublish.DAL
 				}
 				if (id.Length == 0) continue;
 				if (sb.Length > 0) sb.Append(",");
-				sb.Append("'").Append(id.Replace("'", "''")).Append("'");
+				sb.Append(QueryBuilder.Value(id));
 			}
 			return sb.ToString();
 		}

@@ -183,7 +183,7 @@ namespace CloudPublish.DAL
                 string id = ids[i].Trim();
                 if (id.Length >= 2 && id.StartsWith("'") && id.EndsWith("'"))
                     id = id.Substring(1, id.Length - 2);
-                ids[i] = "'" + id.Replace("'", "''") + "'";
+                ids[i] = QueryBuilder.Value(id);
             }
             return string.Join(",", ids);
         }

@@ -194,7 +194,7 @@ namespace CloudPublish.DAL
 		}
 		
 		/// <summary>
-		/// 把逗号分隔的主键列表转换成SQL字符串常量列表
+		/// 把逗号分隔的主键列表转换成SQL参数列表
 		/// </summary>
 		private static string QuoteIdList(string idList)
 		{
@@ -207,7 +207,7 @@ namespace CloudPublish.DAL
 					id=id.Substring(1,id.Length-2).Replace("''","'");
 				}
 				if(sb.Length>0) sb.Append(",");
-				sb.Append("'").Append(id.Replace("'","''")).Append("'");
+				sb.Append(QueryBuilder.Value(id));
 			}
 			return sb.ToString();
 		}

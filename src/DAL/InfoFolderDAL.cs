@@ -191,7 +191,7 @@ namespace CloudPublish.DAL
 		      id=id.Substring(1,id.Length-2);
 		    }
 		    if(list.Length>0)list.Append(",");
-		    list.Append("'").Append(id.Replace("'","''")).Append("'");
+		    list.Append(QueryBuilder.Value(id));
 		  }
 		  return list.ToString();
 		}

@@ -214,10 +214,15 @@ namespace CloudPublish.DAL
                     }
                 }
             }
+            string[] ids = (IdList ?? "").Split(',');
+            for (int i = 0; i < ids.Length; i++)
+            {
+                ids[i] = QueryBuilder.Value(ids[i].Trim().Trim('\''));
+            }
             StringBuilder strSql = new StringBuilder();
             strSql.Append("delete from ");
             strSql.Append(TableName);
-            strSql.Append(" where " + KeyField + " in (" + IdList + ")  ");
+            strSql.Append(" where " + KeyField + " in (" + string.Join(",", ids) + ")  ");
             return Execute(strSql.ToString());
         }
 

@@ -177,7 +177,7 @@ namespace CloudPublish.DAL
         /// </summary>
         public bool DeleteList(string IdList)
         {
-            // Each id in the comma-separated list is quoted before it goes into the IN list.
+            // Each id in the comma-separated list goes into the IN list as a parameter.
             StringBuilder s = new StringBuilder();
             s.Append("delete from ");
             s.Append(TableName);
@@ -188,8 +188,8 @@ namespace CloudPublish.DAL
         }
 
         /// <summary>
-        /// Same quoting as ExtFieldDAL: "1, '2', a'b" becomes "'1','2','a''b'". Null or empty input
-        /// gives "''".
+        /// Same as ExtFieldDAL: "1, '2', a'b" becomes parameters holding 1, 2 and a'b. Null or empty
+        /// input gives one empty value.
         /// </summary>
         private static string QuoteIdList(string idList)
         {
@@ -203,7 +203,7 @@ namespace CloudPublish.DAL
                 {
                     id = id.Substring(1, id.Length - 2);
                 }
-                parts[i] = "'" + id.Replace("'", "''") + "'";
+                parts[i] = QueryBuilder.Value(id);
             }
             return string.Join(",", parts);
         }

@@ -171,7 +171,7 @@ namespace CloudPublish.DAL
 			string[] ids = (IdList ?? "").Split(',');
 			for (int i = 0; i < ids.Length; i++)
 			{
-				ids[i] = "'" + ids[i].Trim().Trim('\'').Replace("'", "''") + "'";
+				ids[i] = QueryBuilder.Value(ids[i].Trim().Trim('\''));
 			}
 			strSql.Append(KeyField+" in ("+string.Join(",", ids) + ")  ");
             return Execute(strSql.ToString());

@@ -240,7 +240,7 @@ namespace CloudPublish.DAL
         }
 
         /// <summary>
-        /// 将逗号分隔的主键列表转换为字符串常量列表
+        /// 将逗号分隔的主键列表转换为参数列表
         /// </summary>
         private static string ToInList(string idList)
         {
@@ -252,7 +252,7 @@ namespace CloudPublish.DAL
                 {
                     id = id.Substring(1, id.Length - 2);
                 }
-                ids[i] = "'" + id.Replace("'", "''") + "'";
+                ids[i] = QueryBuilder.Value(id);
             }
             return string.Join(",", ids);
         }

@@ -170,7 +170,7 @@ s.Add("Setting_InfoCost", entity.InfoCost);
         public bool DeleteList(string IdList)
         {
             // Ids go through QuoteIdList before entering the IN list, so each reaches SQL as a
-            // quoted literal.
+            // parameter.
             StringBuilder strSql = new StringBuilder();
             strSql.Append("delete from ");
             strSql.Append(TableName);
@@ -184,13 +184,13 @@ s.Add("Setting_InfoCost", entity.InfoCost);
             // Null or empty input leaves nothing between the IN parentheses.
             if (string.IsNullOrEmpty(IdList)) return "";
             List<string> ids = new List<string>();
-            // Each comma-separated item is trimmed of spaces and outer single quotes, and embedded
-            // quotes are doubled. For example, "1, '2',a'b" becomes '1','2','a''b'. An empty item,
-            // as in "1,,2", becomes ''.
+            // Each comma-separated item is trimmed of spaces and outer single quotes. For example,
+            // "1, '2',a'b" gives the values 1, 2 and a'b. An empty item, as in "1,,2", gives an
+            // empty value.
             foreach (string id in IdList.Split(','))
             {
                 string value = id.Trim().Trim('\'');
-                ids.Add("'" + value.Replace("'", "''") + "'");
+                ids.Add(QueryBuilder.Value(value));
             }
             return string.Join(",", ids);
         }

@@ -229,7 +229,7 @@ namespace CloudPublish.DAL
 				{
 					values.Append(",");
 				}
-				values.Append("'").Append(id.Replace("'", "''")).Append("'");
+				values.Append(QueryBuilder.Value(id));
 			}
 			return values.ToString();
 		}

@@ -229,12 +229,17 @@ namespace  CloudPublish.DAL {
 						return false;
 				}
 			}
+			string[] ids = (IdList ?? "").Split(',');
+			for (int i = 0; i < ids.Length; i++)
+			{
+				ids[i] = QueryBuilder.Value(ids[i].Trim().Trim('\''));
+			}
 			StringBuilder sql=new StringBuilder();
 			sql.Append("delete from ");
 			sql.Append(TableName);
 			sql.Append(" where ");
 			sql.Append(KeyField);
-			sql.Append(" in ("+IdList + ")  ");
+			sql.Append(" in ("+string.Join(",", ids) + ")  ");
 		 
 			return Execute(sql.ToString());
 		}

@@ -194,7 +194,7 @@ namespace CloudPublish.DAL {
 			sql.Append(" where "+KeyField);
 			string[] ids = (IdList ?? "").Split(',');
 			for (int i = 0; i < ids.Length; i++) {
-				ids[i] = "'" + ids[i].Trim().Trim('\'').Replace("'", "''") + "'";
+				ids[i] = QueryBuilder.Value(ids[i].Trim().Trim('\''));
 			}
 			sql.Append(" in (" + string.Join(",", ids) + ")  ");
 			return Execute(sql.ToString());
