@@ -190,8 +190,8 @@ s.Add("Balance_Status", entity.Status);
         }
         private static string QuoteIdList(string IdList)
         {
-            // Null or empty input leaves the IN list empty.
-            if (string.IsNullOrEmpty(IdList)) return "";
+            // Null or empty input gives one empty value, so only an empty key can match.
+            if (string.IsNullOrEmpty(IdList)) return QueryBuilder.Value("");
             List<string> ids = new List<string>();
             // Items are split on commas and stripped of surrounding spaces and single quotes. For
             // example, " 7,'8' ,x'y" gives the values 7, 8 and x'y.

@@ -228,6 +228,7 @@ namespace CloudPublish.DAL
                 if (idBuilder.Length > 0) idBuilder.Append(",");
                 idBuilder.Append(QueryBuilder.Value(id));
             }
+            if (idBuilder.Length == 0) return false;
 
             StringBuilder strSql = new StringBuilder();
             strSql.Append("delete from ");

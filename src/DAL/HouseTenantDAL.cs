@@ -151,12 +151,14 @@ namespace CloudPublish.DAL
 
 		public bool DeleteList( string IdList )
 		{
+			string ids = QuoteIdList(IdList);
+			if (ids.Length == 0) return false;
 			StringBuilder strSql=new StringBuilder();
 			strSql.Append("delete from ");
 			strSql.Append(TableName);
 			strSql.Append(" where ");
 			strSql.Append(KeyField);
-			strSql.Append(" in (" + QuoteIdList(IdList) + ")  ");
+			strSql.Append(" in (" + ids + ")  ");
 			return Execute(strSql.ToString());
 		}
 

@@ -181,8 +181,8 @@ s.Add("Setting_InfoCost", entity.InfoCost);
         }
         private static string QuoteIdList(string IdList)
         {
-            // Null or empty input leaves nothing between the IN parentheses.
-            if (string.IsNullOrEmpty(IdList)) return "";
+            // Null or empty input gives one empty value, so only an empty key can match.
+            if (string.IsNullOrEmpty(IdList)) return QueryBuilder.Value("");
             List<string> ids = new List<string>();
             // Each comma-separated item is trimmed of spaces and outer single quotes. For example,
             // "1, '2',a'b" gives the values 1, 2 and a'b. An empty item, as in "1,,2", gives an
