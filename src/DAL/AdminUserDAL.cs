@@ -39,7 +39,7 @@ namespace CloudPublish.DAL
             s.fields.Add("count(1)");
             s.AddTables(TableName);
             s.where.AddQuery(keyField, keyValue);
-            return Exists(s.ToString());
+            return base.Exists(s.ToString());
         }
 
         /// <summary>
@@ -169,7 +169,7 @@ namespace CloudPublish.DAL
         private static string QuoteIdList(string idList) {
             List<string> ids = new List<string>();
             foreach (string id in (idList ?? "").Split(',')) {
-                ids.Add("'" + id.Trim().Trim('\'').Replace("'", "''") + "'");
+                ids.Add(QueryBuilder.Value(id.Trim().Trim('\'')));
             }
             return string.Join(",", ids);
         }
@@ -309,7 +309,7 @@ namespace CloudPublish.DAL
         /// </summary>
         public string PageGet(QueryBuilder where, int start, int limit) {
             int count = Count(where);
-            DataSet ds = PageGet(start, limit);
+            DataSet ds = PageGet(where.ToString(false), start, limit);
             if (ds == null) return "";
             string json = dorvara.Json.JsonBuilder.Convert(ds.Tables[0], count);
             return json;

@@ -46,7 +46,7 @@ namespace CloudPublish.DAL
             s.fields.Add("count(1)");
             s.AddTables(TableName);
             s.where.AddQuery(keyField, keyValue);
-            return Exists(s.ToString());
+            return base.Exists(s.ToString());
         }
 		#endregion  BasicMethod
 
@@ -179,8 +179,7 @@ s.Add("Balance_Status", entity.Status);
         /// </summary>
         public bool DeleteList(string IdList)
         {
-            // The id list passes through QuoteIdList first, so each id reaches SQL as a quoted
-            // literal.
+            // The id list passes through QuoteIdList first, so each id reaches SQL as a parameter.
             StringBuilder strSql = new StringBuilder();
             strSql.Append("delete from ");
             strSql.Append(TableName);
@@ -191,15 +190,15 @@ s.Add("Balance_Status", entity.Status);
         }
         private static string QuoteIdList(string IdList)
         {
-            // Null or empty input leaves the IN list empty.
-            if (string.IsNullOrEmpty(IdList)) return "";
+            // Null or empty input gives one empty value, so only an empty key can match.
+            if (string.IsNullOrEmpty(IdList)) return QueryBuilder.Value("");
             List<string> ids = new List<string>();
-            // Items are split on commas, stripped of surrounding spaces and single quotes, and
-            // have inner quotes doubled. For example, " 7,'8' ,x'y" gives '7','8','x''y'.
+            // Items are split on commas and stripped of surrounding spaces and single quotes. For
+            // example, " 7,'8' ,x'y" gives the values 7, 8 and x'y.
             foreach (string id in IdList.Split(','))
             {
                 string value = id.Trim().Trim('\'');
-                ids.Add("'" + value.Replace("'", "''") + "'");
+                ids.Add(QueryBuilder.Value(value));
             }
             return string.Join(",", ids);
         }
@@ -341,7 +340,7 @@ if (FieldExists(row, "Balance_Status")) model.Status = (string)row["Balance_Stat
         {
             // The total is computed from the filter so the grid can report the full match count.
             int Count = this.Count(where);
-            DataSet ds = PageGet(start, limit);
+            DataSet ds = PageGet(where.ToString(false), start, limit);
             // A missing DataSet yields an empty string rather than grid JSON.
             if (ds == null) return "";
             string json = dorvara.Json.JsonBuilder.Convert(ds.Tables[0], Count);

@@ -50,7 +50,7 @@ namespace CloudPublish.DAL
             sql.fields.Add("count(1)");
             sql.AddTables(TableName);
             sql.where.AddQuery(keyField, keyValue);
-            return Exists(sql.ToString());
+            return base.Exists(sql.ToString());
         }
         #endregion
 
@@ -247,12 +247,17 @@ namespace CloudPublish.DAL
         /// <returns>成功返回true,失败返回false</returns>
         public bool DeleteList(string IdList)
         {
+            string[] ids = (IdList ?? "").Split(',');
+            for (int i = 0; i < ids.Length; i++)
+            {
+                ids[i] = QueryBuilder.Value(ids[i].Trim().Trim('\''));
+            }
             StringBuilder strSql = new StringBuilder();
             strSql.Append("delete from ");
             strSql.Append(TableName);
             strSql.Append(" where ");
             strSql.Append(KeyField);
-            strSql.Append(" in (" + IdList + ")  ");
+            strSql.Append(" in (" + string.Join(",", ids) + ")  ");
             return Execute(strSql.ToString());
         }
         #endregion
@@ -479,7 +484,7 @@ namespace CloudPublish.DAL
         public string PageGet(QueryBuilder where, int start, int limit)
         {
             int count = this.Count(where);
-            DataSet ds = this.PageGet(start, limit);
+            DataSet ds = this.PageGet(where.ToString(false), start, limit);
             if (ds == null) return "";
             string result = dorvara.Json.JsonBuilder.Convert(ds.Tables[0], count);
             return result;

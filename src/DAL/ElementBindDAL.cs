@@ -32,7 +32,7 @@ namespace CloudPublish.DAL
     		sql.fields.Add("count(1)");
     		sql.AddTables(TableName);
     		sql.where.AddQuery(keyField, keyValue);
-			return Exists(sql.ToString());
+			return base.Exists(sql.ToString());
 		}
 		
 
@@ -200,7 +200,7 @@ namespace CloudPublish.DAL
 			string[] ids = (idList ?? "").Split(',');
 			for (int i = 0; i < ids.Length; i++)
 			{
-				ids[i] = "'" + ids[i].Trim().Trim('\'').Replace("'", "''") + "'";
+				ids[i] = QueryBuilder.Value(ids[i].Trim().Trim('\''));
 			}
 			return string.Join(",", ids);
 		}
@@ -358,7 +358,7 @@ namespace CloudPublish.DAL
 		public string PageGet(QueryBuilder where, int start, int limit)
 		{
 			int count = Count(where);
-			DataSet ds = PageGet(start, limit);
+			DataSet ds = PageGet(where.ToString(false), start, limit);
 		    if (ds == null)
 		        return "";
 

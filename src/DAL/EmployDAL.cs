@@ -168,7 +168,7 @@ namespace CloudPublish.DAL
             string[] ids = (IdList ?? "").Split(',');
             for (int i = 0; i < ids.Length; i++)
             {
-                ids[i] = "'" + ids[i].Trim().Trim('\'').Replace("'", "''") + "'";
+                ids[i] = QueryBuilder.Value(ids[i].Trim().Trim('\''));
             }
             StringBuilder strSql = new StringBuilder();
             strSql.Append("delete from ");
@@ -341,7 +341,7 @@ namespace CloudPublish.DAL
         public string PageGet(QueryBuilder where, int start, int limit)
         {
             int total = Count(where);
-            DataSet dataset = this.PageGet(start, limit);
+            DataSet dataset = this.PageGet(where.ToString(false), start, limit);
             if (dataset == null) return "";
             string json = dorvara.Json.JsonBuilder.Convert(dataset.Tables[0], total);
             //返回带总数的数据字串

@@ -186,13 +186,13 @@ namespace CloudPublish.DAL {
 		}
 
 		/// <summary>
-		/// 将逗号分隔的主键转换为带引号的安全列表
+		/// 将逗号分隔的主键转换为参数列表
 		/// </summary>
 		private static string QuoteIdList(string idList) {
 			List<string> ids = new List<string>();
 			foreach (string id in (idList ?? "").Split(',')) {
 				string value = id.Trim().Trim('\'');
-				ids.Add("'" + value.Replace("'", "''") + "'");
+				ids.Add(QueryBuilder.Value(value));
 			}
 			return string.Join(",", ids.ToArray());
 		}
@@ -312,7 +312,7 @@ namespace CloudPublish.DAL {
 
 		public String PageGet(QueryBuilder where,int start,int limit){
 			int total=this.Count(where);
-			DataSet ds=this.PageGet(start,limit);
+			DataSet ds=this.PageGet(where.ToString(false),start,limit);
 			if (ds == null)return "";
 			String retVal=dorvara.Json.JsonBuilder.Convert(ds.Tables[0],total);
 			return retVal;

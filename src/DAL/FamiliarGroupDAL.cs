@@ -226,8 +226,9 @@ namespace CloudPublish.DAL
                 string id = rawId.Trim().Trim('\'');
                 if (id.Length == 0) continue;
                 if (idBuilder.Length > 0) idBuilder.Append(",");
-                idBuilder.Append("'" + id.Replace("'", "''") + "'");
+                idBuilder.Append(QueryBuilder.Value(id));
             }
+            if (idBuilder.Length == 0) return false;
 
             StringBuilder strSql = new StringBuilder();
             strSql.Append("delete from ");

@@ -151,12 +151,14 @@ namespace CloudPublish.DAL
 
 		public bool DeleteList( string IdList )
 		{
+			string ids = QuoteIdList(IdList);
+			if (ids.Length == 0) return false;
 			StringBuilder strSql=new StringBuilder();
 			strSql.Append("delete from ");
 			strSql.Append(TableName);
 			strSql.Append(" where ");
 			strSql.Append(KeyField);
-			strSql.Append(" in (" + QuoteIdList(IdList) + ")  ");
+			strSql.Append(" in (" + ids + ")  ");
 			return Execute(strSql.ToString());
 		}
 
@@ -172,7 +174,7 @@ namespace CloudPublish.DAL
 				}
 				if (id.Length == 0) continue;
 				if (sb.Length > 0) sb.Append(",");
-				sb.Append("'").Append(id.Replace("'", "''")).Append("'");
+				sb.Append(QueryBuilder.Value(id));
 			}
 			return sb.ToString();
 		}

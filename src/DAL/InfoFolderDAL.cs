@@ -191,7 +191,7 @@ namespace CloudPublish.DAL
 		      id=id.Substring(1,id.Length-2);
 		    }
 		    if(list.Length>0)list.Append(",");
-		    list.Append("'").Append(id.Replace("'","''")).Append("'");
+		    list.Append(QueryBuilder.Value(id));
 		  }
 		  return list.ToString();
 		}
@@ -316,7 +316,7 @@ namespace CloudPublish.DAL
     public string PageGet(QueryBuilder where, int start, int limit)
     {
       int c=this.Count(where);
-      DataSet ds=PageGet(start,limit);
+      DataSet ds=PageGet(where.ToString(false),start,limit);
       if(ds==null)return "";
       string rs=JsonBuilder.Convert(ds.Tables[0],c);
       return rs;

@@ -41,7 +41,7 @@ namespace CloudPublish.DAL
             sql.fields.Add("count(1)");
             sql.AddTables(new string[] { this.TableName});
             sql.where.AddQuery(this.KeyField, keyValue);
-            return Exists(sql.ToString());
+            return base.Exists(sql.ToString());
  
 		}
         /// <summary>
@@ -53,7 +53,7 @@ namespace CloudPublish.DAL
             sql.fields.Add("count(1)");
             sql.AddTables(new string[] { this.TableName });
             sql.where.AddQuery(keyField, keyValue);
-            return Exists(sql.ToString());
+            return base.Exists(sql.ToString());
 
  
 		}
@@ -214,10 +214,15 @@ namespace CloudPublish.DAL
                     }
                 }
             }
+            string[] ids = (IdList ?? "").Split(',');
+            for (int i = 0; i < ids.Length; i++)
+            {
+                ids[i] = QueryBuilder.Value(ids[i].Trim().Trim('\''));
+            }
             StringBuilder strSql = new StringBuilder();
             strSql.Append("delete from ");
             strSql.Append(TableName);
-            strSql.Append(" where " + KeyField + " in (" + IdList + ")  ");
+            strSql.Append(" where " + KeyField + " in (" + string.Join(",", ids) + ")  ");
             return Execute(strSql.ToString());
         }
 

@@ -171,7 +171,7 @@ namespace CloudPublish.DAL
 			string[] ids = (IdList ?? "").Split(',');
 			for (int i = 0; i < ids.Length; i++)
 			{
-				ids[i] = "'" + ids[i].Trim().Trim('\'').Replace("'", "''") + "'";
+				ids[i] = QueryBuilder.Value(ids[i].Trim().Trim('\''));
 			}
 			strSql.Append(KeyField+" in ("+string.Join(",", ids) + ")  ");
             return Execute(strSql.ToString());
@@ -295,7 +295,7 @@ namespace CloudPublish.DAL
         public string PageGet(QueryBuilder where, int start, int limit)
         {
             int count = Count(where);
-            DataSet ds = PageGet(start, limit);
+            DataSet ds = PageGet(where.ToString(false), start, limit);
             if (ds == null)
                 return "";
             String result = dorvara.Json.JsonBuilder.Convert(ds.Tables[0], count);

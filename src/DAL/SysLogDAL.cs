@@ -36,7 +36,7 @@ namespace CloudPublish.DAL
 			query.AddTables(TableName);
 			query.where.AddQuery(KeyField, keyValue);
 			
-			return Exists(query.ToString());
+			return base.Exists(query.ToString());
 		}
 		
 		/// <summary>
@@ -52,7 +52,7 @@ namespace CloudPublish.DAL
 			query.AddTables(TableName);
 			query.where.AddQuery(keyField, keyValue);
 			
-			return Exists(query.ToString());
+			return base.Exists(query.ToString());
 		}
 
 		/// <summary>
@@ -341,7 +341,7 @@ namespace CloudPublish.DAL
 		{
 			int count = Count(where);
 			
-			DataSet ds = PageGet(start,limit);
+			DataSet ds = PageGet(where.ToString(false),start,limit);
 			if (ds == null) return "";
 			
 			String ret =  dorvara.Json.JsonBuilder.Convert(ds.Tables[0], count);  

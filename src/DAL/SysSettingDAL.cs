@@ -46,7 +46,7 @@ namespace CloudPublish.DAL
             s.fields.Add("count(1)");
             s.AddTables(TableName);
             s.where.AddQuery(keyField, keyValue);
-            return Exists(s.ToString());
+            return base.Exists(s.ToString());
         }
 		#endregion  BasicMethod
 
@@ -170,7 +170,7 @@ s.Add("Setting_InfoCost", entity.InfoCost);
         public bool DeleteList(string IdList)
         {
             // Ids go through QuoteIdList before entering the IN list, so each reaches SQL as a
-            // quoted literal.
+            // parameter.
             StringBuilder strSql = new StringBuilder();
             strSql.Append("delete from ");
             strSql.Append(TableName);
@@ -181,16 +181,16 @@ s.Add("Setting_InfoCost", entity.InfoCost);
         }
         private static string QuoteIdList(string IdList)
         {
-            // Null or empty input leaves nothing between the IN parentheses.
-            if (string.IsNullOrEmpty(IdList)) return "";
+            // Null or empty input gives one empty value, so only an empty key can match.
+            if (string.IsNullOrEmpty(IdList)) return QueryBuilder.Value("");
             List<string> ids = new List<string>();
-            // Each comma-separated item is trimmed of spaces and outer single quotes, and embedded
-            // quotes are doubled. For example, "1, '2',a'b" becomes '1','2','a''b'. An empty item,
-            // as in "1,,2", becomes ''.
+            // Each comma-separated item is trimmed of spaces and outer single quotes. For example,
+            // "1, '2',a'b" gives the values 1, 2 and a'b. An empty item, as in "1,,2", gives an
+            // empty value.
             foreach (string id in IdList.Split(','))
             {
                 string value = id.Trim().Trim('\'');
-                ids.Add("'" + value.Replace("'", "''") + "'");
+                ids.Add(QueryBuilder.Value(value));
             }
             return string.Join(",", ids);
         }
@@ -327,7 +327,7 @@ if (FieldExists(row, "Setting_InfoCost")) model.InfoCost = (decimal)row["Setting
         {
             // The total is counted with the filter so the grid can show it beside the page rows.
             int Count = this.Count(where);
-            DataSet ds = PageGet(start, limit);
+            DataSet ds = PageGet(where.ToString(false), start, limit);
             // Returns an empty string, not JSON, when no DataSet comes back.
             if (ds == null) return "";
             string json = dorvara.Json.JsonBuilder.Convert(ds.Tables[0], Count);

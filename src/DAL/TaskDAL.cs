@@ -40,7 +40,7 @@ namespace CloudPublish.DAL
 			s.AddTables(new string[] {TableName});
 			s.where.AddQuery(keyField, keyValue);
 			
-			return Exists(s.ToString());
+			return base.Exists(s.ToString());
 		}
 
 
@@ -229,7 +229,7 @@ namespace CloudPublish.DAL
 				{
 					values.Append(",");
 				}
-				values.Append("'").Append(id.Replace("'", "''")).Append("'");
+				values.Append(QueryBuilder.Value(id));
 			}
 			return values.ToString();
 		}

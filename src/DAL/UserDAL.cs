@@ -29,7 +29,7 @@ namespace CloudPublish.DAL {
 			sql.fields.Add("count(1)");
 			sql.AddTables(TableName);
 			sql.where.AddQuery(keyField,keyValue);
-			return Exists(sql.ToString());		
+			return base.Exists(sql.ToString());		
 		}
 		
 
@@ -194,7 +194,7 @@ namespace CloudPublish.DAL {
 			sql.Append(" where "+KeyField);
 			string[] ids = (IdList ?? "").Split(',');
 			for (int i = 0; i < ids.Length; i++) {
-				ids[i] = "'" + ids[i].Trim().Trim('\'').Replace("'", "''") + "'";
+				ids[i] = QueryBuilder.Value(ids[i].Trim().Trim('\''));
 			}
 			sql.Append(" in (" + string.Join(",", ids) + ")  ");
 			return Execute(sql.ToString());
@@ -361,7 +361,7 @@ namespace CloudPublish.DAL {
 			
 			int count=Count(where);
 			
-			DataSet dsList = PageGet(start,limit);
+			DataSet dsList = PageGet(where.ToString(false),start,limit);
 			if (dsList==null)
 				return "";
 			string josnStr =  dorvara.Json.JsonBuilder.Convert(dsList.Tables[0],count );

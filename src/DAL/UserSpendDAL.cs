@@ -111,11 +111,15 @@ namespace CloudPublish.DAL {
 		}
 		
 		public Boolean DeleteList(String IdList) {
+			String[] ids = (IdList ?? "").Split(',');
+			for (int i = 0; i < ids.Length; i++) {
+				ids[i] = QueryBuilder.Value(ids[i].Trim().Trim('\''));
+			}
        	    System.Text.StringBuilder strSql=new System.Text.StringBuilder();
 			strSql.Append("delete from ");
 			strSql.Append(TableName);
 			strSql.Append(" where " + KeyField );
-			strSql.Append(" in (" + IdList + ")  ");
+			strSql.Append(" in (" + String.Join(",", ids) + ")  ");
        	    return Execute(strSql.ToString());
 		}
 		
@@ -223,7 +227,7 @@ namespace CloudPublish.DAL {
 		public String PageGet(QueryBuilder where, int start, int limit) {
 			int count = Count (where);
 
-			DataSet ds = PageGet (start, limit);
+			DataSet ds = PageGet (where.ToString(false), start, limit);
 			if (ds == null) return "";
 			String json = dorvara.Json.JsonBuilder.Convert (ds.Tables [0], count);
 			return json;

@@ -3,6 +3,7 @@ using System.Data;
 using CloudPublish.Manager;
 using CloudPublish.Model;
 using dorvara.data.sql;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace CloudPublish.Tests
@@ -69,6 +70,43 @@ namespace CloudPublish.Tests
             Assert.Equal(5, total);
             Assert.Equal(1, third.Tables[0].Rows.Count);
             Assert.Equal("a", third.Tables[0].Rows[0]["site_Name"]);
+        }
+
+        [Fact]
+        public void ExistsAnswersOnEveryTable()
+        {
+            User user = Data.NewUser(0);
+            Assert.True(UserManager.getInstance().Exists(user.Id));
+            string none = Guid.NewGuid().ToString();
+            foreach (Func<string, bool> exists in new Func<string, bool>[] {
+                AdminUserManager.getInstance().Exists, BalanceRecordManager.getInstance().Exists,
+                ChargeRecordManager.getInstance().Exists, ElementBindManager.getInstance().Exists,
+                InfoManager.getInstance().Exists, SiteAccountManager.getInstance().Exists,
+                SysSettingManager.getInstance().Exists, TaskManager.getInstance().Exists,
+                TaskFileManager.getInstance().Exists, WithdrawManager.getInstance().Exists,
+                DictionaryManager.getInstance().Exists, ExtFieldManager.getInstance().Exists,
+                LanguageTypeManager.getInstance().Exists, LanguageValusManager.getInstance().Exists,
+                SysLogManager.getInstance().Exists })
+            {
+                Assert.False(exists(none));
+            }
+            Assert.False(DictionaryManager.getInstance().Exists("Dic_ID", none));
+            Assert.False(ExtFieldManager.getInstance().Exists("ExtField_Id", none));
+            Assert.False(LanguageTypeManager.getInstance().Exists("LanT_ID", none));
+            Assert.False(LanguageValusManager.getInstance().Exists("Lan_ID", none));
+            Assert.False(SysLogManager.getInstance().Exists("UserId", none));
+        }
+
+        [Fact]
+        public void JsonPageHoldsTheRowsOfItsCondition()
+        {
+            User user = Data.NewUser(0);
+            Data.NewUser(0);
+            QueryBuilder where = new QueryBuilder();
+            where.AddQuery("User_Id", user.Id);
+            JObject page = JObject.Parse(UserManager.getInstance().PageGet(where, 0, 10));
+            Assert.Equal(1, (int)page["total"]);
+            Assert.Equal(user.Id, (string)Assert.Single(page["rows"])["User_Id"]);
         }
 
         [Fact]
