@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
+using System.Threading;
 using System.Web.SessionState;
 using CloudPublish.List;
 using CloudPublish.Manager;
@@ -69,6 +71,28 @@ namespace CloudPublish.Tests
             HttpSessionState session = Data.Session();
             session[LanguageManager.LANGUAGE] = type.Code;
             Assert.Equal("译文", LanguageManager.GetString(key, session));
+        }
+
+        [Fact]
+        public void NewLanguageAskedByManyRequestsAtOnce()
+        {
+            LanguageType type = NewType();
+            Barrier barrier = new Barrier(8);
+            Exception error = null;
+            List<Thread> threads = new List<Thread>();
+            for (int i = 0; i < 8; i++)
+            {
+                threads.Add(new Thread(() =>
+                {
+                    barrier.SignalAndWait();
+                    try { LanguageManager.GetString("键" + type.ID, type.Code); }
+                    catch (Exception e) { error = e; }
+                }));
+                threads[i].Start();
+            }
+            threads.ForEach(thread => thread.Join());
+            Assert.Null(error);
+            Assert.Single(Stored("键" + type.ID, type.ID));
         }
 
         [Fact]

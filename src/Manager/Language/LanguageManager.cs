@@ -61,65 +61,69 @@ namespace CloudPublish.Manager.Language
         }
         public static string GetString(string value,string code)
         {
-            Dictionary<string, string> dictionary = null;
-            // A code with no language type uses the default map and is never cached, so every such
-            // call queries the type again.
-            if (LanguageList.Keys.Contains(code))
+            // 缓存由各请求线程共用, 读写都在锁内
+            lock (LanguageList)
             {
-                dictionary = LanguageList[code];
-            }
-            else
-            {
-                LanguageType type = LanguageTypeManager.getInstance().GetType(code);
-                if(type!=null)
+                Dictionary<string, string> dictionary = null;
+                // A code with no language type uses the default map and is never cached, so every such
+                // call queries the type again.
+                if (LanguageList.Keys.Contains(code))
                 {
-                    dictionary = GetValues(type.Code);
-                    LanguageList.Add(type.Code, dictionary);
+                    dictionary = LanguageList[code];
                 }
                 else
                 {
-                    dictionary = DefaultValues;
-                }
-            }
-            if (dictionary.Keys.Contains(value))
-            {
-                return dictionary[value];
-            }
-            else
-            {
-                // A missing key is stored with itself as its text, so callers get the key back
-                // until it is translated.
-                LanguageValus single = new LanguageValus();
-                single.ID = Guid.NewGuid();
-                single.Key = value;
-                single.Value = value;
-                LanguageType language = GetLanguageType(code);
-                // For an unknown code Type stays unset and dictionary is the default map, so only
-                // one entry is written.
-                if (language != null)
-                {
-                    single.Type = language.ID;
-                }
-                Result result = LanguageValusManager.getInstance().AddEntity( single);
-                if(result.returnResult)
-                {
-                    // The cache changes only after a successful store, so a failed store is tried
-                    // again on the next call.
-                    dictionary.Add(value, value);
-                    if(dictionary!=DefaultValues)
+                    LanguageType type = LanguageTypeManager.getInstance().GetType(code);
+                    if(type!=null)
                     {
-                        // A new ID makes the default-language copy a separate entry from the one
-                        // just added.
-                        single.ID= Guid.NewGuid();
-                        single.Type=LanguageValusManager.DEFAULT;
-                        result = LanguageValusManager.getInstance().AddEntity(single);
-                        if (result.returnResult)
-                        {
-                            DefaultValues.Add(value, value);
-                        }
+                        dictionary = GetValues(type.Code);
+                        LanguageList.Add(type.Code, dictionary);
+                    }
+                    else
+                    {
+                        dictionary = DefaultValues;
                     }
                 }
-                return value;
+                if (dictionary.Keys.Contains(value))
+                {
+                    return dictionary[value];
+                }
+                else
+                {
+                    // A missing key is stored with itself as its text, so callers get the key back
+                    // until it is translated.
+                    LanguageValus single = new LanguageValus();
+                    single.ID = Guid.NewGuid();
+                    single.Key = value;
+                    single.Value = value;
+                    LanguageType language = GetLanguageType(code);
+                    // For an unknown code Type stays unset and dictionary is the default map, so only
+                    // one entry is written.
+                    if (language != null)
+                    {
+                        single.Type = language.ID;
+                    }
+                    Result result = LanguageValusManager.getInstance().AddEntity( single);
+                    if(result.returnResult)
+                    {
+                        // The cache changes only after a successful store, so a failed store is tried
+                        // again on the next call.
+                        dictionary.Add(value, value);
+                        if(dictionary!=DefaultValues)
+                        {
+                            // A new ID makes the default-language copy a separate entry from the one
+                            // just added.
+                            single.ID= Guid.NewGuid();
+                            single.Type=LanguageValusManager.DEFAULT;
+                            result = LanguageValusManager.getInstance().AddEntity(single);
+                            if (result.returnResult)
+                            {
+                                DefaultValues.Add(value, value);
+                            }
+                        }
+                    }
+                    return value;
+                }
             }
         }
         public static string GetString(string value,HttpSessionState session)
@@ -145,9 +149,9 @@ namespace CloudPublish.Manager.Language
         {
             // Only the default language is reloaded here. Other languages are read again on their
             // next GetString call.
-            LanguageList.Clear();
+            lock (LanguageList)
             {
-
+                LanguageList.Clear();
                 LanguageType returnValue = LanguageTypeManager.getInstance().GetDefaultType();
                 if (returnValue != null)
                 {
