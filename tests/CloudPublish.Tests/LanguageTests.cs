@@ -71,6 +71,13 @@ namespace CloudPublish.Tests
             HttpSessionState session = Data.Session();
             session[LanguageManager.LANGUAGE] = type.Code;
             Assert.Equal("译文", LanguageManager.GetString(key, session));
+
+            // a default text deleted by the admin while cached, then asked in another language
+            string deleted = "删" + type.ID;
+            Assert.Equal(deleted, LanguageManager.GetString(deleted, "default"));
+            Assert.True(values.DeleteEntity(Stored(deleted, LanguageValusManager.DEFAULT)[0].ID.ToString()).returnResult);
+            Assert.Equal(deleted, LanguageManager.GetString(deleted, type.Code));
+            Assert.Single(Stored(deleted, LanguageValusManager.DEFAULT));
         }
 
         [Fact]

@@ -118,7 +118,7 @@ namespace CloudPublish.Manager.Language
                             result = LanguageValusManager.getInstance().AddEntity(single);
                             if (result.returnResult)
                             {
-                                DefaultValues.Add(value, value);
+                                DefaultValues[value] = value;
                             }
                         }
                     }
