@@ -234,12 +234,12 @@ namespace CloudPublish.Manager
             for (int i = 0; i < result.Count; i++)
             {
                 Menu menu = result[i];
-                sb.Append(string.Format("<div title=\"{0}\" iconCls=\"{1}\">", menu.Name, menu.Css));
+                sb.Append(string.Format("<div title=\"{0}\" iconCls=\"{1}\">", Html(menu.Name), Html(menu.Css)));
                 sb.Append("<div style=\"padding:10px 10px 10px 25px;\">");
                 for (int j = 0; j < menu.SubMenu.Count; j++)
                 {
                     Menu sub = menu.SubMenu[j];
-                    sb.Append(string.Format("<a href=\"#\" class=\"easyui-linkbutton\" plain=\"true\" iconCls=\"{0}\"  style=\"margin:5px 0px 5px 0px;\" onclick=\"buildTable('{1}', '{2}','{3}', '{4}')\">{5}</a><br/>", sub.Css,sub.Name,sub.PageUrl, sub.Type,sub.Css,sub.Name));
+                    sb.Append(string.Format("<a href=\"#\" class=\"easyui-linkbutton\" plain=\"true\" iconCls=\"{0}\"  style=\"margin:5px 0px 5px 0px;\" onclick=\"buildTable('{1}', '{2}','{3}', '{4}')\">{5}</a><br/>", Html(sub.Css), Js(sub.Name), Js(sub.PageUrl), sub.Type, Js(sub.Css), Html(sub.Name)));
                 }
                 sb.Append("</div>");
                 sb.Append("</div>");
@@ -266,7 +266,7 @@ namespace CloudPublish.Manager
             {
                 builder.Append(
                     string.Format("<a href=\"#\" class=\"easyui-linkbutton\" plain=\"true\" iconCls=\"{0}\"  style=\"margin:5px 0px 5px 0px;\" onclick=\"buildTable('{1}', '{2}','{3}', '{4}')\">{5}</a><br/>",
-                    menu.Css, menu.Name, menu.PageUrl, menu.Type, menu.Css, Manager.Language.LanguageManager.GetString(menu.Name, Session)));
+                    Html(menu.Css), Js(menu.Name), Js(menu.PageUrl), menu.Type, Js(menu.Css), Html(Manager.Language.LanguageManager.GetString(menu.Name, Session))));
             }
             return builder.ToString();
         }
@@ -323,11 +323,27 @@ namespace CloudPublish.Manager
                 String id = String.Empty;
                 if (!(menu.PageUrl.Trim()==String.Empty))
                 {
-                    id=String.Format("id='{0}'",menu.Title);
+                    id=String.Format("id='{0}'",Html(menu.Title));
                 }
-                builder.AppendFormat("<li ><a {4} href='#' onclick=\"openLink('{0}','{1}',this)\" >{3}{2}</a></li>", menu.Id, menu.PageUrl, Manager.Language.LanguageManager.GetString(menu.Name, Session), tag, id).AppendLine();
+                builder.AppendFormat("<li ><a {4} href='#' onclick=\"openLink('{0}','{1}',this)\" >{3}{2}</a></li>", Js(menu.Id), Js(menu.PageUrl), Html(Manager.Language.LanguageManager.GetString(menu.Name, Session)), tag, id).AppendLine();
             }
             return builder.ToString();
+        }
+
+        /// <summary>
+        /// 写入 HTML 属性或文字的菜单值
+        /// </summary>
+        private static String Html(String value)
+        {
+            return HttpUtility.HtmlEncode(value);
+        }
+
+        /// <summary>
+        /// 写入 onclick 脚本字符串的菜单值
+        /// </summary>
+        private static String Js(String value)
+        {
+            return HttpUtility.HtmlEncode(HttpUtility.JavaScriptStringEncode(value));
         }
         #endregion
 

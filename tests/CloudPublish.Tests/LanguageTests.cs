@@ -153,6 +153,18 @@ namespace CloudPublish.Tests
             Assert.Equal(Link(first, first.Name) + Link(second, second.Name), MenuManager.getInstance().buildMenuHtml(top.Id, account, session));
             Assert.Contains("<li ><a id='" + top.Title + "' href='#' onclick=\"openLink('" + top.Id + "','top.aspx',this)\" >" + top.Name + "</a></li>",
                 MenuManager.getInstance().buildTopMenuHtml(account, session));
+
+            // names, addresses and styles with quotes and markup are written as text
+            string quotedLine = Guid.NewGuid().ToString();
+            Menu parent = NewMenu(quotedLine, "", "R&D", 1);
+            Menu quoted = NewMenu(quotedLine, parent.Id, "it's \"<new>\"", 1);
+            string js = "it\\u0027s \\&quot;\\u003cnew\\u003e\\&quot;";
+            string link = "<a href=\"#\" class=\"easyui-linkbutton\" plain=\"true\" iconCls=\"icon-it&#39;s &quot;&lt;new&gt;&quot;\"  style=\"margin:5px 0px 5px 0px;\" onclick=\"buildTable('"
+                + js + quoted.Id + "', '" + js + ".aspx','0', 'icon-" + js + "')\">it&#39;s &quot;&lt;new&gt;&quot;" + quoted.Id + "</a><br/>";
+            Assert.Equal("<div id=\"aa\" class=\"easyui-accordion\" fit=\"true\"><div title=\"R&amp;D" + parent.Id + "\" iconCls=\"icon-R&amp;D\"><div style=\"padding:10px 10px 10px 25px;\">"
+                + link + "</div></div></div>", MenuManager.getInstance().buildMenuHtmlWithType(quotedLine, account));
+            Assert.Equal(link, MenuManager.getInstance().buildMenuHtml(parent.Id, account, session));
+            Assert.Contains(" >R&amp;D" + parent.Id + "</a></li>", MenuManager.getInstance().buildTopMenuHtml(account, session));
         }
 
         private static string Link(Menu menu, string text)
