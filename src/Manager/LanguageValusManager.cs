@@ -421,7 +421,8 @@ namespace CloudPublish.Manager
 			{
 				Guid id = new Guid(typeid);
 				
-				// 先清掉以前的数据
+				// 先清掉以前的数据, 导入失败时放回
+				LanguageValusList old = this.GetValueList(typeid);
 				this.DeleteTypeData(typeid);
 				
 				// 插入数据
@@ -433,8 +434,23 @@ namespace CloudPublish.Manager
 					entity.Key = row["Lan_Key"].ToString();
 					entity.Value = row["Lan_Value"].ToString();
 				    entity.Remark = row["Lan_Remark"].ToString();
-					this.AddEntity(entity);
+					result = this.AddEntity(entity);
+					if (!result.returnResult) 
+					{
+						this.DeleteTypeData(typeid);
+						foreach (LanguageValus value in old) 
+						{
+							this.Insert(value);
+						}
+						return result;
+					}
 				 }
+			}
+			else 
+			{
+				result.returnResult = false;
+				result.returnMessage = "导入失败";
+				return result;
 			}
 			result.returnResult = true;
 			result.returnMessage = "导入成功";

@@ -131,6 +131,16 @@ namespace CloudPublish.Tests
                 Assert.Equal("备注" + value.Key, value.Remark);
             }
             Assert.Equal(2, values.GetEntityListByTypeCode(from.Code).Count);
+
+            // a key twice in the table, or no table: the import fails and the texts stay as they were
+            DataTable twice = exported.Clone();
+            twice.Rows.Add("丙", "丙的译文", "");
+            twice.Rows.Add("丙", "又一个", "");
+            Assert.False(values.InputData(to.ID.ToString(), twice).returnResult);
+            Assert.False(values.InputData(to.ID.ToString(), null).returnResult);
+            imported = values.GetEntityListByTypeCode(to.Code);
+            Assert.Equal(2, imported.Count);
+            Assert.All(imported, value => Assert.Equal(value.Key + "的译文", value.Value));
         }
 
         [Fact]
