@@ -386,7 +386,11 @@ namespace CloudPublish.Manager
 			}
 			
 			// 添加当前的
-			this.AddEntity(lv);
+			Result result = this.AddEntity(lv);
+			if (!result.returnResult) 
+			{
+				return result;
+			}
 
 			// 添加默认语言
 			lv.ID = Guid.NewGuid();

@@ -141,6 +141,16 @@ namespace CloudPublish.Tests
             imported = values.GetEntityListByTypeCode(to.Code);
             Assert.Equal(2, imported.Count);
             Assert.All(imported, value => Assert.Equal(value.Key + "的译文", value.Value));
+
+            // a text that the language has already is refused, and not added to the default language
+            LanguageValus again = new LanguageValus();
+            again.ID = Guid.NewGuid();
+            again.Type = to.ID;
+            again.Key = "丁" + to.ID;
+            Assert.True(values.AddEntity(again).returnResult);
+            again.ID = Guid.NewGuid();
+            Assert.False(values.AddLanguageValue(again).returnResult);
+            Assert.Empty(Stored(again.Key, LanguageValusManager.DEFAULT));
         }
 
         [Fact]
