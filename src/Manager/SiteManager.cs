@@ -53,10 +53,15 @@ namespace CloudPublish.Manager
             Result ret = new Result();
             ret.returnResult=true;
           
-            if (this.Exists("site_Url", model.Url))
+            // 同一用户的别的站点已用此网址
+            QueryBuilder where = new QueryBuilder();
+            where.AddQuery("site_Url", model.Url);
+            where.AddQuery("site_UserId", model.UserId);
+            where.AddQuery("site_Id", " <> ", model.Id);
+            if (this.Count(where) > 0)
             {
                 ret.returnMessage = "网址已经存在，不允许重复。";
-                ret.returnResult = true;
+                ret.returnResult = false;
                 return ret;
             }
 

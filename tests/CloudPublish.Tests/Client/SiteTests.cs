@@ -22,12 +22,14 @@ namespace CloudPublish.Tests.Client
             Assert.True(SiteFolderManager.getInstance().Insert(folder));
             Assert.Contains(facade.GetFolderListManageView(), f => f.Id == folder.Id);
 
-            Assert.True(facade.CreateSiteEntity("news", "http://news.example/", folder.Id).success);
+            string url = "http://news-" + folder.Id + ".example/";
+            Assert.True(facade.CreateSiteEntity("news", url, folder.Id).success);
+            Assert.False(facade.CreateSiteEntity("news", url, folder.Id).success);
             QueryBuilder inFolder = new QueryBuilder();
             inFolder.AddQuery("site_FolderId", folder.Id);
             string id = SiteManager.getInstance().GetList(inFolder).Single().Id;
             Site site = facade.LoadSiteEntity(id);
-            Assert.Equal(new[] { "news", "http://news.example/" }, new[] { site.Name, site.Url });
+            Assert.Equal(new[] { "news", url }, new[] { site.Name, site.Url });
             Assert.True(int.Parse(facade.GetSiteCount().msg) > 0);
 
             string user = Guid.NewGuid().ToString();
