@@ -386,7 +386,11 @@ namespace CloudPublish.Manager
 			}
 			
 			// 添加当前的
-			this.AddEntity(lv);
+			Result result = this.AddEntity(lv);
+			if (!result.returnResult) 
+			{
+				return result;
+			}
 
 			// 添加默认语言
 			lv.ID = Guid.NewGuid();
@@ -421,7 +425,8 @@ namespace CloudPublish.Manager
 			{
 				Guid id = new Guid(typeid);
 				
-				// 先清掉以前的数据
+				// 先清掉以前的数据, 导入失败时放回
+				LanguageValusList old = this.GetValueList(typeid);
 				this.DeleteTypeData(typeid);
 				
 				// 插入数据
@@ -433,8 +438,23 @@ namespace CloudPublish.Manager
 					entity.Key = row["Lan_Key"].ToString();
 					entity.Value = row["Lan_Value"].ToString();
 				    entity.Remark = row["Lan_Remark"].ToString();
-					this.AddEntity(entity);
+					result = this.AddEntity(entity);
+					if (!result.returnResult) 
+					{
+						this.DeleteTypeData(typeid);
+						foreach (LanguageValus value in old) 
+						{
+							this.Insert(value);
+						}
+						return result;
+					}
 				 }
+			}
+			else 
+			{
+				result.returnResult = false;
+				result.returnMessage = "导入失败";
+				return result;
 			}
 			result.returnResult = true;
 			result.returnMessage = "导入成功";

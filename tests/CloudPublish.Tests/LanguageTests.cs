@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
+using System.Threading;
 using System.Web.SessionState;
 using CloudPublish.List;
 using CloudPublish.Manager;
@@ -69,6 +71,35 @@ namespace CloudPublish.Tests
             HttpSessionState session = Data.Session();
             session[LanguageManager.LANGUAGE] = type.Code;
             Assert.Equal("译文", LanguageManager.GetString(key, session));
+
+            // a default text deleted by the admin while cached, then asked in another language
+            string deleted = "删" + type.ID;
+            Assert.Equal(deleted, LanguageManager.GetString(deleted, "default"));
+            Assert.True(values.DeleteEntity(Stored(deleted, LanguageValusManager.DEFAULT)[0].ID.ToString()).returnResult);
+            Assert.Equal(deleted, LanguageManager.GetString(deleted, type.Code));
+            Assert.Single(Stored(deleted, LanguageValusManager.DEFAULT));
+        }
+
+        [Fact]
+        public void NewLanguageAskedByManyRequestsAtOnce()
+        {
+            LanguageType type = NewType();
+            Barrier barrier = new Barrier(8);
+            Exception error = null;
+            List<Thread> threads = new List<Thread>();
+            for (int i = 0; i < 8; i++)
+            {
+                threads.Add(new Thread(() =>
+                {
+                    barrier.SignalAndWait();
+                    try { LanguageManager.GetString("键" + type.ID, type.Code); }
+                    catch (Exception e) { error = e; }
+                }));
+                threads[i].Start();
+            }
+            threads.ForEach(thread => thread.Join());
+            Assert.Null(error);
+            Assert.Single(Stored("键" + type.ID, type.ID));
         }
 
         [Fact]
@@ -100,6 +131,26 @@ namespace CloudPublish.Tests
                 Assert.Equal("备注" + value.Key, value.Remark);
             }
             Assert.Equal(2, values.GetEntityListByTypeCode(from.Code).Count);
+
+            // a key twice in the table, or no table: the import fails and the texts stay as they were
+            DataTable twice = exported.Clone();
+            twice.Rows.Add("丙", "丙的译文", "");
+            twice.Rows.Add("丙", "又一个", "");
+            Assert.False(values.InputData(to.ID.ToString(), twice).returnResult);
+            Assert.False(values.InputData(to.ID.ToString(), null).returnResult);
+            imported = values.GetEntityListByTypeCode(to.Code);
+            Assert.Equal(2, imported.Count);
+            Assert.All(imported, value => Assert.Equal(value.Key + "的译文", value.Value));
+
+            // a text that the language has already is refused, and not added to the default language
+            LanguageValus again = new LanguageValus();
+            again.ID = Guid.NewGuid();
+            again.Type = to.ID;
+            again.Key = "丁" + to.ID;
+            Assert.True(values.AddEntity(again).returnResult);
+            again.ID = Guid.NewGuid();
+            Assert.False(values.AddLanguageValue(again).returnResult);
+            Assert.Empty(Stored(again.Key, LanguageValusManager.DEFAULT));
         }
 
         [Fact]
@@ -122,6 +173,18 @@ namespace CloudPublish.Tests
             Assert.Equal(Link(first, first.Name) + Link(second, second.Name), MenuManager.getInstance().buildMenuHtml(top.Id, account, session));
             Assert.Contains("<li ><a id='" + top.Title + "' href='#' onclick=\"openLink('" + top.Id + "','top.aspx',this)\" >" + top.Name + "</a></li>",
                 MenuManager.getInstance().buildTopMenuHtml(account, session));
+
+            // names, addresses and styles with quotes and markup are written as text
+            string quotedLine = Guid.NewGuid().ToString();
+            Menu parent = NewMenu(quotedLine, "", "R&D", 1);
+            Menu quoted = NewMenu(quotedLine, parent.Id, "it's \"<new>\"", 1);
+            string js = "it\\u0027s \\&quot;\\u003cnew\\u003e\\&quot;";
+            string link = "<a href=\"#\" class=\"easyui-linkbutton\" plain=\"true\" iconCls=\"icon-it&#39;s &quot;&lt;new&gt;&quot;\"  style=\"margin:5px 0px 5px 0px;\" onclick=\"buildTable('"
+                + js + quoted.Id + "', '" + js + ".aspx','0', 'icon-" + js + "')\">it&#39;s &quot;&lt;new&gt;&quot;" + quoted.Id + "</a><br/>";
+            Assert.Equal("<div id=\"aa\" class=\"easyui-accordion\" fit=\"true\"><div title=\"R&amp;D" + parent.Id + "\" iconCls=\"icon-R&amp;D\"><div style=\"padding:10px 10px 10px 25px;\">"
+                + link + "</div></div></div>", MenuManager.getInstance().buildMenuHtmlWithType(quotedLine, account));
+            Assert.Equal(link, MenuManager.getInstance().buildMenuHtml(parent.Id, account, session));
+            Assert.Contains(" >R&amp;D" + parent.Id + "</a></li>", MenuManager.getInstance().buildTopMenuHtml(account, session));
         }
 
         private static string Link(Menu menu, string text)
