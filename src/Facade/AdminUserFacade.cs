@@ -74,10 +74,7 @@ namespace  CloudPublish.Facade {
 			// 取得主键
 			string id = PageHelper.GetParameter(request, "id");
 			AdminUser entity=AdminUserManager.getInstance().Load( id);
-			if (entity == null)
-			{
-				return new Result { returnMessage = "保存失败" }.getJsonMessage();
-			}
+			if (entity == null) return new Result { returnMessage = "保存失败" }.getJsonMessage();
 			string password = entity.Password;
 			// 设置实体
 			entity= (AdminUser)ReflectionObject.GetModel(entity,entity.GetType(),request);
@@ -154,10 +151,7 @@ namespace  CloudPublish.Facade {
 		{
 			string id = PageHelper.GetParameter(request, "id");
 			AdminUser user = manager.Load( id);
-			if (user == null)
-			{
-				return new Result { returnMessage = "保存失败" };
-			}
+			if (user == null) return new Result { returnMessage = "保存失败" };
 			user.OnlineTime= System.DateTime.Now.ToString();
 			return AdminUserManager.getInstance().UpdateEntity(user);
 		}

@@ -73,6 +73,7 @@ namespace CloudPublish.Facade
         {
             string keyIds = PageHelper.GetParameter(request, "id");
             BalanceRecord Model = BalanceRecordManager.getInstance().Load(keyIds);
+            if (Model == null) return new dorvara.Common.Result { returnMessage = "保存失败" }.getJsonMessage();
             Model = (BalanceRecord)ReflectionObject.GetModel(Model, Model.GetType(), request);
      
 
@@ -164,7 +165,7 @@ namespace CloudPublish.Facade
         {
             string id = PageHelper.GetParameter(request, "id");  
             BalanceRecord instance = BalanceRecordManager.getInstance().Load(id);
-            return instance.toJSON();
+            return instance == null ? "" : instance.toJSON();
         }
 
         public BalanceRecord Load(string id)

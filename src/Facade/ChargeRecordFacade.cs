@@ -81,7 +81,7 @@ namespace CloudPublish.Facade
 		public string Load(HttpRequest request){
 			string id = PageHelper.GetParameter(request,"id");
 			ChargeRecord model = ChargeRecordManager.getInstance().Load(id);
-            return model.toJSON() ;
+            return model == null ? "" : model.toJSON();
 		}
 		public ChargeRecord Load(string id){
 			return ChargeRecordManager.getInstance().Load(id);

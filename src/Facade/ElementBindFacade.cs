@@ -100,6 +100,7 @@ namespace CloudPublish.Facade
         {
             string id = PageHelper.GetParameter(request, "id");
             ElementBind model = ElementBindManager.getInstance().Load(id);
+            if (model == null) return new Result { returnMessage = "保存失败" }.getJsonMessage();
             model = (ElementBind)ReflectionObject.GetModel(model, model.GetType(), request);
             return manager.UpdateEntity(model).getJsonMessage();
         }

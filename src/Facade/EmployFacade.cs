@@ -80,10 +80,7 @@ namespace CloudPublish.Facade
     {
       string id=PageHelper.GetParameter(request,"id");
       Employ entity=CloudPublish.Manager.EmployManager.getInstance().Load(id);
-      if(entity==null)
-      {
-        return new dorvara.Common.Result{returnMessage="保存失败"}.getJsonMessage();
-      }
+      if (entity == null) return new dorvara.Common.Result { returnMessage = "保存失败" }.getJsonMessage();
       entity=(Employ)ReflectionObject.GetModel(entity,entity.GetType(),request);
       return manager.UpdateEntity(entity).getJsonMessage();
     }

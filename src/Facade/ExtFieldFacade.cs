@@ -75,10 +75,7 @@ namespace CloudPublish.Facade
         {
             string id = PageHelper.GetParameter(request, "id");
             ExtField tmp = CloudPublish.Manager.ExtFieldManager.getInstance().Load(id);
-            if (tmp == null)
-            {
-                return new dorvara.Common.Result { returnMessage = "保存失败" }.getJsonMessage();
-            }
+            if (tmp == null) return new dorvara.Common.Result { returnMessage = "保存失败" }.getJsonMessage();
             tmp = (ExtField)ReflectionObject.GetModel(tmp, tmp.GetType(), request);
             return manager.UpdateEntity(tmp).getJsonMessage();
         }

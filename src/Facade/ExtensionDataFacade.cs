@@ -103,6 +103,7 @@ namespace CloudPublish.Facade
             // The stored record is loaded first so the request values are applied to it rather
             // than to a blank object.
             ExtensionData extensionDataObj = ExtensionDataManager.getInstance().Load(id);
+            if (extensionDataObj == null) return new dorvara.Common.Result { returnMessage = "保存失败" }.getJsonMessage();
             extensionDataObj = (ExtensionData)ReflectionObject.GetModel(extensionDataObj, extensionDataObj.GetType(), request);
             
             return manager.UpdateEntity(extensionDataObj).getJsonMessage();

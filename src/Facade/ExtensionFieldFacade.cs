@@ -63,6 +63,7 @@ namespace CloudPublish.Facade{
 		public string Edit(HttpRequest request){
 			string id = PageHelper.GetParameter(request,"id");
 			ExtensionField model = ExtensionFieldManager.getInstance().Load(id);
+			if (model == null) return new Result { returnMessage = "保存失败" }.getJsonMessage();
 			model = (ExtensionField)ReflectionObject.GetModel(model,model.GetType(), request);
 			return manager.UpdateEntity(model).getJsonMessage();
 		}

@@ -103,6 +103,7 @@ namespace CloudPublish.Facade
             string keyId = PageHelper.GetParameter(request, "id");
 
             CloudPublish.Model.Familiar model = FamiliarManager.getInstance().Load(keyId);
+            if (model == null) return new dorvara.Common.Result { returnMessage = "保存失败" }.getJsonMessage();
             model = (Familiar)ReflectionObject.GetModel(model, model.GetType(), request);
             return manager.UpdateEntity(model).getJsonMessage();
         }

@@ -96,6 +96,7 @@ namespace CloudPublish.Facade
 			//先找出被编辑的对象
 			String id = PageHelper.GetParameter(request, "id");
 			FamiliarGroup entity = FamiliarGroupManager.getInstance().Load(id);
+			if (entity == null) return new Result { returnMessage = "保存失败" }.getJsonMessage();
 			//映射提交的数据到对象
 			entity = (FamiliarGroup)ReflectionObject.GetModel(entity, entity.GetType(), request);
 			//调用关联对象更新entity

@@ -58,9 +58,7 @@ namespace CloudPublish.Facade
 		public string Edit(HttpRequest request){
 			string id = PageHelper.GetParameter(request,"id");
 			Info model = InfoManager.getInstance().Load(id);
-			if (model == null) {
-				return new Result { returnMessage = "保存失败" }.getJsonMessage();
-			}
+			if (model == null) return new Result { returnMessage = "保存失败" }.getJsonMessage();
 			model = (Info)ReflectionObject.GetModel(model,model.GetType(), request);
 			return InfoManager.getInstance().UpdateEntity(model).getJsonMessage();
 		}

@@ -59,6 +59,7 @@ namespace CloudPublish.Facade{
 		public string Edit(HttpRequest request){
 			string id = PageHelper.GetParameter(request,"id");
 			InfoFile model = InfoFileManager.getInstance().Load(id);
+			if (model == null) return new Result { returnMessage = "保存失败" }.getJsonMessage();
 			model = (InfoFile)ReflectionObject.GetModel(model,model.GetType(), request);
 			return manager.UpdateEntity(model).getJsonMessage();
 		}

@@ -62,10 +62,7 @@ namespace CloudPublish.Facade
 		{
 			string parameter = PageHelper.GetParameter(request, "id");
 			InfoFolder infoFolder = InfoFolderManager.getInstance().Load(parameter);
-			if (infoFolder == null)
-			{
-				return new dorvara.Common.Result { returnMessage = "保存失败" }.getJsonMessage();
-			}
+			if (infoFolder == null) return new dorvara.Common.Result { returnMessage = "保存失败" }.getJsonMessage();
 			infoFolder = (InfoFolder)ReflectionObject.GetModel(infoFolder, infoFolder.GetType(), request);
 			return InfoFolderManager.getInstance().UpdateEntity(infoFolder).getJsonMessage();
 		}

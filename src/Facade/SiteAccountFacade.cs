@@ -116,7 +116,7 @@ namespace CloudPublish.Facade {
 
         public string Load(HttpRequest request) {
             SiteAccount model = LoadEntity(request);
-            return model.toJSON();
+            return model == null ? "" : model.toJSON();
         }
 
 

@@ -93,6 +93,7 @@ namespace CloudPublish.Facade {
             // 考虑从把读和更新放在一起的情况。
             String keyValue = PageHelper.GetParameter(request, "id");
             Site Site = manager.Load(keyValue);
+            if (Site == null) return new Result { returnMessage = "保存失败" }.getJsonMessage();
             Site = (Site)ReflectionObject.GetModel(Site, Site.GetType(), request);
             return manager.SaveEntity(Site).getJsonMessage();
         }
@@ -167,7 +168,7 @@ namespace CloudPublish.Facade {
 
             Site obj = SiteManager.getInstance().Load(id);
 
-            return obj.toJSON();
+            return obj == null ? "" : obj.toJSON();
         }
 
         public Site Load(String id) {

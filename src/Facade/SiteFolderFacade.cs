@@ -77,6 +77,7 @@ namespace CloudPublish.Facade {
             // 考虑从把读和更新放在一起的情况。
             String keyValue = PageHelper.GetParameter(request, "id");
             SiteFolder SiteFolder = manager.Load(keyValue);
+            if (SiteFolder == null) return new Result { returnMessage = "保存失败" }.getJsonMessage();
             SiteFolder = (SiteFolder)ReflectionObject.GetModel(SiteFolder, SiteFolder.GetType(), request);
             return manager.UpdateEntity(SiteFolder).getJsonMessage();
         }
@@ -163,7 +164,7 @@ namespace CloudPublish.Facade {
 
             SiteFolder obj = SiteFolderManager.getInstance().Load(id);
 
-            return obj.toJSON();
+            return obj == null ? "" : obj.toJSON();
         }
 
         public SiteFolder Load(String id) {

@@ -72,6 +72,7 @@ namespace CloudPublish.Facade
     {
       string id=PageHelper.GetParameter(request,"id");
       SysSetting entity=CloudPublish.Manager.SysSettingManager.getInstance().Load(id);
+      if (entity == null) return new dorvara.Common.Result { returnMessage = "保存失败" }.getJsonMessage();
       entity=(SysSetting)ReflectionObject.GetModel(entity,entity.GetType(),request);
       return CloudPublish.Manager.SysSettingManager.getInstance().UpdateEntity(entity).getJsonMessage();
     }
@@ -98,7 +99,7 @@ namespace CloudPublish.Facade
     {
       string id=PageHelper.GetParameter(request,"id");
       SysSetting entity=CloudPublish.Manager.SysSettingManager.getInstance().Load(id);
-      return entity.toJSON();
+      return entity == null ? "" : entity.toJSON();
     }
 
 

@@ -323,7 +323,7 @@ namespace CloudPublish.Facade
             //获得ID
             string id = PageHelper.GetParameter(request, "id");
             Task obj = TaskManager.getInstance().Load(id);
-            return obj.toJSON();
+            return obj == null ? "" : obj.toJSON();
 
         }
 

@@ -158,7 +158,7 @@ namespace CloudPublish.Facade
         {
             String id = PageHelper.GetParameter(request, "id");
             CloudPublish.Model.TaskGroup entity = this.manager.Load(id);
-            return entity.toJSON();
+            return entity == null ? "" : entity.toJSON();
 
         }
 

@@ -87,10 +87,7 @@ namespace CloudPublish.Facade
     {
       string id=PageHelper.GetParameter(request,"id");
       User entity=UserManager.getInstance().Load(id);
-      if(entity==null)
-      {
-        return new Result{returnMessage="保存失败"}.getJsonMessage();
-      }
+      if (entity == null) return new Result { returnMessage = "保存失败" }.getJsonMessage();
       string password=entity.Password;
       entity=(User)ReflectionObject.GetModel(entity,entity.GetType(),request);
       // 请求没有带新密码时保留原密码

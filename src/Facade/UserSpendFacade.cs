@@ -98,6 +98,7 @@ namespace CloudPublish.Facade
         {
             String Id = PageHelper.GetParameter(request, "id");
             UserSpend login = UserSpendManager.getInstance().Load(Id);
+            if (login == null) return new Result { returnMessage = "保存失败" }.getJsonMessage();
 		    login = (UserSpend)ReflectionObject.GetModel(login,login.GetType(), request);
             return UserSpendManager.getInstance().UpdateEntity(login).getJsonMessage();
         }
@@ -168,7 +169,7 @@ namespace CloudPublish.Facade
         {
             String Id = PageHelper.GetParameter(request, "id");
             UserSpend info = UserSpendManager.getInstance().Load(Id);
-            return info.toJSON();
+            return info == null ? "" : info.toJSON();
         }
 
         /// <summary>

@@ -145,7 +145,7 @@ namespace CloudPublish.Facade
         {
             string id = PageHelper.GetParameter(request, "id");
             CloudPublish.Model.Withdraw model = WithdrawManager.getInstance().Load(id);
-            return model.toJSON();
+            return model == null ? "" : model.toJSON();
         }
         public CloudPublish.Model.Withdraw Load(string id)
         {

@@ -154,6 +154,7 @@ namespace CloudPublish.Manager
     {
       string id=PageHelper.GetParameter(request,"id");
       City entity=this.Load(id);
+      if (entity == null) return new Result { returnMessage = "保存失败" }.getJsonMessage();
       entity=(City)ReflectionObject.GetModel(entity,entity.GetType(),request);
       return this.UpdateEntity(entity).getJQueryMessage();
     }

@@ -70,6 +70,7 @@ namespace CloudPublish.Manager
 			// 考虑从把读和更新放在一起的情况。
 			string keyValue = PageHelper.GetParameter(request, "id");
 			Dictionary item = Load(keyValue);
+			if (item == null) return new Result { returnMessage = "保存失败" }.getJsonMessage();
 			item = (Dictionary)ReflectionObject.GetModel(item, item.GetType(), request);
             return SaveEntity(item).getJQueryMessage();
 

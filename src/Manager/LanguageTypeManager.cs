@@ -270,6 +270,7 @@ namespace CloudPublish.Manager
         {
             string id = dorvara.http.PageHelper.GetParameter(request, "id");
             Model.LanguageType model = this.Load(id);
+            if (model == null) return new Result { returnMessage = "保存失败" };
 
             bool isAdd = false;
 

@@ -276,6 +276,7 @@ namespace CloudPublish.Manager
 		{
 			string keyValue = PageHelper.GetParameter(request, "id");
 			LanguageValus model = Load(keyValue);
+			if (model == null) return new Result { returnMessage = "保存失败" };
 			model = (LanguageValus)ReflectionObject.GetModel(model, model.GetType(), request);
 			return this.SaveEntity(model);
 		}

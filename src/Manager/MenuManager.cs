@@ -166,6 +166,7 @@ namespace CloudPublish.Manager
         {
             String id = PageHelper.GetParameter(request, "id");
             Menu model = Load(id);
+            if (model == null) return new Result { returnMessage = "保存失败" };
             model =(Menu)ReflectionObject.GetModel(model, model.GetType(), request);
             return SaveEntity(model);
         }

@@ -195,6 +195,7 @@ namespace CloudPublish.Manager
         {		
 			string id = PageHelper.GetParameter(request, "id");				
 			SysLog model = this.Load(id);
+			if (model == null) return new Result { returnMessage = "保存失败" }.getJsonMessage();
 			model = (SysLog)ReflectionObject.GetModel(model, model.GetType() , request);
 			return this.SaveEntity(model).getJQueryMessage();
         }

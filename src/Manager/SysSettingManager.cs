@@ -216,8 +216,8 @@ namespace CloudPublish.Manager
         public string Edit(HttpRequest request)
         {
             string keyId = PageHelper.GetParameter(request, "id");
-            // Load returns null for an unknown id, and model.GetType() then throws.
             SysSetting  model = Load(keyId);
+            if (model == null) return new Result { returnMessage = "保存失败" }.getJsonMessage();
             model = (SysSetting)ReflectionObject.GetModel(model, model.GetType(), request);
             return UpdateEntity(model).getJQueryMessage();
         }

@@ -77,7 +77,7 @@ namespace CloudPublish.Tests
         {
             User user = Data.NewUser(0);
             Assert.True(UserManager.getInstance().Exists(user.Id));
-            string none = Guid.NewGuid().ToString();
+            string none = "none-" + Guid.NewGuid();
             foreach (Func<string, bool> exists in new Func<string, bool>[] {
                 AdminUserManager.getInstance().Exists, BalanceRecordManager.getInstance().Exists,
                 ChargeRecordManager.getInstance().Exists, ElementBindManager.getInstance().Exists,
