@@ -141,15 +141,10 @@ namespace CloudPublish.DAL
 		/// </summary>
 		public  bool DeleteList(string IdList )
 		{
-			string[] ids = (IdList ?? "").Split(',');
-			for (int i = 0; i < ids.Length; i++)
-			{
-				ids[i] = QueryBuilder.Value(ids[i].Trim().Trim('\''));
-			}
 			StringBuilder strSql=new StringBuilder();
 			strSql.Append("delete from ");
             strSql.Append(TableName);
-			strSql.Append(" where " + KeyField + " in (" + string.Join(",", ids) + ")  ");
+			strSql.Append(" where " + KeyField + " in (" + QueryBuilder.IdList(IdList) + ")  ");
             return base.Execute(strSql.ToString());
 		}
         public ExtensionData Load(DataRow row)

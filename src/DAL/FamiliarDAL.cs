@@ -174,17 +174,12 @@ namespace CloudPublish.DAL
         /// </summary> 
         public bool DeleteList(string IdList)
         {
-            string[] ids = (IdList ?? "").Split(',');
-            for (int i = 0; i < ids.Length; i++)
-            {
-                ids[i] = QueryBuilder.Value(ids[i].Trim().Trim('\''));
-            }
             StringBuilder s = new StringBuilder();
             s.Append("delete from ");
             s.Append(TableName);
             s.Append(" where ");
             s.Append(KeyField);
-            s.Append(" in (" + string.Join(",", ids) + ")  ");
+            s.Append(" in (" + QueryBuilder.IdList(IdList) + ")  ");
             return this.Execute(s.ToString());
         }
         #endregion

@@ -214,15 +214,10 @@ namespace CloudPublish.DAL
                     }
                 }
             }
-            string[] ids = (IdList ?? "").Split(',');
-            for (int i = 0; i < ids.Length; i++)
-            {
-                ids[i] = QueryBuilder.Value(ids[i].Trim().Trim('\''));
-            }
             StringBuilder strSql = new StringBuilder();
             strSql.Append("delete from ");
             strSql.Append(TableName);
-            strSql.Append(" where " + KeyField + " in (" + string.Join(",", ids) + ")  ");
+            strSql.Append(" where " + KeyField + " in (" + QueryBuilder.IdList(IdList) + ")  ");
             return Execute(strSql.ToString());
         }
 

@@ -240,17 +240,12 @@ namespace CloudPublish.DAL
         /// <returns>成功返回true,失败返回false</returns>
         public bool DeleteList(string IdList)
         {
-            string[] ids = (IdList ?? "").Split(',');
-            for (int i = 0; i < ids.Length; i++)
-            {
-                ids[i] = QueryBuilder.Value(ids[i].Trim().Trim('\''));
-            }
             StringBuilder strSql = new StringBuilder();
             strSql.Append("delete from ");
             strSql.Append(TableName);
             strSql.Append(" where ");
             strSql.Append(KeyField);
-            strSql.Append(" in (" + string.Join(",", ids) + ")  ");
+            strSql.Append(" in (" + QueryBuilder.IdList(IdList) + ")  ");
             return Execute(strSql.ToString());
         }
         #endregion

@@ -229,17 +229,12 @@ namespace  CloudPublish.DAL {
 						return false;
 				}
 			}
-			string[] ids = (IdList ?? "").Split(',');
-			for (int i = 0; i < ids.Length; i++)
-			{
-				ids[i] = QueryBuilder.Value(ids[i].Trim().Trim('\''));
-			}
 			StringBuilder sql=new StringBuilder();
 			sql.Append("delete from ");
 			sql.Append(TableName);
 			sql.Append(" where ");
 			sql.Append(KeyField);
-			sql.Append(" in ("+string.Join(",", ids) + ")  ");
+			sql.Append(" in ("+QueryBuilder.IdList(IdList) + ")  ");
 		 
 			return Execute(sql.ToString());
 		}

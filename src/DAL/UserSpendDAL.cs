@@ -111,15 +111,11 @@ namespace CloudPublish.DAL {
 		}
 		
 		public Boolean DeleteList(String IdList) {
-			String[] ids = (IdList ?? "").Split(',');
-			for (int i = 0; i < ids.Length; i++) {
-				ids[i] = QueryBuilder.Value(ids[i].Trim().Trim('\''));
-			}
        	    System.Text.StringBuilder strSql=new System.Text.StringBuilder();
 			strSql.Append("delete from ");
 			strSql.Append(TableName);
 			strSql.Append(" where " + KeyField );
-			strSql.Append(" in (" + String.Join(",", ids) + ")  ");
+			strSql.Append(" in (" + QueryBuilder.IdList(IdList) + ")  ");
        	    return Execute(strSql.ToString());
 		}
 		

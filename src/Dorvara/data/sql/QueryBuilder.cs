@@ -32,6 +32,19 @@ namespace dorvara.data.sql
             return "{@p:" + Convert.ToBase64String(Encoding.UTF8.GetBytes(text)) + "}";
         }
 
+        /// <summary>
+        /// 逗号分隔的主键列表的参数标记, 以逗号连接; 每个主键先去掉两边的空格和单引号
+        /// </summary>
+        public static string IdList(string idList)
+        {
+            string[] ids = (idList ?? "").Split(',');
+            for (int i = 0; i < ids.Length; i++)
+            {
+                ids[i] = Value(ids[i].Trim().Trim('\''));
+            }
+            return string.Join(",", ids);
+        }
+
         public void AddQuery(string field, object value)
         {
             AddQuery(field, "=", value);
