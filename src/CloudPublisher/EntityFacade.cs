@@ -250,11 +250,7 @@ namespace CloudPublisher
 
             string s = http.httpPost(http.TaskAcceptUrl, param);
 
-            JsonReturn reply = createResult(s);
-            Result rt = new Result();
-            rt.returnResult = reply != null && reply.success;
-            if (reply != null) rt.returnMessage = reply.msg;
-            return rt;
+            return createReplyResult(s);
         }
 
         
@@ -266,11 +262,7 @@ namespace CloudPublisher
             param.add("money", money.ToString(CultureInfo.InvariantCulture));
             param.add("adminid", adminUser);
             string s = http.httpPost(http.ChargeUrl, param);
-            JsonReturn reply = createResult(s);
-            Result rt = new Result();
-            rt.returnResult = reply != null && reply.success;
-            if (reply != null) rt.returnMessage = reply.msg;
-            return rt;
+            return createReplyResult(s);
         }
 
         /// <summary>
@@ -282,11 +274,7 @@ namespace CloudPublisher
             param.add("ids", taskId);
             param.add("mode", "setTaskStatus");
             string s = http.httpPost(http.TaskUrl, param);
-            JsonReturn reply = createResult(s);
-            Result rt = new Result();
-            rt.returnResult = reply != null && reply.success;
-            if (reply != null) rt.returnMessage = reply.msg;
-            return rt;
+            return createReplyResult(s);
         }
 
         /// <summary>
@@ -301,11 +289,7 @@ namespace CloudPublisher
             param.add("wakerremark", remark);
             string s = http.httpPost(http.TaskUrl, param);
 
-            JsonReturn reply = createResult(s);
-            Result rt = new Result();
-            rt.returnResult = reply != null && reply.success;
-            if (reply != null) rt.returnMessage = reply.msg;
-            return rt;
+            return createReplyResult(s);
         }
 
         /// <summary>
@@ -317,11 +301,7 @@ namespace CloudPublisher
             HttpParam param = new HttpParam();
             param.add("ids", ids);
             string s = http.httpPost(http.PublishUrl, param);
-            JsonReturn reply = createResult(s);
-            Result rt = new Result();
-            rt.returnResult = reply != null && reply.success;
-            if (reply != null) rt.returnMessage = reply.msg;
-            return rt;
+            return createReplyResult(s);
         }
 
         public Result BatchRegister(string siteIds,string userId)
@@ -332,11 +312,7 @@ namespace CloudPublisher
 
             string s = http.httpPost(http.BatchRegisterUrl, param);
 
-            JsonReturn reply = createResult(s);
-            Result rt = new Result();
-            rt.returnResult = reply != null && reply.success;
-            if (reply != null) rt.returnMessage = reply.msg;
-            return rt;
+            return createReplyResult(s);
         }
 
         /// <summary>
@@ -351,11 +327,7 @@ namespace CloudPublisher
 
             string s = http.httpPost(http.BatchRegisterUrl, param);
 
-            JsonReturn reply = createResult(s);
-            Result rt = new Result();
-            rt.returnResult = reply != null && reply.success;
-            if (reply != null) rt.returnMessage = reply.msg;
-            return rt;
+            return createReplyResult(s);
         }
 
         /// <summary>
@@ -770,6 +742,18 @@ namespace CloudPublisher
         public JsonReturn createResult(string json)
         {
             return (JsonReturn)JavaScriptConvert.DeserializeObject(json, typeof(JsonReturn));
+        }
+
+        /// <summary>
+        /// The success and message of a JsonReturn reply as a Result; no reply gives a failure.
+        /// </summary>
+        public Result createReplyResult(string json)
+        {
+            JsonReturn reply = createResult(json);
+            Result rt = new Result();
+            rt.returnResult = reply != null && reply.success;
+            if (reply != null) rt.returnMessage = reply.msg;
+            return rt;
         }
 
         /// <summary>
