@@ -235,12 +235,12 @@ namespace CloudPublish.Manager
             for (int i = 0; i < result.Count; i++)
             {
                 Menu menu = result[i];
-                sb.Append(string.Format("<div title=\"{0}\" iconCls=\"{1}\">", Html(menu.Name), Html(menu.Css)));
+                sb.Append(string.Format("<div title=\"{0}\" iconCls=\"{1}\">", HttpUtility.HtmlEncode(menu.Name), HttpUtility.HtmlEncode(menu.Css)));
                 sb.Append("<div style=\"padding:10px 10px 10px 25px;\">");
                 for (int j = 0; j < menu.SubMenu.Count; j++)
                 {
                     Menu sub = menu.SubMenu[j];
-                    sb.Append(string.Format("<a href=\"#\" class=\"easyui-linkbutton\" plain=\"true\" iconCls=\"{0}\"  style=\"margin:5px 0px 5px 0px;\" onclick=\"buildTable('{1}', '{2}','{3}', '{4}')\">{5}</a><br/>", Html(sub.Css), Js(sub.Name), Js(sub.PageUrl), sub.Type, Js(sub.Css), Html(sub.Name)));
+                    sb.Append(string.Format("<a href=\"#\" class=\"easyui-linkbutton\" plain=\"true\" iconCls=\"{0}\"  style=\"margin:5px 0px 5px 0px;\" onclick=\"buildTable('{1}', '{2}','{3}', '{4}')\">{5}</a><br/>", HttpUtility.HtmlEncode(sub.Css), Js(sub.Name), Js(sub.PageUrl), sub.Type, Js(sub.Css), HttpUtility.HtmlEncode(sub.Name)));
                 }
                 sb.Append("</div>");
                 sb.Append("</div>");
@@ -267,7 +267,7 @@ namespace CloudPublish.Manager
             {
                 builder.Append(
                     string.Format("<a href=\"#\" class=\"easyui-linkbutton\" plain=\"true\" iconCls=\"{0}\"  style=\"margin:5px 0px 5px 0px;\" onclick=\"buildTable('{1}', '{2}','{3}', '{4}')\">{5}</a><br/>",
-                    Html(menu.Css), Js(menu.Name), Js(menu.PageUrl), menu.Type, Js(menu.Css), Html(Manager.Language.LanguageManager.GetString(menu.Name, Session))));
+                    HttpUtility.HtmlEncode(menu.Css), Js(menu.Name), Js(menu.PageUrl), menu.Type, Js(menu.Css), HttpUtility.HtmlEncode(Manager.Language.LanguageManager.GetString(menu.Name, Session))));
             }
             return builder.ToString();
         }
@@ -324,19 +324,11 @@ namespace CloudPublish.Manager
                 String id = String.Empty;
                 if (!(menu.PageUrl.Trim()==String.Empty))
                 {
-                    id=String.Format("id='{0}'",Html(menu.Title));
+                    id=String.Format("id='{0}'",HttpUtility.HtmlEncode(menu.Title));
                 }
-                builder.AppendFormat("<li ><a {4} href='#' onclick=\"openLink('{0}','{1}',this)\" >{3}{2}</a></li>", Js(menu.Id), Js(menu.PageUrl), Html(Manager.Language.LanguageManager.GetString(menu.Name, Session)), tag, id).AppendLine();
+                builder.AppendFormat("<li ><a {4} href='#' onclick=\"openLink('{0}','{1}',this)\" >{3}{2}</a></li>", Js(menu.Id), Js(menu.PageUrl), HttpUtility.HtmlEncode(Manager.Language.LanguageManager.GetString(menu.Name, Session)), tag, id).AppendLine();
             }
             return builder.ToString();
-        }
-
-        /// <summary>
-        /// 写入 HTML 属性或文字的菜单值
-        /// </summary>
-        private static String Html(String value)
-        {
-            return HttpUtility.HtmlEncode(value);
         }
 
         /// <summary>
