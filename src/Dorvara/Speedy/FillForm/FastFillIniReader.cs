@@ -47,18 +47,18 @@ namespace Dorvara.Speedy.FillForm
 
         for (int index = 1; index <= count; index++)
         {
-            string key1 = "Item" + index;
-            string key2 = "Label" + index;
-            string key3 = "Name" + index;
+            string itemKey = "Item" + index;
+            string labelKey = "Label" + index;
+            string nameKey = "Name" + index;
 
 
             Familiar model = new Familiar();
             model.Id = Guid.NewGuid().ToString();
             model.GroupId = groupModel.Id;
-            model.BindField = helper.GetValue(sectionName, key1);
-            model.LabelCode = helper.GetValue(sectionName, key2);
-            model.IdCode = helper.GetValue(sectionName, key3);
-            model.Label = helper.GetValue(sectionName, key1);
+            model.BindField = helper.GetValue(sectionName, itemKey);
+            model.LabelCode = helper.GetValue(sectionName, labelKey);
+            model.IdCode = helper.GetValue(sectionName, nameKey);
+            model.Label = helper.GetValue(sectionName, itemKey);
 
             list.Add(model);
             FamiliarManager.getInstance().AddEntity(model);
