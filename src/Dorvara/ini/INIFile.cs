@@ -32,7 +32,7 @@ namespace dorvara.ini
         {
             // Values longer than the 254-character buffer come back cut short.
             StringBuilder temp = new StringBuilder(255);
-            int i = GetPrivateProfileString(Section, Key, "", temp, 255, path);
+            GetPrivateProfileString(Section, Key, "", temp, 255, path);
             return temp.ToString();
         }
         //读取INI文件值(含默认值)
@@ -41,7 +41,7 @@ namespace dorvara.ini
             StringBuilder temp = new StringBuilder(255);
             // The empty default means a missing key and a key with an empty value both give
             // defaultValue.
-            int i = GetPrivateProfileString(Section, Key, "", temp, 255, path);
+            GetPrivateProfileString(Section, Key, "", temp, 255, path);
             if (temp.Length == 0)
                 return defaultValue;
             else
@@ -62,8 +62,7 @@ namespace dorvara.ini
             {
                 // Null gives 0, and a value that is not a number or is out of Int32 range also
                 // gives 0, not the caller's default.
-                int d = Convert.ToInt32(s);
-                return d;
+                return Convert.ToInt32(s);
             }
             catch (Exception)
             {
@@ -82,7 +81,7 @@ namespace dorvara.ini
         {
             // The whole 255-byte buffer is returned; bytes past the value stay zero.
             Byte[] inValue = new Byte[255];
-            int i = GetPrivateProfileString(section, key, "", inValue, 255, path);
+            GetPrivateProfileString(section, key, "", inValue, 255, path);
             return inValue;
         }
 
