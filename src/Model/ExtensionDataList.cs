@@ -17,19 +17,4 @@ namespace CloudPublish.Model
             return JavaScriptConvert.SerializeObject(this);
         }
     }
-
-    /// <summary>
-    /// >AdminUserList子类
-    /// </summary>
-    public class AdminUserList : AdminUserListBase
-    {
-
-        /// <summary>
-        /// Serializes the whole list as a JSON array.
-        /// </summary>
-        public string toJSON()
-        {
-            return JavaScriptConvert.SerializeObject(this);
-        }
-    }
 }
