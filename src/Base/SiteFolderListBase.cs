@@ -5,7 +5,7 @@ using CloudPublish.Model;
 
 namespace CloudPublish.Base {
 	public class SiteFolderListBase : System.Collections.Generic.List<SiteFolder> {
-		public new SiteFolder Find(string id) {
+		public SiteFolder Find(string id) {
 			SiteFolder site = null;
 			for (int i = 0; i < this.Count; i++) {
 				if (this[i].Id == id) {

@@ -14,7 +14,7 @@ namespace CloudPublish.Model {
 		/// 克隆
 		/// </summary>
 		/// <returns></returns>
-		public new SiteFolder clone() {
+		public SiteFolder clone() {
 			try {
 				SiteFolder model = (SiteFolder)(this.MemberwiseClone());
 				return model;

@@ -40,7 +40,7 @@ namespace CloudPublish.Model {
 		/// 克隆
 		/// </summary>
 		/// <returns></returns>
-		new public TaskGroup clone() {
+		public TaskGroup clone() {
 			try {
 				TaskGroup model = (TaskGroup)(this.MemberwiseClone());
 				return model;
@@ -53,7 +53,7 @@ namespace CloudPublish.Model {
 			}
 		} // clone
 
-		public new string ToJson() {
+		public string ToJson() {
 			return ToJson(this, typeof (TaskGroupDict));
 		}
 
