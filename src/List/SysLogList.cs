@@ -18,8 +18,7 @@ namespace CloudPublish.List
 		/// <returns></returns>
 		public string toJSON()
 		{
-			string json = JavaScriptConvert.SerializeObject(this);
-			return json;
+			return JavaScriptConvert.SerializeObject(this);
 		}
 		 
 	} 

@@ -20,8 +20,7 @@ namespace CloudPublish.Model {
 		public Dictionary clone() {
 			try
 			{
-			    Dictionary o= this.MemberwiseClone() as Dictionary; 
-			    return o; 
+			    return this.MemberwiseClone() as Dictionary; 
 			}catch(System.Exception) {
 				return new Dictionary ();
 			}

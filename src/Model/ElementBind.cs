@@ -11,8 +11,7 @@ namespace CloudPublish.Model
 		}
 		public ElementBind clone(){
 			try{
-				ElementBind obj = (ElementBind)this.MemberwiseClone();
-				return obj;
+				return (ElementBind)this.MemberwiseClone();
 			}catch(Exception ){
 				return new ElementBind();
 			}

@@ -10,8 +10,7 @@ namespace CloudPublish.Model{
 		}
 		public ExtField clone(){
 			try{
-				ExtField obj = (ExtField)this.MemberwiseClone();
-				return obj;
+				return (ExtField)this.MemberwiseClone();
 			}catch(Exception ){
 				return new ExtField();
 			}

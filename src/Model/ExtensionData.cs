@@ -17,8 +17,7 @@ namespace CloudPublish.Model
 
 		public ExtensionData clone() {
             try {
-				ExtensionData returnObj =  (ExtensionData)this.MemberwiseClone();
-                return returnObj;
+				return (ExtensionData)this.MemberwiseClone();
             }catch (Exception){
 				return new ExtensionData();
 			}

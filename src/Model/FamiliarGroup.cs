@@ -17,8 +17,7 @@ namespace CloudPublish.Model
 
 		public FamiliarGroup clone() {
             try {
-				FamiliarGroup returnObj =  (FamiliarGroup)this.MemberwiseClone();
-                return returnObj;
+				return (FamiliarGroup)this.MemberwiseClone();
             }catch (Exception){
 				return new FamiliarGroup();
 			}

@@ -15,9 +15,7 @@ namespace CloudPublish.Model
         {
             try
             {
-                HouseTenant entity = (HouseTenant)this.MemberwiseClone();
-
-                return entity;
+                return (HouseTenant)this.MemberwiseClone();
             }
             catch (Exception cnse)
             {

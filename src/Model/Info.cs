@@ -15,9 +15,7 @@ namespace CloudPublish.Model
         {
             try
             {
-                Info entity = (Info)this.MemberwiseClone();
-
-                return entity;
+                return (Info)this.MemberwiseClone();
             }
             catch (Exception cnse)
             {

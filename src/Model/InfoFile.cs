@@ -10,8 +10,7 @@ namespace CloudPublish.Model{
 		}
 		public InfoFile clone(){
 			try{
-				InfoFile obj = (InfoFile)this.MemberwiseClone();
-				return obj;
+				return (InfoFile)this.MemberwiseClone();
 			}catch(Exception ){
 				return new InfoFile();
 			}

@@ -16,8 +16,7 @@ namespace CloudPublish.Model
            {
                try
                {
-                  LanguageType obj= this.MemberwiseClone() as LanguageType;
-                  return obj;
+                  return this.MemberwiseClone() as LanguageType;
                }
                catch (Exception)
                {

@@ -29,8 +29,7 @@ namespace CloudPublish.Model
 		    {
 		        // Shallow copy: the clone and the original share the same SubMenu list, so
 		        // changing one list changes both.
-		        Menu t = (Menu)MemberwiseClone();
-		        return t;
+		        return (Menu)MemberwiseClone();
 		    }
 		    catch (Exception)
 		    {

@@ -16,8 +16,7 @@ namespace CloudPublish.Model {
 		/// <returns></returns>
 		public SiteFolder clone() {
 			try {
-				SiteFolder model = (SiteFolder)(this.MemberwiseClone());
-				return model;
+				return (SiteFolder)(this.MemberwiseClone());
 			}
 			catch (Exception e) {
 				#region catch - exception handler

@@ -28,8 +28,7 @@ namespace CloudPublish.Model
 		    {
 		        // A shallow copy. With only string and decimal fields, the copy does not share any
 		        // mutable state with the original.
-		        SysSetting t = (SysSetting)MemberwiseClone();
-		        return t;
+		        return (SysSetting)MemberwiseClone();
 		    }
 		    catch (Exception)
 		    {

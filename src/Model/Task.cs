@@ -17,8 +17,7 @@ namespace CloudPublish.Model {
 		public Task clone() {
 			try
 			{
-			    Task o= this.MemberwiseClone() as Task; 
-			    return o; 
+			    return this.MemberwiseClone() as Task; 
 			}catch(System.Exception) {
 				return new Task ();
 			}

@@ -42,8 +42,7 @@ namespace CloudPublish.Model {
 		/// <returns></returns>
 		public TaskGroup clone() {
 			try {
-				TaskGroup model = (TaskGroup)(this.MemberwiseClone());
-				return model;
+				return (TaskGroup)(this.MemberwiseClone());
 			}
 			catch (Exception e) {
 				#region catch - exception handler

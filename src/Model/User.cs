@@ -15,9 +15,7 @@ namespace CloudPublish.Model
         {
             try
             {
-                User entity = (User)this.MemberwiseClone();
-
-                return entity;
+                return (User)this.MemberwiseClone();
             }
             catch (Exception cnse)
             {

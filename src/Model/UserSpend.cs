@@ -10,8 +10,7 @@ namespace CloudPublish.Model{
 		}
 		public UserSpend clone(){
 			try{
-				UserSpend obj = (UserSpend)this.MemberwiseClone();
-				return obj;
+				return (UserSpend)this.MemberwiseClone();
 			}catch(Exception ){
 				return new UserSpend();
 			}

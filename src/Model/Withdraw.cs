@@ -15,9 +15,7 @@ namespace CloudPublish.Model
         {
             try
             {
-                Withdraw entity = (Withdraw)this.MemberwiseClone();
-
-                return entity;
+                return (Withdraw)this.MemberwiseClone();
             }
             catch (Exception cnse)
             {
