@@ -17,7 +17,7 @@ namespace CloudPublish.Model
             {
                 return (User)this.MemberwiseClone();
             }
-            catch (Exception cnse)
+            catch (Exception)
             {
                 return new User();
             }
