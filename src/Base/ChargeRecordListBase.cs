@@ -15,16 +15,16 @@ namespace CloudPublish.Base
         /// <returns>找不到返回null</returns>
         public ChargeRecord Find(string id)
         {
-            ChargeRecord objInfo = null;
+            ChargeRecord record = null;
             for (int n = 0; n < Count; n++)
             {
                 if (this[n].Id == id)
                 {
-                    objInfo = this[n];
+                    record = this[n];
                     break;
                 }
             }
-            return objInfo;
+            return record;
         }
     }
 }

@@ -10,14 +10,14 @@ namespace CloudPublish.Base
 		    /// <summary>
         /// 按条件查找匹配项
         /// </summary>
-        /// <param name="iD">ID</param>
+        /// <param name="id">ID</param>
         /// <returns></returns>
-        public CloudPublish.Model.Dictionary Find(Guid iD)
+        public CloudPublish.Model.Dictionary Find(Guid id)
 		{
 			CloudPublish.Model.Dictionary foundItem = null;
 			for(int i=0;i < Count;i++)
 			{
-            	if(this[i].ID == iD)
+            	if(this[i].ID == id)
 				{
 					foundItem = this[i];
 					break;

@@ -10,16 +10,16 @@ namespace CloudPublish.Base
     {
         public Model.InfoFolder Find(string id)
         {
-            Model.InfoFolder newsContent = null;
+            Model.InfoFolder folder = null;
             for (int i = 0; i < this.Count; i++)
             {
                 if (this[i].Id == id)
                 {
-                    newsContent = this[i];
+                    folder = this[i];
                     break;
                 }
             }
-            return newsContent;
+            return folder;
         }
     }
 }

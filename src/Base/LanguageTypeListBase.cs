@@ -12,12 +12,12 @@ namespace CloudPublish.Base
 	public class LanguageTypeListBase :List<LanguageType>
 	{
 
-        public LanguageType Find(Guid iD)
+        public LanguageType Find(Guid id)
         {
 			LanguageType rt=null;
 			for(int i=0; i<this.Count; i++)
 			{
-				if (this[i].ID==iD)
+				if (this[i].ID==id)
 				{
 				    rt=this[i];
 				    break;

@@ -7,12 +7,12 @@ namespace CloudPublish.Base
 {
     public class LanguageValusListBase : List<LanguageValus>
     {
-        public LanguageValus Find(Guid iD)
+        public LanguageValus Find(Guid id)
         {
             LanguageValus item = null;
             for (int i = 0; i < Count; i++)
             {
-                if (this[i].ID == iD)
+                if (this[i].ID == id)
                 {
                     item = this[i];
                     break;

@@ -6,14 +6,14 @@ namespace CloudPublish.Base {
 		/// 根据UID查询
 		/// </summary>
 		public SiteAccount Find(string id) {
-			SiteAccount site=null;
+			SiteAccount account=null;
 			for(int i=0;i<this.Count;i++) {
 				if(this[i].Id == id) {
-					site = this[i];
+					account = this[i];
 					break;
 				}
 			}
-			return site;
+			return account;
 		}
 			}
 		}

@@ -6,14 +6,14 @@ using CloudPublish.Model;
 namespace CloudPublish.Base {
 	public class SiteFolderListBase : System.Collections.Generic.List<SiteFolder> {
 		public SiteFolder Find(string id) {
-			SiteFolder site = null;
+			SiteFolder folder = null;
 			for (int i = 0; i < this.Count; i++) {
 				if (this[i].Id == id) {
-					site = this[i];
+					folder = this[i];
 					break;
 				}
 			}
-			return site;
+			return folder;
 }
 	}
 }

@@ -15,16 +15,16 @@ namespace CloudPublish.Base
         /// <returns>找不到返回null</returns>
         public TaskFile Find(string id)
         {
-            TaskFile objInfo = null;
+            TaskFile file = null;
             for (int n = 0; n < Count; n++)
             {
                 if (this[n].Id == id)
                 {
-                    objInfo = this[n];
+                    file = this[n];
                     break;
                 }
             }
-            return objInfo;
+            return file;
         }
     }
 }

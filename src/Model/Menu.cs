@@ -52,15 +52,15 @@ namespace CloudPublish.Model
         /// <summary>
         /// Starts as an empty list, so SubMenu is non-null unless it is set to null.
         /// </summary>
-        private MenuList subList = new MenuList();
+        private MenuList subMenu = new MenuList();
 
         /// <summary>
         /// 菜单下的子菜单
         /// </summary>
         public MenuList SubMenu
         {
-            get { return subList; }
-            set { subList = value; }
+            get { return subMenu; }
+            set { subMenu = value; }
         }
         #endregion
 
