@@ -22,7 +22,7 @@ namespace CloudPublish.Model
         #endregion
 
 
-        #region UserName
+        #region SiteLoginName
         public string SiteLoginName
         {
             get { return siteLoginName; }
