@@ -17,7 +17,7 @@ namespace CloudPublish.Base
 			Status="";
 			Mobile="";
 			Email="";
-			Money=new decimal(0);
+			Money=0;
 			Type="";
 			CreateTime="";
 			Source="";
