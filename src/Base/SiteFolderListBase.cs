@@ -5,15 +5,15 @@ using CloudPublish.Model;
 
 namespace CloudPublish.Base {
 	public class SiteFolderListBase : System.Collections.Generic.List<SiteFolder> {
-		public new SiteFolder Find(string id) {
-			SiteFolder site = null;
+		public SiteFolder Find(string id) {
+			SiteFolder folder = null;
 			for (int i = 0; i < this.Count; i++) {
 				if (this[i].Id == id) {
-					site = this[i];
+					folder = this[i];
 					break;
 				}
 			}
-			return site;
+			return folder;
 }
 	}
 }

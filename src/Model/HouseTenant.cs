@@ -15,11 +15,9 @@ namespace CloudPublish.Model
         {
             try
             {
-                HouseTenant entity = (HouseTenant)this.MemberwiseClone();
-
-                return entity;
+                return (HouseTenant)this.MemberwiseClone();
             }
-            catch (Exception cnse)
+            catch (Exception)
             {
                 return new HouseTenant();
             }

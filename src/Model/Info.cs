@@ -15,11 +15,9 @@ namespace CloudPublish.Model
         {
             try
             {
-                Info entity = (Info)this.MemberwiseClone();
-
-                return entity;
+                return (Info)this.MemberwiseClone();
             }
-            catch (Exception cnse)
+            catch (Exception)
             {
                 return new Info();
             }

@@ -14,10 +14,9 @@ namespace CloudPublish.Model {
 		/// 克隆
 		/// </summary>
 		/// <returns></returns>
-		public new SiteFolder clone() {
+		public SiteFolder clone() {
 			try {
-				SiteFolder model = (SiteFolder)(this.MemberwiseClone());
-				return model;
+				return (SiteFolder)(this.MemberwiseClone());
 			}
 			catch (Exception e) {
 				#region catch - exception handler

@@ -40,10 +40,9 @@ namespace CloudPublish.Model {
 		/// 克隆
 		/// </summary>
 		/// <returns></returns>
-		new public TaskGroup clone() {
+		public TaskGroup clone() {
 			try {
-				TaskGroup model = (TaskGroup)(this.MemberwiseClone());
-				return model;
+				return (TaskGroup)(this.MemberwiseClone());
 			}
 			catch (Exception e) {
 				#region catch - exception handler
@@ -53,7 +52,7 @@ namespace CloudPublish.Model {
 			}
 		} // clone
 
-		public new string ToJson() {
+		public string ToJson() {
 			return ToJson(this, typeof (TaskGroupDict));
 		}
 

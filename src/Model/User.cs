@@ -15,11 +15,9 @@ namespace CloudPublish.Model
         {
             try
             {
-                User entity = (User)this.MemberwiseClone();
-
-                return entity;
+                return (User)this.MemberwiseClone();
             }
-            catch (Exception cnse)
+            catch (Exception)
             {
                 return new User();
             }

@@ -15,11 +15,9 @@ namespace CloudPublish.Model
         {
             try
             {
-                Withdraw entity = (Withdraw)this.MemberwiseClone();
-
-                return entity;
+                return (Withdraw)this.MemberwiseClone();
             }
-            catch (Exception cnse)
+            catch (Exception)
             {
                 return new Withdraw();
             }
