@@ -39,9 +39,8 @@ namespace CloudPublish.DAL
         }
 
 
-        public string GetUpdateSql(CloudPublish.Model.Info entity)
+        public string GetUpdateSql(CloudPublish.Model.Info model)
         {
-            CloudPublish.Model.Info model = (CloudPublish.Model.Info)entity;
             UpdateBuilder builder = new UpdateBuilder();
             builder.addTable(this.TableName);
             builder.Add("Info_Title", model.Title);
@@ -53,13 +52,12 @@ namespace CloudPublish.DAL
             builder.Add("Info_Category", model.Category);
             builder.Add("Info_Type", model.Type);
             builder.Add("Info_PublishTime", model.PublishTime);
-            builder.query.AddQuery("Info_Id", entity.Id.ToString());
+            builder.query.AddQuery("Info_Id", model.Id.ToString());
             return builder.ToString();
         }
 
-        public string GetInsertSql(CloudPublish.Model.Info entity)
+        public string GetInsertSql(CloudPublish.Model.Info model)
         {
-            CloudPublish.Model.Info model = (CloudPublish.Model.Info)entity;
             InsertBuilder builder = new InsertBuilder();
             builder.tableName = this.TableName;
             builder.Add("Info_Title", model.Title);

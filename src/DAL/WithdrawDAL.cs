@@ -39,9 +39,8 @@ namespace CloudPublish.DAL
         }
 
 
-        public string GetUpdateSql(CloudPublish.Model.Withdraw entity)
+        public string GetUpdateSql(CloudPublish.Model.Withdraw model)
         {
-            CloudPublish.Model.Withdraw model = (CloudPublish.Model.Withdraw)entity;
             UpdateBuilder builder = new UpdateBuilder();
             builder.addTable(this.TableName);
             builder.Add("Withdraw_UserId", model.UserId);
@@ -51,13 +50,12 @@ namespace CloudPublish.DAL
             builder.Add("Withdraw_Operator", model.Operator);
             builder.Add("Withdraw_Remark", model.Remark);
             builder.Add("Withdraw_FinishTime", model.FinishTime);
-            builder.query.AddQuery("Withdraw_Id", entity.Id.ToString());
+            builder.query.AddQuery("Withdraw_Id", model.Id.ToString());
             return builder.ToString();
         }
 
-        public string GetInsertSql(CloudPublish.Model.Withdraw entity)
+        public string GetInsertSql(CloudPublish.Model.Withdraw model)
         {
-            CloudPublish.Model.Withdraw model = (CloudPublish.Model.Withdraw)entity;
             InsertBuilder builder = new InsertBuilder();
             builder.tableName = this.TableName;
             builder.Add("Withdraw_UserId", model.UserId);
