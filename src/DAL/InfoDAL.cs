@@ -130,8 +130,7 @@ namespace CloudPublish.DAL
         public DataSet PageGet(string fields, string strWhere, int start, int limit)
         {
             string sql = SqlPage.simplePager(this.TableName, fields, strWhere, this.KeyField, start, limit);
-            DataSet ds = Query(sql);
-            return ds;
+            return Query(sql);
         }
 
 
@@ -324,8 +323,7 @@ namespace CloudPublish.DAL
             {
                 sql = SqlPage.simplePager(this.TableName, fields, strWhere, orderby, this.KeyField, start, limit);
             }
-            DataSet ds = Query(sql);
-            return ds;
+            return Query(sql);
         }
 
 
@@ -340,8 +338,7 @@ namespace CloudPublish.DAL
             {
                 sql = SqlPage.simplePager(this.TableName, "*", strWhere, orderby, this.KeyField, start, limit);
             }
-            DataSet ds = Query(sql);
-            return ds;
+            return Query(sql);
         }
 
 

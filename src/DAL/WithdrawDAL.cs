@@ -126,8 +126,7 @@ namespace CloudPublish.DAL
         public DataSet PageGet(string fields, string strWhere, int start, int limit)
         {
             string sql = SqlPage.simplePager(this.TableName, fields, strWhere, this.KeyField, start, limit);
-            DataSet ds = Query(sql);
-            return ds;
+            return Query(sql);
         }
 
 
@@ -318,8 +317,7 @@ namespace CloudPublish.DAL
             {
                 sql = SqlPage.simplePager(this.TableName, fields, strWhere, orderby, this.KeyField, start, limit);
             }
-            DataSet ds = Query(sql);
-            return ds;
+            return Query(sql);
         }
 
 
@@ -334,8 +332,7 @@ namespace CloudPublish.DAL
             {
                 sql = SqlPage.simplePager(this.TableName, "*", strWhere, orderby, this.KeyField, start, limit);
             }
-            DataSet ds = Query(sql);
-            return ds;
+            return Query(sql);
         }
 
 
