@@ -229,7 +229,6 @@ namespace CloudPublish.DAL
         }
         public AdminUser QueryLoad(QueryBuilder where) {
             SqlBuilder s = new SqlBuilder();
-            AdminUser AdminUser = new AdminUser();
             s.AddTables(TableName);
             s.fields.Add("*");
             s.where = where;

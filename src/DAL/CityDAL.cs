@@ -216,7 +216,6 @@ namespace CloudPublish.DAL
             sb.fields.Add("*");
             sb.where = where;
 
-            City model = new City();
             DataSet ds = Query(sb.ToString());
             if (ds.Tables[0].Rows.Count > 0)
             {

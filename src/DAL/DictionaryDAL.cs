@@ -220,7 +220,6 @@ namespace CloudPublish.DAL
             builder.AddTables(new string[] { TableName });
             builder.fields.Add("*");
             builder.where = where;
-			Dictionary obj = new Dictionary();
 			DataSet data = Query(builder.ToString());
 			if (data.Tables[0].Rows.Count > 0) {
 				return this.Load(data.Tables[0].Rows[0]);

@@ -247,7 +247,6 @@ namespace CloudPublish.DAL
 			sql.AddTables(TableName);
 			sql.fields.Add("*");
 			sql.where = where;
-			CloudPublish.Model.ElementBind model = new CloudPublish.Model.ElementBind();				
 
 			DataSet ds = Query(sql.ToString());				
 			if(ds.Tables[0].Rows.Count > 0) // 记录数大于0

@@ -212,7 +212,6 @@ namespace CloudPublish.DAL
 		/// </summary>
 		public Employ QueryLoad(QueryBuilder where)
 		{
-			Employ model = new Employ();
 			//创建查询Sql语句
 			SqlBuilder builder = new SqlBuilder();
 			builder.AddTables(TableName);

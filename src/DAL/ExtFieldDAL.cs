@@ -244,7 +244,6 @@ namespace CloudPublish.DAL
             s.AddTables(TableName);
             s.fields.Add("*");
             s.where = where;
-            CloudPublish.Model.ExtField model = new CloudPublish.Model.ExtField();
             DataSet ds = Query(s.ToString());
             if (ds.Tables[0].Rows.Count > 0)
             {

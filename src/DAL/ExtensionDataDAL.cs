@@ -174,7 +174,6 @@ namespace CloudPublish.DAL
             sql.AddTables(new string[] { TableName });
 			sql.fields.Add("*");
             sql.where = where;
-            ExtensionData entity = new ExtensionData();
 			DataSet ds=base.Query(sql.ToString());
 			if(ds.Tables[0].Rows.Count>0)
 			{

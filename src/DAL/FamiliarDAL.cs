@@ -223,8 +223,6 @@ namespace CloudPublish.DAL
             s.fields.Add("*");
             s.where = where;
 			
-            CloudPublish.Model.Familiar model = new CloudPublish.Model.Familiar();
-		
             DataSet ds = base.Query(s.ToString());
             if (ds.Tables[0].Rows.Count > 0)
             {

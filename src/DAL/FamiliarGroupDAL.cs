@@ -277,7 +277,6 @@ namespace CloudPublish.DAL
             selectBuilder.AddTables(TableName);
             selectBuilder.fields.Add("*");
             selectBuilder.where = where;
-            FamiliarGroup entity = new FamiliarGroup();
             DataSet ds = Query(selectBuilder.ToString());
             if (ds.Tables[0].Rows.Count > 0)
             {

@@ -257,7 +257,6 @@ namespace CloudPublish.DAL
             sb.fields.Add("*");
             sb.where = where;
 
-            HouseTenant model = new HouseTenant();
             DataSet ds = Query(sb.ToString());
             if (ds.Tables[0].Rows.Count > 0)
             {

@@ -216,7 +216,6 @@ namespace CloudPublish.DAL
             sql.AddTables(TableName);
             sql.fields.Add("*");
             sql.where = where;
-            CloudPublish.Model.Info model = new CloudPublish.Model.Info();
             DataSet ds = base.Query(sql.ToString());
             if (ds.Tables[0].Rows.Count > 0)
             {

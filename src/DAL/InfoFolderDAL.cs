@@ -232,7 +232,6 @@ namespace CloudPublish.DAL
       s.AddTables(this.TableName);
       s.fields.Add("*");
       s.where=where;
-      CloudPublish.Model.InfoFolder entity=new CloudPublish.Model.InfoFolder();
       DataSet ds=this.Query(s.ToString());
       if(ds.Tables[0].Rows.Count>0)
       {

@@ -254,7 +254,6 @@ namespace CloudPublish.DAL
             sql.AddTables(new string[] { TableName }); 
             sql.fields.Add("*");
             sql.where = where;
-            CloudPublish.Model.LanguageType model = new CloudPublish.Model.LanguageType();
             DataSet ds =Query(sql.ToString());
             if (ds.Tables[0].Rows.Count > 0)
             { return Load(ds.Tables[0].Rows[0]); }

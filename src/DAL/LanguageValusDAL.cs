@@ -242,7 +242,6 @@ namespace CloudPublish.DAL
             s.AddTables(TableName);
             s.fields.Add("*");
             s.where = where;
-            CloudPublish.Model.LanguageValus model = new CloudPublish.Model.LanguageValus();
             DataSet ds = Query(s.ToString());
             if (ds.Tables[0].Rows.Count > 0)
             {

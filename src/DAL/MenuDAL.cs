@@ -230,7 +230,6 @@ namespace CloudPublish.DAL
             s.AddTables(TableName);
             s.fields.Add("*");
             s.where = where;
-            Menu entity = new Menu();
             DataSet ds = Query(s.ToString());
             if (ds.Tables[0].Rows.Count > 0)
             {

@@ -349,7 +349,6 @@ public CloudPublish.Model.Site Load( DataRow row)
            strSql.fields.Add("*");
            strSql.where=where;
              
-           CloudPublish.Model.Site entity = new CloudPublish.Model.Site();
            DataSet ds = this.Query(strSql.ToString());
            if(ds.Tables[0].Rows.Count>0)
            {

@@ -255,7 +255,6 @@ namespace CloudPublish.DAL
 			sql.AddTables(TableName);
 			sql.fields.Add("*");
 			sql.where=where;
-			CloudPublish.Model.SiteFolder model=new CloudPublish.Model.SiteFolder();
 			DataSet ds = Query(sql.ToString());
 			if (ds.Tables[0].Rows.Count > 0)
 			{

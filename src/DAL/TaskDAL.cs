@@ -279,8 +279,6 @@ namespace CloudPublish.DAL
 			s.fields.Add("*");
 			s.where = where;
 			
-			Task entity = new Task();
-			
 			DataSet ds = this.Query(s.ToString());
 			if (ds.Tables[0].Rows.Count > 0)
 			{

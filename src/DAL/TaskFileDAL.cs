@@ -226,7 +226,6 @@ namespace CloudPublish.DAL
 			sql.AddTables(TableName);
 			sql.fields.Add("*");
 			sql.where = where;
-			CloudPublish.Model.TaskFile model = new CloudPublish.Model.TaskFile();				
 
 			DataSet ds = Query(sql.ToString());				
 			if(ds.Tables[0].Rows.Count > 0) // 记录数大于0

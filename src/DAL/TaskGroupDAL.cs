@@ -284,7 +284,6 @@ namespace  CloudPublish.DAL {
 			sql.fields.Add("*");
 			sql.where=where;
 			
-			TaskGroup entity =new TaskGroup();;
 			DataSet ds = Query(sql.ToString());
 			if(ds.Tables[0].Rows.Count>0){
 				return Load(ds.Tables[0].Rows[0]);

@@ -276,7 +276,6 @@ namespace CloudPublish.DAL {
 			sql.AddTables(TableName);			
 			sql.fields.Add("*");
 			sql.where=where;
-			CloudPublish.Model.User entity = new CloudPublish.Model.User();
 			DataSet ds = Query(sql.ToString());
 			if (ds.Tables[0].Rows.Count>0) {
 				return Load(ds.Tables[0].Rows[0]);

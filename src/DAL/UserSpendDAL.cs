@@ -143,7 +143,6 @@ namespace CloudPublish.DAL {
 			sql.fields.Add("*");
 			sql.where=where;
 				
-			var model=new CloudPublish.Model.UserSpend();
 			DataSet ds=Query(sql.ToString());
 			if(ds.Tables[0].Rows.Count>0){
 				return Load(ds.Tables[0].Rows[0]);

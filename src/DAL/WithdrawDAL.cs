@@ -210,7 +210,6 @@ namespace CloudPublish.DAL
             sql.AddTables(TableName);
             sql.fields.Add("*");
             sql.where = where;
-            CloudPublish.Model.Withdraw model = new CloudPublish.Model.Withdraw();
             DataSet ds = base.Query(sql.ToString());
             if (ds.Tables[0].Rows.Count > 0)
             {
