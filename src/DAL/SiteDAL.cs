@@ -197,7 +197,7 @@ namespace CloudPublish.DAL
         public DataSet PageGet(string fields,string strWhere,int start,int limit)
         {
            string strSql  = SqlPage.simplePager( TableName, fields, strWhere,KeyField, start,limit);
-           return this.Query( strSql.ToString());
+           return this.Query( strSql);
         }
 
         /// <summary>
@@ -496,7 +496,7 @@ public CloudPublish.Model.Site Load( DataRow row)
                 strSql = SqlPage.simplePager(TableName, fields, strWhere, orderby, KeyField, start, limit);
             }
 
-            return this.Query(strSql.ToString());
+            return this.Query(strSql);
         }
 
 
@@ -515,7 +515,7 @@ public CloudPublish.Model.Site Load( DataRow row)
                 strSql = SqlPage.simplePager(TableName, "*", strWhere,orderby, KeyField, start, limit);
             }
 
-            return this.Query(strSql.ToString());
+            return this.Query(strSql);
         }
 
 
