@@ -249,14 +249,14 @@ namespace CloudPublish.DAL
     /// <returns></returns>
     public DataSet GetDataSet(string strFields,string strWhere)
     {
-      SqlBuilder sqlstr=new SqlBuilder();
-      sqlstr.fieldList=strFields;
-      sqlstr.tables=this.TableName;
+      SqlBuilder s=new SqlBuilder();
+      s.fieldList=strFields;
+      s.tables=this.TableName;
       if (strWhere.Trim() != "")
       {
-        sqlstr.where.Add(strWhere);
+        s.where.Add(strWhere);
       }
-      return this.Query(sqlstr.ToString());
+      return this.Query(s.ToString());
     }
     
     public DataSet GetDataSet(string strWhere)

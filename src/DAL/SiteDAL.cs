@@ -36,11 +36,11 @@ namespace CloudPublish.DAL
 
         public  bool Exists(string keyField, string keyValue)
         {
-            SqlBuilder strSql = new SqlBuilder();
-            strSql.fields.Add("count(1)");
-            strSql.AddTables(TableName);
-            strSql.where.AddQuery(keyField, keyValue);
-            return base.Exists(strSql.ToString());
+            SqlBuilder builder = new SqlBuilder();
+            builder.fields.Add("count(1)");
+            builder.AddTables(TableName);
+            builder.where.AddQuery(keyField, keyValue);
+            return base.Exists(builder.ToString());
         }
 
         /// <summary>
@@ -61,54 +61,54 @@ namespace CloudPublish.DAL
         #region sql
    public string GetUpdateSql(Site entity)
         {
-              UpdateBuilder strSql=new UpdateBuilder();
+              UpdateBuilder builder=new UpdateBuilder();
 
-                  strSql.addTable(TableName) ;
+                  builder.addTable(TableName) ;
 
 
-    strSql.Add("site_Name",entity.Name);
-    strSql.Add("site_Url",entity.Url);
-    strSql.Add("site_Info",entity.Info);
-    strSql.Add("site_UserId",entity.UserId);
-    strSql.Add("site_CreateTime",entity.CreateTime);
-    strSql.Add("site_FolderId",entity.FolderId);
-    strSql.Add("site_RegisterUrl",entity.RegisterUrl);
-    strSql.Add("site_LoginUrl",entity.LoginUrl);
-    strSql.Add("site_PublishUrl",entity.PublishUrl);
+    builder.Add("site_Name",entity.Name);
+    builder.Add("site_Url",entity.Url);
+    builder.Add("site_Info",entity.Info);
+    builder.Add("site_UserId",entity.UserId);
+    builder.Add("site_CreateTime",entity.CreateTime);
+    builder.Add("site_FolderId",entity.FolderId);
+    builder.Add("site_RegisterUrl",entity.RegisterUrl);
+    builder.Add("site_LoginUrl",entity.LoginUrl);
+    builder.Add("site_PublishUrl",entity.PublishUrl);
      
-              strSql.query.AddQuery("site_Id", entity.Id.ToString());
-              return strSql.ToString(); 
+              builder.query.AddQuery("site_Id", entity.Id.ToString());
+              return builder.ToString(); 
         }
         public string GetInsertSql(CloudPublish.Model.Site entity)
         {
-                   InsertBuilder strSql=new InsertBuilder();
+                   InsertBuilder builder=new InsertBuilder();
 
-        strSql.tableName = TableName;
+        builder.tableName = TableName;
         
 
      
-    strSql.Add("site_Name",entity.Name);
-    strSql.Add("site_Url",entity.Url);
-    strSql.Add("site_Info",entity.Info);
-    strSql.Add("site_UserId",entity.UserId);
-    strSql.Add("site_CreateTime",entity.CreateTime);
-    strSql.Add("site_FolderId",entity.FolderId);
-    strSql.Add("site_RegisterUrl",entity.RegisterUrl);
-    strSql.Add("site_LoginUrl",entity.LoginUrl);
-    strSql.Add("site_PublishUrl",entity.PublishUrl);
+    builder.Add("site_Name",entity.Name);
+    builder.Add("site_Url",entity.Url);
+    builder.Add("site_Info",entity.Info);
+    builder.Add("site_UserId",entity.UserId);
+    builder.Add("site_CreateTime",entity.CreateTime);
+    builder.Add("site_FolderId",entity.FolderId);
+    builder.Add("site_RegisterUrl",entity.RegisterUrl);
+    builder.Add("site_LoginUrl",entity.LoginUrl);
+    builder.Add("site_PublishUrl",entity.PublishUrl);
 
 
             if (!this.IsAutoKey)
             {
 
-            strSql.Add("site_Id",entity.Id );
+            builder.Add("site_Id",entity.Id );
 
 
             }             
                   
              
                         
-      return strSql.ToString(); 
+      return builder.ToString(); 
         }
 
 
@@ -171,9 +171,9 @@ namespace CloudPublish.DAL
         /// </summary>
         public CloudPublish.Model.Site Load(string fieldName, string value)
         {       
-            dorvara.data.sql.QueryBuilder strSql=new dorvara.data.sql.QueryBuilder();
-            strSql.AddQuery(fieldName,value);
-            return this.QueryLoad(strSql);
+            dorvara.data.sql.QueryBuilder builder=new dorvara.data.sql.QueryBuilder();
+            builder.AddQuery(fieldName,value);
+            return this.QueryLoad(builder);
         } 
 
 
@@ -207,10 +207,10 @@ namespace CloudPublish.DAL
         /// <returns></returns>
         public bool Delete(dorvara.data.sql.QueryBuilder Where)
         {
-            dorvara.data.sql.DeleteBuilder strSql=new dorvara.data.sql.DeleteBuilder();
-            strSql.from(TableName);
-            strSql.where(Where);
-            return this.Execute(strSql.ToString());
+            dorvara.data.sql.DeleteBuilder builder=new dorvara.data.sql.DeleteBuilder();
+            builder.from(TableName);
+            builder.where(Where);
+            return this.Execute(builder.ToString());
         }
 
         /// <summary>
@@ -221,10 +221,10 @@ namespace CloudPublish.DAL
         /// <returns></returns>
         public bool Delete(string fieldName,string value)
         {
-            dorvara.data.sql.DeleteBuilder strSql=new dorvara.data.sql.DeleteBuilder();
-            strSql.from(TableName);
-            strSql.where(fieldName,value);
-            return this.Execute(strSql.ToString());
+            dorvara.data.sql.DeleteBuilder builder=new dorvara.data.sql.DeleteBuilder();
+            builder.from(TableName);
+            builder.where(fieldName,value);
+            return this.Execute(builder.ToString());
         }
 
         /// <summary>
@@ -332,9 +332,9 @@ public CloudPublish.Model.Site Load( DataRow row)
 
  public CloudPublish.Model.Site Load(string keyValue)
         {       
-            dorvara.data.sql.QueryBuilder strSql=new dorvara.data.sql.QueryBuilder();
-            strSql.AddQuery(KeyField,keyValue);
-            return this.QueryLoad(strSql);
+            dorvara.data.sql.QueryBuilder builder=new dorvara.data.sql.QueryBuilder();
+            builder.AddQuery(KeyField,keyValue);
+            return this.QueryLoad(builder);
         }
 
 ///<summary>
@@ -344,12 +344,12 @@ public CloudPublish.Model.Site Load( DataRow row)
 ///<returns></returns>
  public CloudPublish.Model.Site QueryLoad(dorvara.data.sql.QueryBuilder where)
         {
-           dorvara.data.sql.SqlBuilder strSql=new dorvara.data.sql.SqlBuilder();
-           strSql.AddTables(TableName);
-           strSql.fields.Add("*");
-           strSql.where=where;
+           dorvara.data.sql.SqlBuilder builder=new dorvara.data.sql.SqlBuilder();
+           builder.AddTables(TableName);
+           builder.fields.Add("*");
+           builder.where=where;
              
-           DataSet ds = this.Query(strSql.ToString());
+           DataSet ds = this.Query(builder.ToString());
            if(ds.Tables[0].Rows.Count>0)
            {
                return this.Load(ds.Tables[0].Rows[0]);
@@ -367,17 +367,17 @@ public CloudPublish.Model.Site Load( DataRow row)
 
         public DataSet GetDataSet(string strFields, string strWhere)
         {     
-            dorvara.data.sql.SqlBuilder strSql=new dorvara.data.sql.SqlBuilder();
-            strSql.fieldList = strFields;
-            strSql.tables = TableName;
+            dorvara.data.sql.SqlBuilder builder=new dorvara.data.sql.SqlBuilder();
+            builder.fieldList = strFields;
+            builder.tables = TableName;
              
             if (strWhere.Trim()!="")
             {
-                strSql.where.Add(strWhere);    
+                builder.where.Add(strWhere);    
             }
              
             
-            return this.Query(strSql.ToString()); 
+            return this.Query(builder.ToString()); 
         }
 
 
