@@ -339,11 +339,11 @@ if (FieldExists(row, "Balance_Status")) model.Status = (string)row["Balance_Stat
         public string PageGet(QueryBuilder where, int start, int limit)
         {
             // The total is computed from the filter so the grid can report the full match count.
-            int Count = this.Count(where);
+            int count = this.Count(where);
             DataSet ds = PageGet(where.ToString(false), start, limit);
             // A missing DataSet yields an empty string rather than grid JSON.
             if (ds == null) return "";
-            string json = dorvara.Json.JsonBuilder.Convert(ds.Tables[0], Count);
+            string json = dorvara.Json.JsonBuilder.Convert(ds.Tables[0], count);
             return json;
         }
         public DataSet PageGet(string fields, string strWhere, int start, int limit, string orderby)

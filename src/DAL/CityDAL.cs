@@ -130,10 +130,10 @@ namespace CloudPublish.DAL
 
 		public bool Delete(string keyValue)
 		{
-            DeleteBuilder ds = new DeleteBuilder();
-            ds.from(TableName);
-            ds.where(KeyField, keyValue);
-			return Execute(ds.ToString());
+            DeleteBuilder db = new DeleteBuilder();
+            db.from(TableName);
+            db.where(KeyField, keyValue);
+			return Execute(db.ToString());
 		}
 
 		public bool DeleteList( string IdList )

@@ -254,13 +254,13 @@ namespace CloudPublish.DAL
 
         public ExtensionDataList LoadTable(DataTable dt)
         {
-            ExtensionDataList arrylist = new ExtensionDataList();
+            ExtensionDataList dataList = new ExtensionDataList();
             for (int i = 0; i < dt.Rows.Count; i++)
             {
-                ExtensionData scd = Load(dt.Rows[i]);
-                arrylist.Add(scd);
+                ExtensionData ext = Load(dt.Rows[i]);
+                dataList.Add(ext);
             }
-            return arrylist;
+            return dataList;
         }
         public string PageGet(QueryBuilder where,int start, int limit)
         {

@@ -390,10 +390,10 @@ namespace CloudPublish.DAL
         public string PageGet(QueryBuilder where, int start, int limit)
         {
             int count = Count(where);
-            DataSet da = PageGet(where.ToString(), start, limit);
-            if (da == null) return "";
+            DataSet ds = PageGet(where.ToString(), start, limit);
+            if (ds == null) return "";
 
-            string jsonString = dorvara.Json.JsonBuilder.Convert(da.Tables[0], count);
+            string jsonString = dorvara.Json.JsonBuilder.Convert(ds.Tables[0], count);
             return jsonString;
         }
         #endregion

@@ -326,11 +326,11 @@ if (FieldExists(row, "Setting_InfoCost")) model.InfoCost = (decimal)row["Setting
         public string PageGet(QueryBuilder where, int start, int limit)
         {
             // The total is counted with the filter so the grid can show it beside the page rows.
-            int Count = this.Count(where);
+            int count = this.Count(where);
             DataSet ds = PageGet(where.ToString(false), start, limit);
             // Returns an empty string, not JSON, when no DataSet comes back.
             if (ds == null) return "";
-            string json = dorvara.Json.JsonBuilder.Convert(ds.Tables[0], Count);
+            string json = dorvara.Json.JsonBuilder.Convert(ds.Tables[0], count);
             return json;
         }
         public DataSet PageGet(string fields, string strWhere, int start, int limit, string orderby)
