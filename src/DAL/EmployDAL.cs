@@ -32,11 +32,11 @@ namespace CloudPublish.DAL
 		/// </summary>
 		public bool Exists(string keyField, string keyValue)
 		{
-			SqlBuilder sqlBuider = new SqlBuilder();
-			sqlBuider.fields.Add("count(1)");
-			sqlBuider.AddTables(this.TableName);
-			sqlBuider.where.AddQuery(keyField, keyValue);
-			return base.Exists(sqlBuider.ToString());
+			SqlBuilder sqlBuilder = new SqlBuilder();
+			sqlBuilder.fields.Add("count(1)");
+			sqlBuilder.AddTables(this.TableName);
+			sqlBuilder.where.AddQuery(keyField, keyValue);
+			return base.Exists(sqlBuilder.ToString());
 		}
 
 		#endregion

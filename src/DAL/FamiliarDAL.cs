@@ -208,9 +208,9 @@ namespace CloudPublish.DAL
         /// </summary>
         public CloudPublish.Model.Familiar Load(string keyValue)
         {
-            QueryBuilder buidler = new QueryBuilder();            
-            buidler.AddQuery(KeyField, keyValue);
-            return QueryLoad(buidler);            
+            QueryBuilder builder = new QueryBuilder();            
+            builder.AddQuery(KeyField, keyValue);
+            return QueryLoad(builder);            
         }
 
         /// <summary> 

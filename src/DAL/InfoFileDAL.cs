@@ -369,9 +369,9 @@ namespace CloudPublish.DAL
 			
 			DataSet ds=PageGet(where.ToString(),start, limit);
 			if(ds==null) return "";
-			string reult=dorvara.Json.JsonBuilder.Convert(ds.Tables[0],count);
+			string result=dorvara.Json.JsonBuilder.Convert(ds.Tables[0],count);
 			
-			return reult;
+			return result;
 		}
 		/// <summary>
 		/// 查询记录

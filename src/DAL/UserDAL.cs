@@ -363,9 +363,9 @@ namespace CloudPublish.DAL {
 			DataSet dsList = PageGet(where.ToString(false),start,limit);
 			if (dsList==null)
 				return "";
-			string josnStr =  dorvara.Json.JsonBuilder.Convert(dsList.Tables[0],count );
+			string jsonStr =  dorvara.Json.JsonBuilder.Convert(dsList.Tables[0],count );
 			
-			return  josnStr ;
+			return  jsonStr ;
 		}
 
 		//物理分页
