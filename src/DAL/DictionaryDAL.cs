@@ -199,11 +199,11 @@ namespace CloudPublish.DAL
 
 
 		public Dictionary Load(DataRow row) {
-			Dictionary obj = new Dictionary();
-			        if(!(row["Dic_ID"] is System.DBNull)) obj.ID = (System.Guid)row["Dic_ID"];
-			        if(!(row["Dic_Key"] is System.DBNull)) obj.Key = (System.String)row["Dic_Key"];
-			        if(!(row["Dic_Value"] is System.DBNull)) obj.Value = (System.String)row["Dic_Value"];
-			return obj;
+			Dictionary model = new Dictionary();
+			        if(!(row["Dic_ID"] is System.DBNull)) model.ID = (System.Guid)row["Dic_ID"];
+			        if(!(row["Dic_Key"] is System.DBNull)) model.Key = (System.String)row["Dic_Key"];
+			        if(!(row["Dic_Value"] is System.DBNull)) model.Value = (System.String)row["Dic_Value"];
+			return model;
 		}
 
 		public Dictionary Load(string keyValue) {
@@ -260,8 +260,8 @@ namespace CloudPublish.DAL
 			DataSet data = GetList(where);
 			if (data.Tables[0].Rows.Count > 0) {
 				for (int j = 0; j < data.Tables[0].Rows.Count; j++) {
-					Dictionary obj=Load(data.Tables[0].Rows[j]);
-					returnList.Add(obj);
+					Dictionary model=Load(data.Tables[0].Rows[j]);
+					returnList.Add(model);
 				}
 			}
 
@@ -281,9 +281,9 @@ namespace CloudPublish.DAL
 
 			for (int i = 0; i < dt.Rows.Count; i++) {
 
-				Dictionary obj = this.Load(dt.Rows[i]);
+				Dictionary model = this.Load(dt.Rows[i]);
 
-				returnList.Add(obj);
+				returnList.Add(model);
 
 			}
 			return returnList;

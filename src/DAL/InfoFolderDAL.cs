@@ -314,11 +314,11 @@ namespace CloudPublish.DAL
     /// </summary>
     public string PageGet(QueryBuilder where, int start, int limit)
     {
-      int c=this.Count(where);
+      int count=this.Count(where);
       DataSet ds=PageGet(where.ToString(false),start,limit);
       if(ds==null)return "";
-      string rs=JsonBuilder.Convert(ds.Tables[0],c);
-      return rs;
+      string json=JsonBuilder.Convert(ds.Tables[0],count);
+      return json;
     }
     
     /// <summary>

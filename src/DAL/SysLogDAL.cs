@@ -307,12 +307,12 @@ namespace CloudPublish.DAL
 		{
 			SysLogList list = new SysLogList();
 			
-			DataSet dt = GetList(where);
-			if(dt.Tables[0].Rows.Count > 0)
+			DataSet ds = GetList(where);
+			if(ds.Tables[0].Rows.Count > 0)
 			{
-				for(int i=0;i<dt.Tables[0].Rows.Count;i++)
+				for(int i=0;i<ds.Tables[0].Rows.Count;i++)
 				{
-					SysLog entity = Load(dt.Tables[0].Rows[i]);
+					SysLog entity = Load(ds.Tables[0].Rows[i]);
 					list.Add(entity);//绑定到对象里面
 				}
 			}
