@@ -32,11 +32,11 @@ namespace CloudPublish.DAL
 		/// </summary>
 		public bool Exists(string keyField, string keyValue)
 		{
-			SqlBuilder sqlBuider = new SqlBuilder();
-			sqlBuider.fields.Add("count(1)");
-			sqlBuider.AddTables(this.TableName);
-			sqlBuider.where.AddQuery(keyField, keyValue);
-			return base.Exists(sqlBuider.ToString());
+			SqlBuilder sqlBuilder = new SqlBuilder();
+			sqlBuilder.fields.Add("count(1)");
+			sqlBuilder.AddTables(this.TableName);
+			sqlBuilder.where.AddQuery(keyField, keyValue);
+			return base.Exists(sqlBuilder.ToString());
 		}
 
 		#endregion
@@ -212,7 +212,6 @@ namespace CloudPublish.DAL
 		/// </summary>
 		public Employ QueryLoad(QueryBuilder where)
 		{
-			Employ model = new Employ();
 			//创建查询Sql语句
 			SqlBuilder builder = new SqlBuilder();
 			builder.AddTables(TableName);

@@ -208,9 +208,9 @@ namespace CloudPublish.DAL
         /// </summary>
         public CloudPublish.Model.Familiar Load(string keyValue)
         {
-            QueryBuilder buidler = new QueryBuilder();            
-            buidler.AddQuery(KeyField, keyValue);
-            return QueryLoad(buidler);            
+            QueryBuilder builder = new QueryBuilder();            
+            builder.AddQuery(KeyField, keyValue);
+            return QueryLoad(builder);            
         }
 
         /// <summary> 
@@ -223,8 +223,6 @@ namespace CloudPublish.DAL
             s.fields.Add("*");
             s.where = where;
 			
-            CloudPublish.Model.Familiar model = new CloudPublish.Model.Familiar();
-		
             DataSet ds = base.Query(s.ToString());
             if (ds.Tables[0].Rows.Count > 0)
             {

@@ -277,7 +277,6 @@ namespace CloudPublish.DAL
             selectBuilder.AddTables(TableName);
             selectBuilder.fields.Add("*");
             selectBuilder.where = where;
-            FamiliarGroup entity = new FamiliarGroup();
             DataSet ds = Query(selectBuilder.ToString());
             if (ds.Tables[0].Rows.Count > 0)
             {
@@ -391,10 +390,10 @@ namespace CloudPublish.DAL
         public string PageGet(QueryBuilder where, int start, int limit)
         {
             int count = Count(where);
-            DataSet da = PageGet(where.ToString(), start, limit);
-            if (da == null) return "";
+            DataSet ds = PageGet(where.ToString(), start, limit);
+            if (ds == null) return "";
 
-            string jsonString = dorvara.Json.JsonBuilder.Convert(da.Tables[0], count);
+            string jsonString = dorvara.Json.JsonBuilder.Convert(ds.Tables[0], count);
             return jsonString;
         }
         #endregion

@@ -143,10 +143,10 @@ namespace CloudPublish.DAL
 
 		public bool Delete(string keyValue)
 		{
-            DeleteBuilder ds = new DeleteBuilder();
-            ds.from(TableName);
-            ds.where(KeyField, keyValue);
-			return Execute(ds.ToString());
+            DeleteBuilder db = new DeleteBuilder();
+            db.from(TableName);
+            db.where(KeyField, keyValue);
+			return Execute(db.ToString());
 		}
 
 		public bool DeleteList( string IdList )
@@ -257,7 +257,6 @@ namespace CloudPublish.DAL
             sb.fields.Add("*");
             sb.where = where;
 
-            HouseTenant model = new HouseTenant();
             DataSet ds = Query(sb.ToString());
             if (ds.Tables[0].Rows.Count > 0)
             {

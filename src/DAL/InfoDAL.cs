@@ -39,9 +39,8 @@ namespace CloudPublish.DAL
         }
 
 
-        public string GetUpdateSql(CloudPublish.Model.Info entity)
+        public string GetUpdateSql(CloudPublish.Model.Info model)
         {
-            CloudPublish.Model.Info model = (CloudPublish.Model.Info)entity;
             UpdateBuilder builder = new UpdateBuilder();
             builder.addTable(this.TableName);
             builder.Add("Info_Title", model.Title);
@@ -53,13 +52,12 @@ namespace CloudPublish.DAL
             builder.Add("Info_Category", model.Category);
             builder.Add("Info_Type", model.Type);
             builder.Add("Info_PublishTime", model.PublishTime);
-            builder.query.AddQuery("Info_Id", entity.Id.ToString());
+            builder.query.AddQuery("Info_Id", model.Id.ToString());
             return builder.ToString();
         }
 
-        public string GetInsertSql(CloudPublish.Model.Info entity)
+        public string GetInsertSql(CloudPublish.Model.Info model)
         {
-            CloudPublish.Model.Info model = (CloudPublish.Model.Info)entity;
             InsertBuilder builder = new InsertBuilder();
             builder.tableName = this.TableName;
             builder.Add("Info_Title", model.Title);
@@ -132,8 +130,7 @@ namespace CloudPublish.DAL
         public DataSet PageGet(string fields, string strWhere, int start, int limit)
         {
             string sql = SqlPage.simplePager(this.TableName, fields, strWhere, this.KeyField, start, limit);
-            DataSet ds = Query(sql);
-            return ds;
+            return Query(sql);
         }
 
 
@@ -219,7 +216,6 @@ namespace CloudPublish.DAL
             sql.AddTables(TableName);
             sql.fields.Add("*");
             sql.where = where;
-            CloudPublish.Model.Info model = new CloudPublish.Model.Info();
             DataSet ds = base.Query(sql.ToString());
             if (ds.Tables[0].Rows.Count > 0)
             {
@@ -326,8 +322,7 @@ namespace CloudPublish.DAL
             {
                 sql = SqlPage.simplePager(this.TableName, fields, strWhere, orderby, this.KeyField, start, limit);
             }
-            DataSet ds = Query(sql);
-            return ds;
+            return Query(sql);
         }
 
 
@@ -342,8 +337,7 @@ namespace CloudPublish.DAL
             {
                 sql = SqlPage.simplePager(this.TableName, "*", strWhere, orderby, this.KeyField, start, limit);
             }
-            DataSet ds = Query(sql);
-            return ds;
+            return Query(sql);
         }
 
 

@@ -255,7 +255,6 @@ namespace CloudPublish.DAL
 			sql.AddTables(TableName);
 			sql.fields.Add("*");
 			sql.where=where;
-			CloudPublish.Model.InfoFile model=new CloudPublish.Model.InfoFile();
 			DataSet ds = Query(sql.ToString());
 			if (ds.Tables[0].Rows.Count > 0)
 			{
@@ -370,9 +369,9 @@ namespace CloudPublish.DAL
 			
 			DataSet ds=PageGet(where.ToString(),start, limit);
 			if(ds==null) return "";
-			string reult=dorvara.Json.JsonBuilder.Convert(ds.Tables[0],count);
+			string result=dorvara.Json.JsonBuilder.Convert(ds.Tables[0],count);
 			
-			return reult;
+			return result;
 		}
 		/// <summary>
 		/// 查询记录

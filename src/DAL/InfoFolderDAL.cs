@@ -232,7 +232,6 @@ namespace CloudPublish.DAL
       s.AddTables(this.TableName);
       s.fields.Add("*");
       s.where=where;
-      CloudPublish.Model.InfoFolder entity=new CloudPublish.Model.InfoFolder();
       DataSet ds=this.Query(s.ToString());
       if(ds.Tables[0].Rows.Count>0)
       {
@@ -250,14 +249,14 @@ namespace CloudPublish.DAL
     /// <returns></returns>
     public DataSet GetDataSet(string strFields,string strWhere)
     {
-      SqlBuilder sqlstr=new SqlBuilder();
-      sqlstr.fieldList=strFields;
-      sqlstr.tables=this.TableName;
+      SqlBuilder s=new SqlBuilder();
+      s.fieldList=strFields;
+      s.tables=this.TableName;
       if (strWhere.Trim() != "")
       {
-        sqlstr.where.Add(strWhere);
+        s.where.Add(strWhere);
       }
-      return this.Query(sqlstr.ToString());
+      return this.Query(s.ToString());
     }
     
     public DataSet GetDataSet(string strWhere)
@@ -315,11 +314,11 @@ namespace CloudPublish.DAL
     /// </summary>
     public string PageGet(QueryBuilder where, int start, int limit)
     {
-      int c=this.Count(where);
+      int count=this.Count(where);
       DataSet ds=PageGet(where.ToString(false),start,limit);
       if(ds==null)return "";
-      string rs=JsonBuilder.Convert(ds.Tables[0],c);
-      return rs;
+      string json=JsonBuilder.Convert(ds.Tables[0],count);
+      return json;
     }
     
     /// <summary>

@@ -276,7 +276,6 @@ namespace CloudPublish.DAL {
 			sql.AddTables(TableName);			
 			sql.fields.Add("*");
 			sql.where=where;
-			CloudPublish.Model.User entity = new CloudPublish.Model.User();
 			DataSet ds = Query(sql.ToString());
 			if (ds.Tables[0].Rows.Count>0) {
 				return Load(ds.Tables[0].Rows[0]);
@@ -364,9 +363,9 @@ namespace CloudPublish.DAL {
 			DataSet dsList = PageGet(where.ToString(false),start,limit);
 			if (dsList==null)
 				return "";
-			string josnStr =  dorvara.Json.JsonBuilder.Convert(dsList.Tables[0],count );
+			string jsonStr =  dorvara.Json.JsonBuilder.Convert(dsList.Tables[0],count );
 			
-			return  josnStr ;
+			return  jsonStr ;
 		}
 
 		//物理分页

@@ -39,9 +39,8 @@ namespace CloudPublish.DAL
         }
 
 
-        public string GetUpdateSql(CloudPublish.Model.Withdraw entity)
+        public string GetUpdateSql(CloudPublish.Model.Withdraw model)
         {
-            CloudPublish.Model.Withdraw model = (CloudPublish.Model.Withdraw)entity;
             UpdateBuilder builder = new UpdateBuilder();
             builder.addTable(this.TableName);
             builder.Add("Withdraw_UserId", model.UserId);
@@ -51,13 +50,12 @@ namespace CloudPublish.DAL
             builder.Add("Withdraw_Operator", model.Operator);
             builder.Add("Withdraw_Remark", model.Remark);
             builder.Add("Withdraw_FinishTime", model.FinishTime);
-            builder.query.AddQuery("Withdraw_Id", entity.Id.ToString());
+            builder.query.AddQuery("Withdraw_Id", model.Id.ToString());
             return builder.ToString();
         }
 
-        public string GetInsertSql(CloudPublish.Model.Withdraw entity)
+        public string GetInsertSql(CloudPublish.Model.Withdraw model)
         {
-            CloudPublish.Model.Withdraw model = (CloudPublish.Model.Withdraw)entity;
             InsertBuilder builder = new InsertBuilder();
             builder.tableName = this.TableName;
             builder.Add("Withdraw_UserId", model.UserId);
@@ -128,8 +126,7 @@ namespace CloudPublish.DAL
         public DataSet PageGet(string fields, string strWhere, int start, int limit)
         {
             string sql = SqlPage.simplePager(this.TableName, fields, strWhere, this.KeyField, start, limit);
-            DataSet ds = Query(sql);
-            return ds;
+            return Query(sql);
         }
 
 
@@ -213,7 +210,6 @@ namespace CloudPublish.DAL
             sql.AddTables(TableName);
             sql.fields.Add("*");
             sql.where = where;
-            CloudPublish.Model.Withdraw model = new CloudPublish.Model.Withdraw();
             DataSet ds = base.Query(sql.ToString());
             if (ds.Tables[0].Rows.Count > 0)
             {
@@ -320,8 +316,7 @@ namespace CloudPublish.DAL
             {
                 sql = SqlPage.simplePager(this.TableName, fields, strWhere, orderby, this.KeyField, start, limit);
             }
-            DataSet ds = Query(sql);
-            return ds;
+            return Query(sql);
         }
 
 
@@ -336,8 +331,7 @@ namespace CloudPublish.DAL
             {
                 sql = SqlPage.simplePager(this.TableName, "*", strWhere, orderby, this.KeyField, start, limit);
             }
-            DataSet ds = Query(sql);
-            return ds;
+            return Query(sql);
         }
 
 
