@@ -126,14 +126,14 @@ namespace  CloudPublish.Facade {
 		public  AdminUserList GetListByGroupId(string groupId)
 		{
 			QueryBuilder where = new QueryBuilder();
-			return manager.GetList( getFieldList().ToString(), where.ToString());
+			return manager.GetList( getFieldList(), where.ToString());
 		}
 
 		public  AdminUserList GetListByUserId(string userId)
 		{
 			QueryBuilder where = new QueryBuilder();
 			where.AddQuery("admin_Id", userId);
-			return manager.GetList( getFieldList().ToString(), where.ToString());
+			return manager.GetList( getFieldList(), where.ToString());
 		}
 		
 		/// <summary>

@@ -92,7 +92,7 @@ namespace CloudPublish.Facade
             query.AddQuery(ElementBindDict.BindField, name);
             query.AddQuery(ElementBindDict.SiteId, siteid);
             Result result = new Result();
-            result.returnResult = ((DAL.ElementBindDAL)manager).Delete(query);
+            result.returnResult = manager.Delete(query);
             return result.getJsonMessage();
         }
 

@@ -511,7 +511,7 @@ namespace CloudPublish.Facade
             if (tasks == null || tasks.Count == 0) return result;
             for (int i = 0; i < tasks.Count; i++)
             {
-                Task task = (Task)tasks[i];
+                Task task = tasks[i];
                 totalMoney += CloudPublish.Constants.InfoCost;//获取帐单的总金额
             }
             /* 新建结算账单*/
@@ -521,7 +521,7 @@ namespace CloudPublish.Facade
             record.UserId = user.Id;
             record.CreateTime = DateTime.Now.ToString(); ;
             record.Source = "任务结算";
-            result = (Result)BalanceRecordManager.getInstance().AddEntity(record);
+            result = BalanceRecordManager.getInstance().AddEntity(record);
             if (!result.returnResult) return result;
 
             /*批量更新任务为已结算，记录结算的ID*/

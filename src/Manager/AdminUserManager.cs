@@ -27,10 +27,10 @@ namespace CloudPublish.Manager
             if ( rows > 0 && page >= 0 ) {
                 int count = Count(where);
                 DataSet ds = PageGet(page, rows, where.ToString(false), "");
-                return JsonBuilder.ConvertJQuery((DataTable)ds.Tables[0], count);
+                return JsonBuilder.ConvertJQuery(ds.Tables[0], count);
             } else {
                 DataSet ds = GetDataSet(where.ToString());
-                return JsonBuilder.ConvertJQuery((DataTable)ds.Tables[0]);
+                return JsonBuilder.ConvertJQuery(ds.Tables[0]);
             }
         }
         public string SortQuery(HttpRequest request) {
@@ -49,11 +49,11 @@ namespace CloudPublish.Manager
             int count = 0;
             if(rows > 0) {
                 ds = GetPage(table, " * ", where.ToString(false), orderby, rows, page, out count);
-                return JsonBuilder.ConvertJQuery((DataTable)ds.Tables[0], count);
+                return JsonBuilder.ConvertJQuery(ds.Tables[0], count);
             } else {
                 where.setOrderBy(orderby);
                 ds = GetDataSet(where.ToString());
-                return JsonBuilder.ConvertJQuery((DataTable)ds.Tables[0]);
+                return JsonBuilder.ConvertJQuery(ds.Tables[0]);
             }
         }
         private static bool IsSafeOrder(string sort, string order) {
@@ -104,7 +104,7 @@ namespace CloudPublish.Manager
             int rows = PageHelper.getIntParameter(request, "rows");
             int count = Count(where);
             DataSet ds = PageGet(page, rows, where.ToString(false), "");
-            return JsonBuilder.ConvertJQuery((DataTable)ds.Tables[0], count);
+            return JsonBuilder.ConvertJQuery(ds.Tables[0], count);
         }
 		#endregion
 

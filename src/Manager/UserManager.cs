@@ -157,7 +157,7 @@ namespace CloudPublish.Manager {
 		
 			string id = PageHelper.GetParameter(request,"id" );			
 			
-			CloudPublish.Model.User model = (CloudPublish.Model.User)Load(id);
+			CloudPublish.Model.User model = Load(id);
 			model = (CloudPublish.Model.User)(ReflectionObject.GetModel(model, model.GetType(), request)); 
 					
 			return  UpdateEntity(model).getJQueryMessage( );
