@@ -111,8 +111,7 @@ namespace CloudPublish.Facade
                     sql.AddQuery("Balance_Status" ,status);
                 }
                 sql.setOrderBy(new string[] { "Balance_CreateTime" });
-                BalanceRecordList list = manager.GetList(getFieldList(), sql);
-                return list;
+                return manager.GetList(getFieldList(), sql);
         }
 
         public Fields getFieldList()

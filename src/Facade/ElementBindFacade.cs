@@ -119,8 +119,7 @@ namespace CloudPublish.Facade
         {
             string siteid = PageHelper.GetParameter(request, "SiteId");
 
-            ElementBindList list = GetListBySiteId(siteid);
-            return list;
+            return GetListBySiteId(siteid);
 
         }
 

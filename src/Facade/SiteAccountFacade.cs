@@ -124,8 +124,7 @@ namespace CloudPublish.Facade {
             QueryBuilder qb = new QueryBuilder();
             qb.AddQuery("SiteAccount_SiteId", SiteId);
             qb.AddQuery("SiteAccount_UserId", UserId);
-            SiteAccount model = SiteAccountManager.getInstance().QueryLoad(qb);
-            return model;
+            return SiteAccountManager.getInstance().QueryLoad(qb);
         }
 
         public String GetSiteAccountName(String siteId, String userId) {

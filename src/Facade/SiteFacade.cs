@@ -105,8 +105,7 @@ namespace CloudPublish.Facade {
             Site.Id = Guid.NewGuid().ToString();
             Site.CreateTime = DateTime.Now.ToString();
 
-            Result rst = manager.AddEntity(Site);
-            return rst.getJsonMessage();
+            return manager.AddEntity(Site).getJsonMessage();
         }
 
         /// <summary>

@@ -190,8 +190,7 @@ namespace CloudPublish.Facade
 
                 String id = jsons[i];
                 TaskGroup entity = TaskGroupManager.getInstance().Load(id);
-                decimal result = this.getPublishMoney(entity);
-                price =price+ result;
+                price = price + this.getPublishMoney(entity);
             }
             return price;
         }

@@ -242,8 +242,7 @@ namespace CloudPublish.Facade
       param.add("mode","load");
       string query=http.addParams(http.UserUrl,param);
       string rs=http.httpGet(query);
-      User user=(User)Newtonsoft.Json.JavaScriptConvert.DeserializeObject(rs, typeof(User));
-      return user;
+      return (User)Newtonsoft.Json.JavaScriptConvert.DeserializeObject(rs, typeof(User));
     }
 
   }

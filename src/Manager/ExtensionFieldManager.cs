@@ -143,12 +143,10 @@ namespace CloudPublish.Manager
 			if (! (rows<=0 || page<0)){
 			int total=this.Count(query);
 			DataSet ds=this.PageGet(page,rows,query.ToString(false),"");
-			String retVal=dorvara.Json.JsonBuilder.ConvertJQuery(ds.Tables[0],total);
-			return retVal;
+			return dorvara.Json.JsonBuilder.ConvertJQuery(ds.Tables[0],total);
 			}else {
 				DataSet ds=this.GetDataSet(query.ToString());
-				String retVal=dorvara.Json.JsonBuilder.ConvertJQuery(ds.Tables[0]);
-				return retVal;
+				return dorvara.Json.JsonBuilder.ConvertJQuery(ds.Tables[0]);
 			}
 		}
 		public String SortQuery(HttpRequest request){
@@ -166,13 +164,11 @@ namespace CloudPublish.Manager
 			int total=0;
 			if (rows>0){
 				ds=this.GetPage(tableName," * ",query.ToString(false),key,rows,page,out total);
-				String retVal=dorvara.Json.JsonBuilder.ConvertJQuery(ds.Tables[0],total);
-				return retVal;
+				return dorvara.Json.JsonBuilder.ConvertJQuery(ds.Tables[0],total);
 			} else {
 				query.setOrderBy(key);
 				ds=this.GetDataSet(query.ToString());
-				String retVal=dorvara.Json.JsonBuilder.ConvertJQuery(ds.Tables[0]);
-				return retVal;
+				return dorvara.Json.JsonBuilder.ConvertJQuery(ds.Tables[0]);
 			}
 
 		}
@@ -224,8 +220,7 @@ namespace CloudPublish.Manager
             Int32 rows = PageHelper.getIntParameter(request, "rows");
 			int total=this.Count(query);
 			DataSet ds=this.PageGet(page,rows,query.ToString(false),"");
-			String retVal=dorvara.Json.JsonBuilder.ConvertJQuery(ds.Tables[0],total);
-			return retVal;
+			return dorvara.Json.JsonBuilder.ConvertJQuery(ds.Tables[0],total);
 		}
 	}
 }

@@ -25,12 +25,10 @@ namespace CloudPublish.Manager {
             if (!(rows <= 0 || page < 0)) {
                 int total = this.Count(query);
                 DataSet ds = this.PageGet(page, rows, query.ToString(false), "");
-                String retVal = dorvara.Json.JsonBuilder.ConvertJQuery(ds.Tables[0], total);
-                return retVal;
+                return dorvara.Json.JsonBuilder.ConvertJQuery(ds.Tables[0], total);
             } else {
                 DataSet ds = this.GetDataSet(query.ToString());
-                String retVal = dorvara.Json.JsonBuilder.ConvertJQuery(ds.Tables[0]);
-                return retVal;
+                return dorvara.Json.JsonBuilder.ConvertJQuery(ds.Tables[0]);
             }
         }
         public String Delete(HttpRequest request) {
@@ -67,8 +65,7 @@ namespace CloudPublish.Manager {
             Int32 rows = PageHelper.getIntParameter(request, "rows");
             int total = getInstance().Count(query);
             DataSet ds = getInstance().PageGet(page, rows, query.ToString(false), "");
-            String retVal = dorvara.Json.JsonBuilder.ConvertJQuery(ds.Tables[0], total);
-            return retVal;
+            return dorvara.Json.JsonBuilder.ConvertJQuery(ds.Tables[0], total);
         }
 
         #region

@@ -162,14 +162,12 @@ namespace CloudPublish.Manager
                 int count = this.Count(where);
                 DataSet dsPage = this.PageGet(page, rows, where.ToString(false), "");
 
-                string json = JsonBuilder.ConvertJQuery(dsPage.Tables[0], count);
-                return json;
+                return JsonBuilder.ConvertJQuery(dsPage.Tables[0], count);
             }
             else
             {
                 DataSet ds = this.GetDataSet(where.ToString());
-                string json = JsonBuilder.ConvertJQuery(ds.Tables[0]);
-                return json;
+                return JsonBuilder.ConvertJQuery(ds.Tables[0]);
             }
         }
 
@@ -192,16 +190,13 @@ namespace CloudPublish.Manager
            if (rows > 0 )
             {
                 ds = this.GetPage(tableName," * ",where.ToString(false), sqlSort,rows,page,out  totalPage);
-                string json = JsonBuilder.ConvertJQuery(ds.Tables[0],totalPage);
-                return json;
+                return JsonBuilder.ConvertJQuery(ds.Tables[0],totalPage);
             }
             else
             {
-                QueryBuilder orderBy=where;
-                orderBy.setOrderBy(sqlSort);
+                where.setOrderBy(sqlSort);
                 ds = this.GetDataSet(where.ToString());
-                string json = JsonBuilder.ConvertJQuery(ds.Tables[0]);
-                return json;
+                return JsonBuilder.ConvertJQuery(ds.Tables[0]);
             }
         }
 
@@ -233,9 +228,7 @@ namespace CloudPublish.Manager
         public string Delete(HttpRequest request)
         {
             string id = PageHelper.GetParameter(request, "id");
-            Result ret = this.DeleteEntity(id);
-
-            return ret.getJQueryMessage() ;
+            return this.DeleteEntity(id).getJQueryMessage() ;
         }
 
 
@@ -250,8 +243,7 @@ namespace CloudPublish.Manager
             Info Entity = this.Load(id);
 
             Entity = (Info)ReflectionObject.GetModel(Entity, Entity.GetType(), request);
-            Result result = this.UpdateEntity(Entity);
-            return result.getJQueryMessage();
+            return this.UpdateEntity(Entity).getJQueryMessage();
 
 
 
@@ -268,8 +260,7 @@ namespace CloudPublish.Manager
         { 
             Info Entity = new Info();
             Entity = (Info)ReflectionObject.GetModel(Entity, Entity.GetType() , request);
-            Result result = this.AddEntity(Entity);
-            return result.getJQueryMessage();
+            return this.AddEntity(Entity).getJQueryMessage();
 
         }
 
@@ -290,8 +281,7 @@ namespace CloudPublish.Manager
             tree.NameFiled="";
             tree.rootId=id;
 
-            String sTreeList = tree.ToString(ds,rootName);
-            return sTreeList;
+            return tree.ToString(ds,rootName);
         }
 
          /// <summary>
@@ -311,8 +301,7 @@ namespace CloudPublish.Manager
             int count = Count(where);
             DataSet dsPage = PageGet(page, rows, where.ToString(false), "");
 
-            string json = JsonBuilder.ConvertJQuery(dsPage.Tables[0], count);
-            return json;
+            return JsonBuilder.ConvertJQuery(dsPage.Tables[0], count);
         }
         #endregion
         private static InfoManager instance = null;

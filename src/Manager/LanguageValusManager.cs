@@ -205,8 +205,7 @@ namespace CloudPublish.Manager
 			sql.fields.Add("Lan_Remark");
 			
 			sql.where.AddQuery("Lan_type", typeID);
-			DataSet ds = this.Query(sql.ToString());
-			return ds;
+			return this.Query(sql.ToString());
 		}
 
 		#endregion

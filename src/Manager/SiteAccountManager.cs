@@ -96,8 +96,7 @@ namespace CloudPublish.Manager
         public string Delete(HttpRequest request)
         {
             string Id = PageHelper.GetParameter(request, "id");
-            Result m= this.DeleteEntity(Id);
-            return m.getJQueryMessage();
+            return this.DeleteEntity(Id).getJQueryMessage();
         }
         #endregion
 
@@ -113,8 +112,7 @@ namespace CloudPublish.Manager
             SiteAccount model =Load(keyValue);
             
             model = (SiteAccount)ReflectionObject.GetModel(model,model.GetType(), request);
-            Result result = this.UpdateEntity(model);
-           return result.getJQueryMessage();
+            return this.UpdateEntity(model).getJQueryMessage();
         }
         #endregion
 
@@ -128,8 +126,7 @@ namespace CloudPublish.Manager
         {
             SiteAccount model =new SiteAccount();
            model = (SiteAccount)ReflectionObject.GetModel(model,model.GetType(), request);
-           Result result = this.AddEntity(model);
-           return result.getJQueryMessage();
+           return this.AddEntity(model).getJQueryMessage();
         }
         #endregion
 

@@ -162,14 +162,12 @@ namespace CloudPublish.Manager
                 int count = this.Count(where);
                 DataSet dsPage = this.PageGet(page, rows, where.ToString(false), "");
 
-                string json = JsonBuilder.ConvertJQuery(dsPage.Tables[0], count);
-                return json;
+                return JsonBuilder.ConvertJQuery(dsPage.Tables[0], count);
             }
             else
             {
                 DataSet ds = this.GetDataSet(where.ToString());
-                string json = JsonBuilder.ConvertJQuery(ds.Tables[0]);
-                return json;
+                return JsonBuilder.ConvertJQuery(ds.Tables[0]);
             }
         }
 
@@ -184,9 +182,7 @@ namespace CloudPublish.Manager
         public string Delete(HttpRequest request)
         {
             string id = PageHelper.GetParameter(request, "id");
-            Result ret = this.DeleteEntity(id);
-
-            return ret.getJQueryMessage() ;
+            return this.DeleteEntity(id).getJQueryMessage() ;
         }
 
 
@@ -201,8 +197,7 @@ namespace CloudPublish.Manager
             Site Entity = this.Load(id);
 
             Entity = (Site)ReflectionObject.GetModel(Entity, Entity.GetType(), request);
-            Result result = this.SaveEntity(Entity);
-            return result.getJQueryMessage();
+            return this.SaveEntity(Entity).getJQueryMessage();
 
 
 
@@ -219,8 +214,7 @@ namespace CloudPublish.Manager
         { 
             Site Entity = new Site();
             Entity = (Site)ReflectionObject.GetModel(Entity, Entity.GetType() , request);
-            Result result = this.AddEntity(Entity);
-            return result.getJQueryMessage();
+            return this.AddEntity(Entity).getJQueryMessage();
 
         }
 
@@ -241,8 +235,7 @@ namespace CloudPublish.Manager
             tree.NameFiled="";
             tree.rootId=id;
 
-            String sTreeList = tree.ToString(ds,rootName);
-            return sTreeList;
+            return tree.ToString(ds,rootName);
         }
 
          /// <summary>
@@ -262,8 +255,7 @@ namespace CloudPublish.Manager
             int count = getInstance().Count(where);
             DataSet dsPage = getInstance().PageGet(page, rows, where.ToString(false), "");
 
-            string json = JsonBuilder.ConvertJQuery(dsPage.Tables[0], count);
-            return json;
+            return JsonBuilder.ConvertJQuery(dsPage.Tables[0], count);
         }
         #endregion
         private static SiteManager instance = null;
