@@ -131,7 +131,7 @@ namespace CloudPublish.Facade
 	            user.Money += money;
 	            UserManager.getInstance().UpdateEntity(user);
 	        }
-	        return manager.AddEntity(model).getJsonMessage();;
+	        return manager.AddEntity(model).getJsonMessage();
 	    }
 
         public ChargeRecordList GetListBySalesId(QueryBuilder where, string id)
@@ -166,7 +166,7 @@ namespace CloudPublish.Facade
 	        balance.UserId = user.Id;
 	        balance.CreateTime = DateTime.Now.ToString();
 	        balance.Source = "客户充值";
-            result = BalanceRecordManager.getInstance().AddEntity(balance); ;//结算
+            result = BalanceRecordManager.getInstance().AddEntity(balance);//结算
             if (!result.returnResult)
             {
                 return result;

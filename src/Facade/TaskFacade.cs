@@ -488,7 +488,6 @@ namespace CloudPublish.Facade
                 Result tempResult2 = ChargeRecordFacade.getInstance().SalesFigure(list[i]);
                 result.returnMessage += tempResult.returnMessage + "\n" + tempResult2.returnMessage + "\n";
             }
-            result.returnMessage = result.returnMessage;
             result.returnResult = true;
 			return result;
 
@@ -519,7 +518,7 @@ namespace CloudPublish.Facade
             record.Id = GUIDBuilder.NewGuid();
             record.Money = totalMoney;
             record.UserId = user.Id;
-            record.CreateTime = DateTime.Now.ToString(); ;
+            record.CreateTime = DateTime.Now.ToString();
             record.Source = "任务结算";
             result = BalanceRecordManager.getInstance().AddEntity(record);
             if (!result.returnResult) return result;

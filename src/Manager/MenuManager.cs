@@ -256,8 +256,6 @@ namespace CloudPublish.Manager
         /// <returns></returns>
         public String buildMenuHtml(string parentID, AdminUser account, HttpSessionState Session)
         {
-            String strMHTML = "";
-            MenuList result = new MenuList();
             QueryBuilder w = new QueryBuilder();
             w.AddQuery("Mn_parentMenu", parentID);
             w.setOrderBy("Mn_parentMenu", "Mn_order");
@@ -311,8 +309,6 @@ namespace CloudPublish.Manager
         /// <returns></returns>
         public String buildTopMenuHtml(AdminUser account, HttpSessionState Session)
         {
-            String strMHTML = "";
-            MenuList result = new MenuList();
             QueryBuilder w = new QueryBuilder();
             w.AddQuery("Mn_parentMenu", string.Empty);
             w.setOrderBy("Mn_parentMenu", "Mn_order");
