@@ -185,10 +185,10 @@ namespace CloudPublish.Manager
         // 排序查询
         public string SortQuery(HttpRequest request)
         {
-            string tables = TableName;
+            string tableName = TableName;
             // The default order is by ExtField_Name. A client sort replaces it only when
             // IsSafeSort accepts both parts.
-            string fieldList = "ExtField_Name"; 
+            string orderBy = "ExtField_Name"; 
             //分页参数
             int currentPage = PageHelper.getIntParameter(request, "page");
             int rows = PageHelper.getIntParameter(request, "rows");
@@ -199,7 +199,7 @@ namespace CloudPublish.Manager
             if (sortName != string.Empty && sortType != string.Empty && IsSafeSort(sortName, sortType))
             {
                 // For example, sort=ExtField_Value and order=desc give "ExtField_Value desc".
-                fieldList = sortName + " " + sortType;
+                orderBy = sortName + " " + sortType;
             }
 
             // 查询条件
@@ -211,12 +211,12 @@ namespace CloudPublish.Manager
             if (rows > 0)
             {
                 // page is passed as sent, without the minus one that Query applies.
-                ds = GetPage(tables, " * ", where.ToString(false), fieldList, rows, currentPage, out rowCount);
+                ds = GetPage(tableName, " * ", where.ToString(false), orderBy, rows, currentPage, out rowCount);
                 return JsonBuilder.ConvertJQuery(ds.Tables[0], rowCount);
             }
             else
             {
-                where.setOrderBy(fieldList);
+                where.setOrderBy(orderBy);
                 // Without paging, the order is attached to the condition instead and no total is
                 // returned.
                 ds = GetDataSet(where.ToString());

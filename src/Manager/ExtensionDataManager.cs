@@ -158,8 +158,8 @@ namespace CloudPublish.Manager
 
         public String SortQuery(HttpRequest request)
         {
-            String tableEntity = this.TableName;
-            String idField = "ed_Id";
+            String tableName = this.TableName;
+            String orderBy = "ed_Id";
 
             int page = PageHelper.getIntParameter(request, "page");
             int rows = PageHelper.getIntParameter(request, "rows");
@@ -169,19 +169,19 @@ namespace CloudPublish.Manager
                 && Regex.IsMatch(sortField ?? string.Empty, "^[A-Za-z0-9_]+$")
                 && Regex.IsMatch(order ?? string.Empty, "^(?i:asc|desc)$"))
             {
-                idField = sortField + " " + order;
+                orderBy = sortField + " " + order;
             }
             QueryBuilder where = ReflectionObject.GetQuery(request, typeof(CloudPublish.Dict.ExtensionDataDict));
             DataSet ds = null;
             int recordCount = 0;
             if (rows > 0)
             {
-                ds = base.GetPage(tableEntity, " * ", where.ToString(false), idField, rows, page, out recordCount);
+                ds = base.GetPage(tableName, " * ", where.ToString(false), orderBy, rows, page, out recordCount);
                 return JsonBuilder.ConvertJQuery(ds.Tables[0], recordCount);
             }
             else
             {
-                where.setOrderBy(idField);
+                where.setOrderBy(orderBy);
                 ds = base.GetDataSet(where.ToString());
                 return JsonBuilder.ConvertJQuery(ds.Tables[0]);
             }

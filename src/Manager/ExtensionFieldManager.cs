@@ -151,22 +151,22 @@ namespace CloudPublish.Manager
 		}
 		public String SortQuery(HttpRequest request){
 			string tableName=this.TableName;
-			string key = "ef_FieldName";
+			string orderBy = "ef_FieldName";
 			int page=PageHelper.getIntParameter(request,"page");
 			int rows=PageHelper.getIntParameter(request,"rows");
 			string sort=PageHelper.GetParameter(request,"sort");
 			string order=PageHelper.GetParameter(request,"order");
 			if (sort!="" && order!="" && IsSafeSort(sort,order)){	
-				key=sort+" " +order;
+				orderBy=sort+" " +order;
 			}	
 			QueryBuilder query=ReflectionObject.GetQuery(request,typeof(CloudPublish.Dict.ExtensionFieldDict));
 			DataSet ds=null;
 			int total=0;
 			if (rows>0){
-				ds=this.GetPage(tableName," * ",query.ToString(false),key,rows,page,out total);
+				ds=this.GetPage(tableName," * ",query.ToString(false),orderBy,rows,page,out total);
 				return dorvara.Json.JsonBuilder.ConvertJQuery(ds.Tables[0],total);
 			} else {
-				query.setOrderBy(key);
+				query.setOrderBy(orderBy);
 				ds=this.GetDataSet(query.ToString());
 				return dorvara.Json.JsonBuilder.ConvertJQuery(ds.Tables[0]);
 			}

@@ -222,7 +222,7 @@ namespace CloudPublish.Manager
 
 			//定义当前表的主键
 
-			string keyField = "House_Address";
+			string orderBy = "House_Address";
 
 			//设置参数
 			int pageIndex = PageHelper.getIntParameter(request, "page");
@@ -233,19 +233,19 @@ namespace CloudPublish.Manager
 			if (sortField != string.Empty && order != string.Empty)
 			{
 				if (Regex.IsMatch(sortField ?? "", @"^\w+$") && (string.Equals(order, "asc", StringComparison.OrdinalIgnoreCase) || string.Equals(order, "desc", StringComparison.OrdinalIgnoreCase)))
-					keyField = sortField + " " + order;
+					orderBy = sortField + " " + order;
 			}
 			QueryBuilder where = ReflectionObject.GetQuery(request, typeof(HouseTenantDict));
 			DataSet set = null;
 			int recordsCount = 0;
 			if (pageSize > 0)
 			{
-				set = this.GetPage(tableName, " * ", where.ToString(false), keyField, pageSize, pageIndex, out recordsCount);
+				set = this.GetPage(tableName, " * ", where.ToString(false), orderBy, pageSize, pageIndex, out recordsCount);
 				return JsonBuilder.ConvertJQuery(set.Tables[0], recordsCount);
 			}
 			else
 			{
-				where.setOrderBy(keyField);
+				where.setOrderBy(orderBy);
 				set = GetDataSet(where.ToString());
 				return JsonBuilder.ConvertJQuery(set.Tables[0]);
 			}

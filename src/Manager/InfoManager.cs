@@ -186,11 +186,11 @@ namespace CloudPublish.Manager
            }
            dorvara.data.sql.QueryBuilder where = ReflectionObject.GetQuery(request, typeof(CloudPublish.Dict.InfoDict));
            DataSet ds = null;
-           int totalPage=0;
+           int recordCount=0;
            if (rows > 0 )
             {
-                ds = this.GetPage(tableName," * ",where.ToString(false), sqlSort,rows,page,out  totalPage);
-                return JsonBuilder.ConvertJQuery(ds.Tables[0],totalPage);
+                ds = this.GetPage(tableName," * ",where.ToString(false), sqlSort,rows,page,out  recordCount);
+                return JsonBuilder.ConvertJQuery(ds.Tables[0],recordCount);
             }
             else
             {

@@ -48,7 +48,7 @@ namespace CloudPublish.Manager
         /// <returns></returns>
         public string SortQuery(HttpRequest request)
         {            
-            string strFields = TableName;
+            string tableName = TableName;
             string strOrder = KeyField;
             int page = PageHelper.getIntParameter(request, "page");
             int rows = PageHelper.getIntParameter(request, "rows");
@@ -64,7 +64,7 @@ namespace CloudPublish.Manager
             int total = 0;
             if (rows > 0)
             {
-                 dt = this.GetPage(strFields, " * ", where.ToString(false), strOrder, rows, page, out total);
+                 dt = this.GetPage(tableName, " * ", where.ToString(false), strOrder, rows, page, out total);
                 return dorvara.Json.JsonBuilder.ConvertJQuery(dt.Tables[0], total);
             }
             else

@@ -176,7 +176,7 @@ namespace CloudPublish.Manager
         public string SortQuery(HttpRequest request)
         {
             string tableName = TableName;
-            string IdField = "Setting_Id";
+            string orderBy = "Setting_Id";
             int page = PageHelper.getIntParameter(request, "page");
             int rows = PageHelper.getIntParameter(request, "rows");
             string sort = PageHelper.GetParameter(request, "sort");
@@ -190,7 +190,7 @@ namespace CloudPublish.Manager
                 && Regex.IsMatch(sort, "^[A-Za-z0-9_]+$")
                 && Regex.IsMatch(order, "^(?i:asc|desc)$"))
             {
-                IdField = sort + " " + order;
+                orderBy = sort + " " + order;
             }
             QueryBuilder query = ReflectionObject.GetQuery(request, typeof(SysSettingDict));
             DataSet ds = null;
@@ -198,12 +198,12 @@ namespace CloudPublish.Manager
             if (rows > 0)
             {
                 // Unlike Query, page is passed to GetPage as sent, without subtracting one.
-                ds = GetPage(tableName, " * ", query.ToString(false), IdField, rows, page, out total);
+                ds = GetPage(tableName, " * ", query.ToString(false), orderBy, rows, page, out total);
                 return JsonBuilder.ConvertJQuery(ds.Tables[0], total);
             }
             else
             {
-                query.setOrderBy(IdField);
+                query.setOrderBy(orderBy);
                 ds = GetDataSet(query.ToString());
                 return JsonBuilder.ConvertJQuery(ds.Tables[0]);
             }

@@ -40,15 +40,15 @@ namespace CloudPublish.Manager
 
 		public string SortQuery(HttpRequest request)
 		{
-			string TableId = this.TableName;
-			string Order = "File_CreateTime";
+			string tableName = this.TableName;
+			string orderBy = "File_CreateTime";
 			int curpage = PageHelper.getIntParameter(request, "page");
 			int pagesize = PageHelper.getIntParameter(request, "rows");
 			string sort = PageHelper.GetParameter(request,"sort");
 			string order = PageHelper.GetParameter(request,"order");
 			if(sort != string.Empty && order != string.Empty && IsSafeOrder(sort, order))
 			{
-				Order = sort + " " + order;
+				orderBy = sort + " " + order;
 			}
 			QueryBuilder query = ReflectionObject.GetQuery(request, typeof(TaskFileDict));
 
@@ -56,12 +56,12 @@ namespace CloudPublish.Manager
 			int count = 0;
 			if(pagesize > 0)
 			{
-				ds = GetPage(TableId," * ",query.ToString(false),Order,pagesize,curpage,out count);
+				ds = GetPage(tableName," * ",query.ToString(false),orderBy,pagesize,curpage,out count);
 				return JsonBuilder.ConvertJQuery(ds.Tables[0], count);					
 			}
 			else
 			{
-				query.setOrderBy(Order);
+				query.setOrderBy(orderBy);
 				ds = GetDataSet(query.ToString());					
 				return JsonBuilder.ConvertJQuery(ds.Tables[0]);
 			}						
