@@ -71,8 +71,8 @@ namespace CloudPublish.Facade
         #region 编辑数据
         public string Edit(System.Web.HttpRequest request)
         {
-            string keyIds = PageHelper.GetParameter(request, "id");
-            BalanceRecord Model = BalanceRecordManager.getInstance().Load(keyIds);
+            string id = PageHelper.GetParameter(request, "id");
+            BalanceRecord Model = BalanceRecordManager.getInstance().Load(id);
             if (Model == null) return new dorvara.Common.Result { returnMessage = "保存失败" }.getJsonMessage();
             Model = (BalanceRecord)ReflectionObject.GetModel(Model, Model.GetType(), request);
      

@@ -54,14 +54,14 @@ namespace CloudPublish.Facade
 		
 		public string Delete(HttpRequest request)
 		{
-			string parameter = PageHelper.GetParameter(request, "id");
-			return InfoFolderManager.getInstance().DeleteEntity(parameter).getJsonMessage();
+			string id = PageHelper.GetParameter(request, "id");
+			return InfoFolderManager.getInstance().DeleteEntity(id).getJsonMessage();
 		}
 		
 		public string Edit(HttpRequest request)
 		{
-			string parameter = PageHelper.GetParameter(request, "id");
-			InfoFolder infoFolder = InfoFolderManager.getInstance().Load(parameter);
+			string id = PageHelper.GetParameter(request, "id");
+			InfoFolder infoFolder = InfoFolderManager.getInstance().Load(id);
 			if (infoFolder == null) return new dorvara.Common.Result { returnMessage = "保存失败" }.getJsonMessage();
 			infoFolder = (InfoFolder)ReflectionObject.GetModel(infoFolder, infoFolder.GetType(), request);
 			return InfoFolderManager.getInstance().UpdateEntity(infoFolder).getJsonMessage();
@@ -83,8 +83,8 @@ namespace CloudPublish.Facade
 		
 		public InfoFolderList GetUserList(HttpRequest request)
 		{
-			string parameter = PageHelper.GetParameter(request, "userId");
-			return this.GetUserList(parameter);
+			string userId = PageHelper.GetParameter(request, "userId");
+			return this.GetUserList(userId);
 		}
 		
 		public InfoFolderList GetUserList(string userId)
@@ -96,8 +96,8 @@ namespace CloudPublish.Facade
 		
 		public string Load(HttpRequest request)
 		{
-			string parameter = PageHelper.GetParameter(request, "id");
-			InfoFolder infoFolder = InfoFolderManager.getInstance().Load(parameter);
+			string id = PageHelper.GetParameter(request, "id");
+			InfoFolder infoFolder = InfoFolderManager.getInstance().Load(id);
 			return infoFolder == null ? "" : infoFolder.toJSON();
 		}
 		

@@ -108,9 +108,9 @@ namespace CloudPublish.Facade
         public string Delete(HttpRequest request)
         {
             //获得ID
-            string idsArray = PageHelper.GetParameter(request, "id");
+            string ids = PageHelper.GetParameter(request, "id");
 
-           return TaskManager.getInstance().DeleteEntity(idsArray).getJsonMessage();
+           return TaskManager.getInstance().DeleteEntity(ids).getJsonMessage();
             
         }
 
@@ -374,8 +374,8 @@ namespace CloudPublish.Facade
 			}
 
 			/*abc,cde,edf, 这样的值 一般会出现*/
-			string[] id = ids.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
-			SetTaskStatus (id, status,wakerid);
+			string[] taskIds = ids.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+			SetTaskStatus (taskIds, status,wakerid);
 
 
 			result.returnResult = true;
@@ -402,8 +402,8 @@ namespace CloudPublish.Facade
 			}
 			 
 			/*abc,cde,edf, 这样的值 一般会出现*/
-			string[] id = ids.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
-			SetTaskStatus (id, status,wakerid);
+			string[] taskIds = ids.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+			SetTaskStatus (taskIds, status,wakerid);
 
 
 			result.returnResult = true;

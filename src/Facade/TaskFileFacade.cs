@@ -141,8 +141,8 @@ namespace CloudPublish.Facade
 		/// </summary>
 		public string Load(HttpRequest request)
 		{
-			string idstr = PageHelper.GetParameter(request, "id");
-			TaskFile entity = manager.Load(idstr);
+			string id = PageHelper.GetParameter(request, "id");
+			TaskFile entity = manager.Load(id);
 			if(entity != null)
 			{
 				return entity.toJSON();

@@ -183,12 +183,12 @@ namespace CloudPublish.Facade
         public decimal getPublishMoney(HttpRequest request)
         {
             String ids = PageHelper.GetParameter(request, "ids");
-            String[] jsons = ids.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+            String[] groupIds = ids.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             decimal price = 0;
-            for (int i = 0; i < jsons.Length; i++)
+            for (int i = 0; i < groupIds.Length; i++)
             {
 
-                String id = jsons[i];
+                String id = groupIds[i];
                 TaskGroup entity = TaskGroupManager.getInstance().Load(id);
                 price = price + this.getPublishMoney(entity);
             }
@@ -199,10 +199,10 @@ namespace CloudPublish.Facade
         {
             Result result = new Result();
             String ids = PageHelper.GetParameter(request, "ids");
-            String[] jsons = ids.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
-            for (int i = 0; i < jsons.Length; i++)
+            String[] groupIds = ids.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+            for (int i = 0; i < groupIds.Length; i++)
             {
-                result=this.Publish(jsons[i]);
+                result=this.Publish(groupIds[i]);
             }
             return result;
         }
@@ -330,10 +330,10 @@ namespace CloudPublish.Facade
         {
             Result result = new Result();
             String ids = PageHelper.GetParameter(request, "id");
-            String[] datas = ids.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
-            for (int i = 0; i < datas.Length; i++)
+            String[] groupIds = ids.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+            for (int i = 0; i < groupIds.Length; i++)
             {
-                result = MarkDelete(datas[i]);
+                result = MarkDelete(groupIds[i]);
             }
             return result.getJsonMessage();
         }

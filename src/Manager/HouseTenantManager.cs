@@ -261,10 +261,10 @@ namespace CloudPublish.Manager
 		public string Delete(HttpRequest request)
 		{
 			//获得id参数
-			string idsArray = PageHelper.GetParameter(request, "id");
+			string ids = PageHelper.GetParameter(request, "id");
 			//删除相关记录
 
-			return DeleteEntity(idsArray).getJQueryMessage();
+			return DeleteEntity(ids).getJQueryMessage();
 		}
 
 		/// <summary>

@@ -130,12 +130,12 @@ namespace CloudPublish.Manager
         {
             Result result = new Result();
             //批量删除
-            string[] sqlArray = keyIds.Split(',');
+            string[] ids = keyIds.Split(',');
             // Ids are deleted one at a time. The first failure stops the loop, and ids already
             // deleted stay deleted. An empty keyIds still yields one empty id.
-            for (int i = 0; i < sqlArray.Length; i++)
+            for (int i = 0; i < ids.Length; i++)
             {
-                if (!Delete(sqlArray[i]))
+                if (!Delete(ids[i]))
                 {
                     result.returnMessage = "删除失败";
                     result.returnResult = false;

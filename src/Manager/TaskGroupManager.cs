@@ -258,8 +258,8 @@ namespace CloudPublish.Manager
         #region 修改记录
         public string Edit(HttpRequest request)
         {
-                string keyIds = PageHelper.GetParameter(request, "id");
-                TaskGroup Model = this.Load(keyIds);
+                string id = PageHelper.GetParameter(request, "id");
+                TaskGroup Model = this.Load(id);
                 Model = (TaskGroup)ReflectionObject.GetModel(Model, Model.GetType(), request);
                 return this.UpdateEntity(Model).getJQueryMessage();
         }

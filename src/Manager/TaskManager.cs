@@ -295,14 +295,14 @@ namespace CloudPublish.Manager
 		/// <returns></returns>
 		public Result DeleteEntity(string keyIds)
 		{
-			string[] keyIdDict;
+			string[] ids;
 			Result result = new Result();
 			
 			// 可能会多个一起删除
-			keyIdDict = keyIds.Split(',');
-		    for (int i = 0; i < keyIdDict.Length; i++) 
+			ids = keyIds.Split(',');
+		    for (int i = 0; i < ids.Length; i++) 
 		    {
-				if (Delete(keyIdDict[i]) == false) 
+				if (Delete(ids[i]) == false) 
 				{
 					result.returnMessage = "删除失败";
 		    		result.returnResult = false;
