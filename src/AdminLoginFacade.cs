@@ -139,11 +139,11 @@ namespace CloudPublish
         public AdminUser GetAccount(HttpSessionState session)
         {
             AdminUser account = null;
-            object temp = session[ACCOUNT];
+            object value = session[ACCOUNT];
 
-            if (temp is AdminUser)
+            if (value is AdminUser)
             {
-                account = (AdminUser)temp;
+                account = (AdminUser)value;
             }
 
             return account;

@@ -227,10 +227,10 @@ namespace CloudPublish
         {
             Model.User account = null;
 
-            object obj = session[ACCOUNT];
-            if (obj is Model.User)
+            object value = session[ACCOUNT];
+            if (value is Model.User)
             {
-                account = (Model.User)obj;
+                account = (Model.User)value;
             }
             return account;
         }

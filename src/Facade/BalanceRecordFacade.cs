@@ -72,25 +72,25 @@ namespace CloudPublish.Facade
         public string Edit(System.Web.HttpRequest request)
         {
             string id = PageHelper.GetParameter(request, "id");
-            BalanceRecord Model = BalanceRecordManager.getInstance().Load(id);
-            if (Model == null) return new dorvara.Common.Result { returnMessage = "保存失败" }.getJsonMessage();
-            Model = (BalanceRecord)ReflectionObject.GetModel(Model, Model.GetType(), request);
+            BalanceRecord model = BalanceRecordManager.getInstance().Load(id);
+            if (model == null) return new dorvara.Common.Result { returnMessage = "保存失败" }.getJsonMessage();
+            model = (BalanceRecord)ReflectionObject.GetModel(model, model.GetType(), request);
      
 
-            return BalanceRecordManager.getInstance().UpdateEntity(Model).getJsonMessage();
+            return BalanceRecordManager.getInstance().UpdateEntity(model).getJsonMessage();
         }
         #endregion
 
         #region 增加数据
         public string Add(System.Web.HttpRequest request)
         {
-            BalanceRecord Model = new BalanceRecord();
-            Model = (BalanceRecord)ReflectionObject.GetModel(Model, Model.GetType(), request);
-            Model.Id = Guid.NewGuid().ToString();
-            Model.CreateTime = DateTime.Now.ToString();
+            BalanceRecord model = new BalanceRecord();
+            model = (BalanceRecord)ReflectionObject.GetModel(model, model.GetType(), request);
+            model.Id = Guid.NewGuid().ToString();
+            model.CreateTime = DateTime.Now.ToString();
       
 
-            return BalanceRecordManager.getInstance().AddEntity(Model).getJsonMessage();
+            return BalanceRecordManager.getInstance().AddEntity(model).getJsonMessage();
         }
         #endregion
 
@@ -116,14 +116,14 @@ namespace CloudPublish.Facade
 
         public Fields getFieldList()
         {
-            Fields filds = new Fields();
-            filds.Add("Balance_Id");
-            filds.Add("Balance_UserId");
-            filds.Add("Balance_Money");
-            filds.Add("Balance_CreateTime"); 
-            filds.Add("Balance_Source");
-            filds.Add("Balance_Remark");
-            return filds;
+            Fields fields = new Fields();
+            fields.Add("Balance_Id");
+            fields.Add("Balance_UserId");
+            fields.Add("Balance_Money");
+            fields.Add("Balance_CreateTime"); 
+            fields.Add("Balance_Source");
+            fields.Add("Balance_Remark");
+            return fields;
         }
         #endregion
 
@@ -163,8 +163,8 @@ namespace CloudPublish.Facade
         public string Load(System.Web.HttpRequest request)
         {
             string id = PageHelper.GetParameter(request, "id");  
-            BalanceRecord instance = BalanceRecordManager.getInstance().Load(id);
-            return instance == null ? "" : instance.toJSON();
+            BalanceRecord model = BalanceRecordManager.getInstance().Load(id);
+            return model == null ? "" : model.toJSON();
         }
 
         public BalanceRecord Load(string id)

@@ -145,9 +145,9 @@ namespace CloudPublish.Facade
         public string Load(HttpRequest request)
         {
             string id = PageHelper.GetParameter(request, "id");
-            ElementBind ElementBind = manager.Load(id);
-            if (ElementBind != null)
-                return ElementBind.toJSON();
+            ElementBind model = manager.Load(id);
+            if (model != null)
+                return model.toJSON();
             else
                 return null;
         }

@@ -74,18 +74,18 @@ namespace CloudPublish.Facade
         public string Edit(HttpRequest request)
         {
             string id = PageHelper.GetParameter(request, "id");
-            ExtField tmp = CloudPublish.Manager.ExtFieldManager.getInstance().Load(id);
-            if (tmp == null) return new dorvara.Common.Result { returnMessage = "保存失败" }.getJsonMessage();
-            tmp = (ExtField)ReflectionObject.GetModel(tmp, tmp.GetType(), request);
-            return manager.UpdateEntity(tmp).getJsonMessage();
+            ExtField model = CloudPublish.Manager.ExtFieldManager.getInstance().Load(id);
+            if (model == null) return new dorvara.Common.Result { returnMessage = "保存失败" }.getJsonMessage();
+            model = (ExtField)ReflectionObject.GetModel(model, model.GetType(), request);
+            return manager.UpdateEntity(model).getJsonMessage();
         }
 
         public string Add(HttpRequest request)
         {
-            ExtField tmp = new ExtField();
-            tmp = (ExtField)ReflectionObject.GetModel(tmp, tmp.GetType(), request);
-            tmp.Id = Guid.NewGuid().ToString();
-            return manager.AddEntity(tmp).getJsonMessage();
+            ExtField model = new ExtField();
+            model = (ExtField)ReflectionObject.GetModel(model, model.GetType(), request);
+            model.Id = Guid.NewGuid().ToString();
+            return manager.AddEntity(model).getJsonMessage();
         }
         public ExtFieldList GetFieldList(HttpRequest request)
         {

@@ -133,10 +133,10 @@ namespace CloudPublish.Facade
 		{
 			string id = PageHelper.GetParameter(request, "id");
 			//调用FamiliarGroup关联对象根据id进行读取，得到基本model对象
-			FamiliarGroup m = manager.Load(id);
-			if (m != null)
+			FamiliarGroup model = manager.Load(id);
+			if (model != null)
 			{
-				return m.toJSON();
+				return model.toJSON();
 			}
 			return null;
 			

@@ -26,14 +26,14 @@ namespace CloudPublish.Facade {
         }
 
         public string getFieldList() {
-            Fields fileds = new Fields();
-            fileds.Add("SiteAccount_Id");
-            fileds.Add("SiteAccount_LoginName");
-            fileds.Add("SiteAccount_Password");
-            fileds.Add("SiteAccount_SiteId");
-            fileds.Add("SiteAccount_UserId");
-            fileds.Add("SiteAccount_Remark");
-            return fileds.ToString();
+            Fields fields = new Fields();
+            fields.Add("SiteAccount_Id");
+            fields.Add("SiteAccount_LoginName");
+            fields.Add("SiteAccount_Password");
+            fields.Add("SiteAccount_SiteId");
+            fields.Add("SiteAccount_UserId");
+            fields.Add("SiteAccount_Remark");
+            return fields.ToString();
         }
 
         public ExtGridPanel Grid(string divId) {

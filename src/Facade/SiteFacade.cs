@@ -92,20 +92,20 @@ namespace CloudPublish.Facade {
         public string Edit(HttpRequest request) {
             // 考虑从把读和更新放在一起的情况。
             String keyValue = PageHelper.GetParameter(request, "id");
-            Site Site = manager.Load(keyValue);
-            if (Site == null) return new Result { returnMessage = "保存失败" }.getJsonMessage();
-            Site = (Site)ReflectionObject.GetModel(Site, Site.GetType(), request);
-            return manager.SaveEntity(Site).getJsonMessage();
+            Site site = manager.Load(keyValue);
+            if (site == null) return new Result { returnMessage = "保存失败" }.getJsonMessage();
+            site = (Site)ReflectionObject.GetModel(site, site.GetType(), request);
+            return manager.SaveEntity(site).getJsonMessage();
         }
 
         public string Add(HttpRequest request) {
             // 考虑从把读和更新放在一起的情况。
-            Site Site = new Site();
-            Site = (Site)ReflectionObject.GetModel(Site, Site.GetType(), request);
-            Site.Id = Guid.NewGuid().ToString();
-            Site.CreateTime = DateTime.Now.ToString();
+            Site site = new Site();
+            site = (Site)ReflectionObject.GetModel(site, site.GetType(), request);
+            site.Id = Guid.NewGuid().ToString();
+            site.CreateTime = DateTime.Now.ToString();
 
-            return manager.AddEntity(Site).getJsonMessage();
+            return manager.AddEntity(site).getJsonMessage();
         }
 
         /// <summary>
@@ -165,9 +165,9 @@ namespace CloudPublish.Facade {
         public String Load(HttpRequest request) {
             string id = PageHelper.GetParameter(request, "id");
 
-            Site obj = SiteManager.getInstance().Load(id);
+            Site site = SiteManager.getInstance().Load(id);
 
-            return obj == null ? "" : obj.toJSON();
+            return site == null ? "" : site.toJSON();
         }
 
         public Site Load(String id) {

@@ -76,18 +76,18 @@ namespace CloudPublish.Facade {
         public string Edit(HttpRequest request) {
             // 考虑从把读和更新放在一起的情况。
             String keyValue = PageHelper.GetParameter(request, "id");
-            SiteFolder SiteFolder = manager.Load(keyValue);
-            if (SiteFolder == null) return new Result { returnMessage = "保存失败" }.getJsonMessage();
-            SiteFolder = (SiteFolder)ReflectionObject.GetModel(SiteFolder, SiteFolder.GetType(), request);
-            return manager.UpdateEntity(SiteFolder).getJsonMessage();
+            SiteFolder folder = manager.Load(keyValue);
+            if (folder == null) return new Result { returnMessage = "保存失败" }.getJsonMessage();
+            folder = (SiteFolder)ReflectionObject.GetModel(folder, folder.GetType(), request);
+            return manager.UpdateEntity(folder).getJsonMessage();
         }
 
         public string Add(HttpRequest request) {
             // 考虑从把读和更新放在一起的情况。
-            SiteFolder SiteFolder = new SiteFolder();
-            SiteFolder = (SiteFolder)ReflectionObject.GetModel(SiteFolder, SiteFolder.GetType(), request);
-            SiteFolder.Id = Guid.NewGuid().ToString();
-            return manager.AddEntity(SiteFolder).getJsonMessage();
+            SiteFolder folder = new SiteFolder();
+            folder = (SiteFolder)ReflectionObject.GetModel(folder, folder.GetType(), request);
+            folder.Id = Guid.NewGuid().ToString();
+            return manager.AddEntity(folder).getJsonMessage();
         }
 
 
@@ -162,9 +162,9 @@ namespace CloudPublish.Facade {
         public String Load(HttpRequest request) {
             string id = PageHelper.GetParameter(request, "id");
 
-            SiteFolder obj = SiteFolderManager.getInstance().Load(id);
+            SiteFolder folder = SiteFolderManager.getInstance().Load(id);
 
-            return obj == null ? "" : obj.toJSON();
+            return folder == null ? "" : folder.toJSON();
         }
 
         public SiteFolder Load(String id) {

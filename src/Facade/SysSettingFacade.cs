@@ -51,8 +51,8 @@ namespace CloudPublish.Facade
 
     public string Query(HttpRequest request)
     {
-      QueryBuilder sqlstr= ReflectionObject.GetQuery(request,typeof(SysSettingDict));
-      DataSet dataset=manager.GetDataSet(sqlstr.ToString());
+      QueryBuilder where= ReflectionObject.GetQuery(request,typeof(SysSettingDict));
+      DataSet dataset=manager.GetDataSet(where.ToString());
       return JsonBuilder.Convert(dataset.Tables[0]);
     }
 

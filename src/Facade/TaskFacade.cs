@@ -322,8 +322,8 @@ namespace CloudPublish.Facade
         {
             //获得ID
             string id = PageHelper.GetParameter(request, "id");
-            Task obj = TaskManager.getInstance().Load(id);
-            return obj == null ? "" : obj.toJSON();
+            Task task = TaskManager.getInstance().Load(id);
+            return task == null ? "" : task.toJSON();
 
         }
 
@@ -484,9 +484,9 @@ namespace CloudPublish.Facade
             /*获得用户的列表*/
             AdminUserList list= AdminUserFacade.getInstance().GetList();
             for (int i = 0; i < list.Count; i++){
-                Result tempResult = WakerFigure(list[i]);
-                Result tempResult2 = ChargeRecordFacade.getInstance().SalesFigure(list[i]);
-                result.returnMessage += tempResult.returnMessage + "\n" + tempResult2.returnMessage + "\n";
+                Result wakerResult = WakerFigure(list[i]);
+                Result salesResult = ChargeRecordFacade.getInstance().SalesFigure(list[i]);
+                result.returnMessage += wakerResult.returnMessage + "\n" + salesResult.returnMessage + "\n";
             }
             result.returnResult = true;
 			return result;

@@ -72,8 +72,8 @@ namespace CloudPublish.Facade
 
     public string Query(HttpRequest request)
     {
-      QueryBuilder sqlstr= ReflectionObject.GetQuery(request,typeof(UserDict));
-      DataSet dataset=UserManager.getInstance().GetDataSet(sqlstr.ToString());
+      QueryBuilder where= ReflectionObject.GetQuery(request,typeof(UserDict));
+      DataSet dataset=UserManager.getInstance().GetDataSet(where.ToString());
       return JsonBuilder.Convert(dataset.Tables[0]);
     }
 
@@ -240,8 +240,8 @@ namespace CloudPublish.Facade
       CloudPublisher.HttpParam param=new CloudPublisher.HttpParam();
       param.add("id",id);
       param.add("mode","load");
-      string query=http.addParams(http.UserUrl,param);
-      string rs=http.httpGet(query);
+      string url=http.addParams(http.UserUrl,param);
+      string rs=http.httpGet(url);
       return (User)Newtonsoft.Json.JavaScriptConvert.DeserializeObject(rs, typeof(User));
     }
 

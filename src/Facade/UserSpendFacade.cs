@@ -68,8 +68,8 @@ namespace CloudPublish.Facade
         public String Query(HttpRequest request)
         {
             QueryBuilder where = ReflectionObject.GetQuery(request, typeof(CloudPublish.Dict.UserSpendDict));
-            System.Data.DataSet result = manager.GetDataSet(where.ToString());
-            return dorvara.Json.JsonBuilder.Convert(result.Tables[0]);
+            System.Data.DataSet ds = manager.GetDataSet(where.ToString());
+            return dorvara.Json.JsonBuilder.Convert(ds.Tables[0]);
         }
 
         /// <summary>
@@ -77,8 +77,8 @@ namespace CloudPublish.Facade
         /// </summary>
         public String QueryJson(HttpRequest request)
         {
-            System.Data.DataSet result = manager.GetDataSet("");
-            return dorvara.Json.JsonBuilder.Convert(result.Tables[0]);
+            System.Data.DataSet ds = manager.GetDataSet("");
+            return dorvara.Json.JsonBuilder.Convert(ds.Tables[0]);
         }
 
 
@@ -97,10 +97,10 @@ namespace CloudPublish.Facade
         public String Edit(HttpRequest request)
         {
             String Id = PageHelper.GetParameter(request, "id");
-            UserSpend login = UserSpendManager.getInstance().Load(Id);
-            if (login == null) return new Result { returnMessage = "保存失败" }.getJsonMessage();
-		    login = (UserSpend)ReflectionObject.GetModel(login,login.GetType(), request);
-            return UserSpendManager.getInstance().UpdateEntity(login).getJsonMessage();
+            UserSpend spend = UserSpendManager.getInstance().Load(Id);
+            if (spend == null) return new Result { returnMessage = "保存失败" }.getJsonMessage();
+		    spend = (UserSpend)ReflectionObject.GetModel(spend,spend.GetType(), request);
+            return UserSpendManager.getInstance().UpdateEntity(spend).getJsonMessage();
         }
 
        
@@ -110,11 +110,11 @@ namespace CloudPublish.Facade
         /// </summary>
         public String Add(HttpRequest request)
         {
-            UserSpend login = new UserSpend();
-            login = (UserSpend)ReflectionObject.GetModel(login, login.GetType(), request);
-	        login.Id = Guid.NewGuid().ToString();
-            login.CreateTime = DateTime.Now.ToString();
-            return UserSpendManager.getInstance().AddEntity(login).getJsonMessage();
+            UserSpend spend = new UserSpend();
+            spend = (UserSpend)ReflectionObject.GetModel(spend, spend.GetType(), request);
+	        spend.Id = Guid.NewGuid().ToString();
+            spend.CreateTime = DateTime.Now.ToString();
+            return UserSpendManager.getInstance().AddEntity(spend).getJsonMessage();
         }
 
         /// <summary>
@@ -122,13 +122,13 @@ namespace CloudPublish.Facade
         /// </summary>
         public Result Add(String name, String userId, decimal money)
         {
-            UserSpend login = new UserSpend();
-            login.Id = Guid.NewGuid().ToString();
-            login.UserId = userId;
-            login.Name = name;
-            login.Money = money;
-            login.CreateTime = DateTime.Now.ToString();
-            return manager.AddEntity(login);
+            UserSpend spend = new UserSpend();
+            spend.Id = Guid.NewGuid().ToString();
+            spend.UserId = userId;
+            spend.Name = name;
+            spend.Money = money;
+            spend.CreateTime = DateTime.Now.ToString();
+            return manager.AddEntity(spend);
         }
 
 
@@ -168,8 +168,8 @@ namespace CloudPublish.Facade
         public String Load(HttpRequest request)
         {
             String Id = PageHelper.GetParameter(request, "id");
-            UserSpend info = UserSpendManager.getInstance().Load(Id);
-            return info == null ? "" : info.toJSON();
+            UserSpend spend = UserSpendManager.getInstance().Load(Id);
+            return spend == null ? "" : spend.toJSON();
         }
 
         /// <summary>

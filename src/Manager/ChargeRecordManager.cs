@@ -259,18 +259,18 @@ namespace CloudPublish.Manager
         public string Edit(HttpRequest request)
         {
                 string id = PageHelper.GetParameter(request, "id");
-                ChargeRecord Model = this.Load(id);
-                Model = (ChargeRecord)ReflectionObject.GetModel(Model, Model.GetType(), request);
-                return this.UpdateEntity(Model).getJQueryMessage();
+                ChargeRecord model = this.Load(id);
+                model = (ChargeRecord)ReflectionObject.GetModel(model, model.GetType(), request);
+                return this.UpdateEntity(model).getJQueryMessage();
         }
         #endregion
         #region 增加记录
         public string Add(HttpRequest request)
         {
                 
-                ChargeRecord Model = new ChargeRecord();
-                Model = (ChargeRecord)ReflectionObject.GetModel(Model, Model.GetType(), request);
-                return this.AddEntity(Model).getJQueryMessage();
+                ChargeRecord model = new ChargeRecord();
+                model = (ChargeRecord)ReflectionObject.GetModel(model, model.GetType(), request);
+                return this.AddEntity(model).getJQueryMessage();
         }
         #endregion
 

@@ -175,8 +175,8 @@ namespace CloudPublish.Manager
 				return JsonBuilder.ConvertJQuery(ds.Tables[0]); 
 			}
 			int cnt = Count( where );
-			DataSet ds2 = PageGet(pageNo, pageSize, where.ToString(false), "");
-			return JsonBuilder.ConvertJQuery(ds2.Tables[0], cnt);
+			DataSet dsPage = PageGet(pageNo, pageSize, where.ToString(false), "");
+			return JsonBuilder.ConvertJQuery(dsPage.Tables[0], cnt);
         }
 
 		/// <summary>

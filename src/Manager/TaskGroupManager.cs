@@ -259,18 +259,18 @@ namespace CloudPublish.Manager
         public string Edit(HttpRequest request)
         {
                 string id = PageHelper.GetParameter(request, "id");
-                TaskGroup Model = this.Load(id);
-                Model = (TaskGroup)ReflectionObject.GetModel(Model, Model.GetType(), request);
-                return this.UpdateEntity(Model).getJQueryMessage();
+                TaskGroup model = this.Load(id);
+                model = (TaskGroup)ReflectionObject.GetModel(model, model.GetType(), request);
+                return this.UpdateEntity(model).getJQueryMessage();
         }
         #endregion
         #region 增加记录
         public string Add(HttpRequest request)
         {
                 
-                TaskGroup Model = new TaskGroup();
-                Model = (TaskGroup)ReflectionObject.GetModel(Model, Model.GetType(), request);
-                return this.AddEntity(Model).getJQueryMessage();
+                TaskGroup model = new TaskGroup();
+                model = (TaskGroup)ReflectionObject.GetModel(model, model.GetType(), request);
+                return this.AddEntity(model).getJQueryMessage();
         }
         #endregion
 

@@ -71,16 +71,16 @@ namespace CloudPublish.Manager {
 		
 		public String Edit(HttpRequest request) {
 			String id=PageHelper.GetParameter(request, "id");
-			UserSpend si= Load(id);
-				si = (UserSpend) ReflectionObject.GetModel(si, si.GetType(), request);	
-				return UpdateEntity(si).getJQueryMessage();
+			UserSpend model= Load(id);
+				model = (UserSpend) ReflectionObject.GetModel(model, model.GetType(), request);	
+				return UpdateEntity(model).getJQueryMessage();
 		}
 		
 		public String Add(HttpRequest request) {
-			UserSpend si= new UserSpend();
+			UserSpend model= new UserSpend();
 
-				si = (UserSpend) ReflectionObject.GetModel(si, si.GetType(), request);	
-				return AddEntity(si).getJQueryMessage();
+				model = (UserSpend) ReflectionObject.GetModel(model, model.GetType(), request);	
+				return AddEntity(model).getJQueryMessage();
 		}
 		
 		public String getjQueryTree(String id, String rootName) {
@@ -129,11 +129,11 @@ namespace CloudPublish.Manager {
 		}
 		
 		public Result AddCheck(UserSpend model) {
-			Result res = new Result();
+			Result result = new Result();
 
-			res.returnResult = true;
+			result.returnResult = true;
 
-			return res;
+			return result;
 		}
 		
 		public Result CheckData(UserSpend model) {

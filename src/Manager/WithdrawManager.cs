@@ -157,8 +157,8 @@ namespace CloudPublish.Manager
             int limit = PageHelper.getIntParameter(request, "rows");
             if (limit <= 0 || start < 0)
             {
-                DataSet alllDs = GetDataSet(where.ToString());
-                return dorvara.Json.JsonBuilder.ConvertJQuery(alllDs.Tables[0]);
+                DataSet allDs = GetDataSet(where.ToString());
+                return dorvara.Json.JsonBuilder.ConvertJQuery(allDs.Tables[0]);
             }
             int count = Count(where);
             DataSet ds = PageGet(start, limit, where.ToString(false), "");

@@ -26,11 +26,11 @@ namespace CloudPublish.Manager.Language
             LanguageList = new Dictionary<string, Dictionary<string, string>>();
             {
 
-                LanguageType returnValue = LanguageTypeManager.getInstance().GetDefaultType();
-                if (returnValue != null)
+                LanguageType defaultType = LanguageTypeManager.getInstance().GetDefaultType();
+                if (defaultType != null)
                 {
-                    DefaultValues = GetValues(returnValue.Code);
-                    LanguageList.Add(returnValue.Code, DefaultValues);
+                    DefaultValues = GetValues(defaultType.Code);
+                    LanguageList.Add(defaultType.Code, DefaultValues);
                 }
             }//Get Default LanguageType
         }
@@ -49,9 +49,9 @@ namespace CloudPublish.Manager.Language
         {
             Dictionary<string, string> returnValue = new Dictionary<string, string>();
             CloudPublish.List.LanguageValusList entityList = LanguageValusManager.getInstance().GetEntityListByTypeCode(code);
-            foreach (LanguageValus var in entityList)
+            foreach (LanguageValus value in entityList)
             {
-                returnValue.Add(var.Key, var.Value);
+                returnValue.Add(value.Key, value.Value);
             }
             return returnValue;
         }
@@ -152,11 +152,11 @@ namespace CloudPublish.Manager.Language
             lock (LanguageList)
             {
                 LanguageList.Clear();
-                LanguageType returnValue = LanguageTypeManager.getInstance().GetDefaultType();
-                if (returnValue != null)
+                LanguageType defaultType = LanguageTypeManager.getInstance().GetDefaultType();
+                if (defaultType != null)
                 {
-                    DefaultValues = GetValues(returnValue.Code);
-                    LanguageList.Add(returnValue.Code, DefaultValues);
+                    DefaultValues = GetValues(defaultType.Code);
+                    LanguageList.Add(defaultType.Code, DefaultValues);
                 }
             }//Get Default LanguageType
             Result returnResult = new Result();
