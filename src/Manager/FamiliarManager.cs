@@ -32,8 +32,8 @@ namespace CloudPublish.Manager
             if ((limit > 0) && (page >= 0))
             {
                 int allCount = this.Count(where);
-                DataSet dsd = this.PageGet(page,limit, where.ToString(false), "");
-                return JsonBuilder.ConvertJQuery(dsd.Tables[0], allCount);
+                DataSet ds = this.PageGet(page,limit, where.ToString(false), "");
+                return JsonBuilder.ConvertJQuery(ds.Tables[0], allCount);
             }
             else
             {

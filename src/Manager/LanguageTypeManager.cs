@@ -282,9 +282,9 @@ namespace CloudPublish.Manager
             foreach (LanguageValus v in dlvs)
             {
                 isAdd = true;
-                foreach (LanguageValus v0 in vlist)
+                foreach (LanguageValus existing in vlist)
                 {
-                    if (v.Key == v0.Key)
+                    if (v.Key == existing.Key)
                     {
                         isAdd = false;
                         break;

@@ -63,11 +63,11 @@ namespace CloudPublish.Manager
         /// </summary>
 	    public Result AddCheck(TaskGroup model) 
         {
-             Result s = new Result();
-            s.returnResult = true;
+             Result result = new Result();
+            result.returnResult = true;
 
 
-            return s;
+            return result;
         }
         #endregion
 
@@ -77,11 +77,11 @@ namespace CloudPublish.Manager
         /// </summary>
 	    public Result CheckData(TaskGroup model) 
         {
-            Result s = new Result();
-            s.returnResult = true;
+            Result result = new Result();
+            result.returnResult = true;
 
 
-            return s;
+            return result;
         }
         #endregion
 
@@ -91,20 +91,20 @@ namespace CloudPublish.Manager
         /// </summary>
         public Result AddEntity(TaskGroup model) 
         {
-            Result s = CheckData(model);
-            if (!s.returnResult) return s;
+            Result result = CheckData(model);
+            if (!result.returnResult) return result;
 
             if (Insert(model))
             {
-                s.returnResult=true;
-                s.returnMessage = "添加成功";
+                result.returnResult=true;
+                result.returnMessage = "添加成功";
             }
             else
             {
-                s.returnResult = false;
-                s.returnMessage = "添加失败";
+                result.returnResult = false;
+                result.returnMessage = "添加失败";
             }
-            return s;
+            return result;
         }
         #endregion
 
@@ -114,21 +114,21 @@ namespace CloudPublish.Manager
         /// </summary>
         public Result UpdateEntity(TaskGroup model)
         {
-            Result s = CheckData(model);
-            if (!s.returnResult) return s;
+            Result result = CheckData(model);
+            if (!result.returnResult) return result;
 
             if (Update(model))
             {
-                s.returnResult = true;
-                s.returnMessage = "保存成功";
+                result.returnResult = true;
+                result.returnMessage = "保存成功";
             }
             else
             {
-                s.returnResult = false;
-                s.returnMessage = "保存失败";
+                result.returnResult = false;
+                result.returnMessage = "保存失败";
             }
 
-            return s;
+            return result;
         }
         #endregion
 
@@ -138,21 +138,21 @@ namespace CloudPublish.Manager
         /// </summary>
         public Result DeleteEntity(string keyIds)
         {
-            Result s = new Result();
+            Result result = new Result();
             string[] keyArray = keyIds.Split(',');
             for (int i = 0; i < keyArray.Length; i++)
             {
                 if (!Delete(keyArray[i]))
                 {
-                    s.returnMessage = "删除失败";
-                    s.returnResult = false;
-                    return s;
+                    result.returnMessage = "删除失败";
+                    result.returnResult = false;
+                    return result;
                 }
             }
-            s.returnResult = true;
-            s.returnMessage = "删除成功";
+            result.returnResult = true;
+            result.returnMessage = "删除成功";
 
-            return s;
+            return result;
         }
         #endregion
 
@@ -177,9 +177,9 @@ namespace CloudPublish.Manager
 
             if (!(rows <= 0 || page < 0))
             {
-                int cont = Count(sql);//计算总记录数
+                int count = Count(sql);//计算总记录数
                 DataSet ds = this.PageGet(page, rows, sql.ToString(false), "");
-                return JsonBuilder.ConvertJQuery(ds.Tables[0], cont);
+                return JsonBuilder.ConvertJQuery(ds.Tables[0], count);
             }
             else
             {
@@ -211,11 +211,11 @@ namespace CloudPublish.Manager
             QueryBuilder sql = ReflectionObject.GetQuery(request, typeof(TaskGroupDict));
 
             DataSet ds = null;
-            int cont = 0;
+            int count = 0;
             if (rows > 0)
             {
-                ds = this.GetPage(table, " * ", sql.ToString(false), sort, rows, page, out cont);
-                return JsonBuilder.ConvertJQuery(ds.Tables[0], cont);
+                ds = this.GetPage(table, " * ", sql.ToString(false), sort, rows, page, out count);
+                return JsonBuilder.ConvertJQuery(ds.Tables[0], count);
             }
             else
             {
@@ -305,9 +305,9 @@ namespace CloudPublish.Manager
             int page = dorvara.http.PageHelper.getIntParameter(request, "page") - 1;
             int rows = dorvara.http.PageHelper.getIntParameter(request, "rows");
 
-            int cont = Count(sql);//计算总记录数
+            int count = Count(sql);//计算总记录数
             DataSet ds = this.PageGet(page, rows, sql.ToString(false), "");
-            return JsonBuilder.ConvertJQuery(ds.Tables[0], cont);
+            return JsonBuilder.ConvertJQuery(ds.Tables[0], count);
         }
         #endregion
     }
