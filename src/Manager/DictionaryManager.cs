@@ -157,7 +157,7 @@ namespace CloudPublish.Manager
 		/// <summary>
 		/// 获得查询列表
 		/// </summary>
-		public new DataSet GetList()
+		public DataSet GetList()
 		{
 			return this.GetList("");
 		}
@@ -166,7 +166,7 @@ namespace CloudPublish.Manager
 		/// <summary>
 		/// 获得查询列表
 		/// </summary>
-		public new CloudPublish.List.DictionaryList GetEntityList()
+		public CloudPublish.List.DictionaryList GetEntityList()
 		{
 			return this.GetEntityList("");
 		}
