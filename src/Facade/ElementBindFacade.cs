@@ -92,7 +92,7 @@ namespace CloudPublish.Facade
             query.AddQuery(ElementBindDict.BindField, name);
             query.AddQuery(ElementBindDict.SiteId, siteid);
             Result result = new Result();
-            result.returnResult = ((DAL.ElementBindDAL)manager).Delete(query);
+            result.returnResult = manager.Delete(query);
             return result.getJsonMessage();
         }
 
@@ -119,8 +119,7 @@ namespace CloudPublish.Facade
         {
             string siteid = PageHelper.GetParameter(request, "SiteId");
 
-            ElementBindList list = GetListBySiteId(siteid);
-            return list;
+            return GetListBySiteId(siteid);
 
         }
 
@@ -146,9 +145,9 @@ namespace CloudPublish.Facade
         public string Load(HttpRequest request)
         {
             string id = PageHelper.GetParameter(request, "id");
-            ElementBind ElementBind = manager.Load(id);
-            if (ElementBind != null)
-                return ElementBind.toJSON();
+            ElementBind model = manager.Load(id);
+            if (model != null)
+                return model.toJSON();
             else
                 return null;
         }

@@ -108,9 +108,9 @@ namespace CloudPublish.Facade
         public string Delete(HttpRequest request)
         {
             //获得ID
-            string idsArray = PageHelper.GetParameter(request, "id");
+            string ids = PageHelper.GetParameter(request, "id");
 
-           return TaskManager.getInstance().DeleteEntity(idsArray).getJsonMessage();
+           return TaskManager.getInstance().DeleteEntity(ids).getJsonMessage();
             
         }
 
@@ -322,8 +322,8 @@ namespace CloudPublish.Facade
         {
             //获得ID
             string id = PageHelper.GetParameter(request, "id");
-            Task obj = TaskManager.getInstance().Load(id);
-            return obj == null ? "" : obj.toJSON();
+            Task task = TaskManager.getInstance().Load(id);
+            return task == null ? "" : task.toJSON();
 
         }
 
@@ -374,8 +374,8 @@ namespace CloudPublish.Facade
 			}
 
 			/*abc,cde,edf, 这样的值 一般会出现*/
-			string[] id = ids.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
-			SetTaskStatus (id, status,wakerid);
+			string[] taskIds = ids.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+			SetTaskStatus (taskIds, status,wakerid);
 
 
 			result.returnResult = true;
@@ -402,8 +402,8 @@ namespace CloudPublish.Facade
 			}
 			 
 			/*abc,cde,edf, 这样的值 一般会出现*/
-			string[] id = ids.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
-			SetTaskStatus (id, status,wakerid);
+			string[] taskIds = ids.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+			SetTaskStatus (taskIds, status,wakerid);
 
 
 			result.returnResult = true;
@@ -484,11 +484,10 @@ namespace CloudPublish.Facade
             /*获得用户的列表*/
             AdminUserList list= AdminUserFacade.getInstance().GetList();
             for (int i = 0; i < list.Count; i++){
-                Result tempResult = WakerFigure(list[i]);
-                Result tempResult2 = ChargeRecordFacade.getInstance().SalesFigure(list[i]);
-                result.returnMessage += tempResult.returnMessage + "\n" + tempResult2.returnMessage + "\n";
+                Result wakerResult = WakerFigure(list[i]);
+                Result salesResult = ChargeRecordFacade.getInstance().SalesFigure(list[i]);
+                result.returnMessage += wakerResult.returnMessage + "\n" + salesResult.returnMessage + "\n";
             }
-            result.returnMessage = result.returnMessage;
             result.returnResult = true;
 			return result;
 
@@ -511,7 +510,7 @@ namespace CloudPublish.Facade
             if (tasks == null || tasks.Count == 0) return result;
             for (int i = 0; i < tasks.Count; i++)
             {
-                Task task = (Task)tasks[i];
+                Task task = tasks[i];
                 totalMoney += CloudPublish.Constants.InfoCost;//获取帐单的总金额
             }
             /* 新建结算账单*/
@@ -519,9 +518,9 @@ namespace CloudPublish.Facade
             record.Id = GUIDBuilder.NewGuid();
             record.Money = totalMoney;
             record.UserId = user.Id;
-            record.CreateTime = DateTime.Now.ToString(); ;
+            record.CreateTime = DateTime.Now.ToString();
             record.Source = "任务结算";
-            result = (Result)BalanceRecordManager.getInstance().AddEntity(record);
+            result = BalanceRecordManager.getInstance().AddEntity(record);
             if (!result.returnResult) return result;
 
             /*批量更新任务为已结算，记录结算的ID*/

@@ -143,36 +143,32 @@ namespace CloudPublish.Manager
 			if (! (rows<=0 || page<0)){
 			int total=this.Count(query);
 			DataSet ds=this.PageGet(page,rows,query.ToString(false),"");
-			String retVal=dorvara.Json.JsonBuilder.ConvertJQuery(ds.Tables[0],total);
-			return retVal;
+			return dorvara.Json.JsonBuilder.ConvertJQuery(ds.Tables[0],total);
 			}else {
 				DataSet ds=this.GetDataSet(query.ToString());
-				String retVal=dorvara.Json.JsonBuilder.ConvertJQuery(ds.Tables[0]);
-				return retVal;
+				return dorvara.Json.JsonBuilder.ConvertJQuery(ds.Tables[0]);
 			}
 		}
 		public String SortQuery(HttpRequest request){
 			string tableName=this.TableName;
-			string key = "ef_FieldName";
+			string orderBy = "ef_FieldName";
 			int page=PageHelper.getIntParameter(request,"page");
 			int rows=PageHelper.getIntParameter(request,"rows");
 			string sort=PageHelper.GetParameter(request,"sort");
 			string order=PageHelper.GetParameter(request,"order");
 			if (sort!="" && order!="" && IsSafeSort(sort,order)){	
-				key=sort+" " +order;
+				orderBy=sort+" " +order;
 			}	
 			QueryBuilder query=ReflectionObject.GetQuery(request,typeof(CloudPublish.Dict.ExtensionFieldDict));
 			DataSet ds=null;
 			int total=0;
 			if (rows>0){
-				ds=this.GetPage(tableName," * ",query.ToString(false),key,rows,page,out total);
-				String retVal=dorvara.Json.JsonBuilder.ConvertJQuery(ds.Tables[0],total);
-				return retVal;
+				ds=this.GetPage(tableName," * ",query.ToString(false),orderBy,rows,page,out total);
+				return dorvara.Json.JsonBuilder.ConvertJQuery(ds.Tables[0],total);
 			} else {
-				query.setOrderBy(key);
+				query.setOrderBy(orderBy);
 				ds=this.GetDataSet(query.ToString());
-				String retVal=dorvara.Json.JsonBuilder.ConvertJQuery(ds.Tables[0]);
-				return retVal;
+				return dorvara.Json.JsonBuilder.ConvertJQuery(ds.Tables[0]);
 			}
 
 		}
@@ -224,8 +220,7 @@ namespace CloudPublish.Manager
             Int32 rows = PageHelper.getIntParameter(request, "rows");
 			int total=this.Count(query);
 			DataSet ds=this.PageGet(page,rows,query.ToString(false),"");
-			String retVal=dorvara.Json.JsonBuilder.ConvertJQuery(ds.Tables[0],total);
-			return retVal;
+			return dorvara.Json.JsonBuilder.ConvertJQuery(ds.Tables[0],total);
 		}
 	}
 }

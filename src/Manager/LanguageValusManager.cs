@@ -166,14 +166,14 @@ namespace CloudPublish.Manager
 		/// <returns></returns>
 		public Result DeleteEntity(string keyIds)
 		{
-			String[] keyIdDict;
+			String[] ids;
 			Result result = new Result();
 			
 			// 可能会多个一起删除
-			keyIdDict = keyIds.Split(',');
-		    for (int i = 0; i < keyIdDict.Length; i++) 
+			ids = keyIds.Split(',');
+		    for (int i = 0; i < ids.Length; i++) 
 		    {
-				if (Delete(keyIdDict[i]) == false) 
+				if (Delete(ids[i]) == false) 
 				{
 					result.returnMessage = "删除失败";
 		    		result.returnResult = false;
@@ -205,8 +205,7 @@ namespace CloudPublish.Manager
 			sql.fields.Add("Lan_Remark");
 			
 			sql.where.AddQuery("Lan_type", typeID);
-			DataSet ds = this.Query(sql.ToString());
-			return ds;
+			return this.Query(sql.ToString());
 		}
 
 		#endregion

@@ -48,7 +48,7 @@ namespace CloudPublish.Manager
         /// <returns></returns>
         public string SortQuery(HttpRequest request)
         {            
-            string strFields = TableName;
+            string tableName = TableName;
             string strOrder = KeyField;
             int page = PageHelper.getIntParameter(request, "page");
             int rows = PageHelper.getIntParameter(request, "rows");
@@ -64,7 +64,7 @@ namespace CloudPublish.Manager
             int total = 0;
             if (rows > 0)
             {
-                 dt = this.GetPage(strFields, " * ", where.ToString(false), strOrder, rows, page, out total);
+                 dt = this.GetPage(tableName, " * ", where.ToString(false), strOrder, rows, page, out total);
                 return dorvara.Json.JsonBuilder.ConvertJQuery(dt.Tables[0], total);
             }
             else
@@ -96,8 +96,7 @@ namespace CloudPublish.Manager
         public string Delete(HttpRequest request)
         {
             string Id = PageHelper.GetParameter(request, "id");
-            Result m= this.DeleteEntity(Id);
-            return m.getJQueryMessage();
+            return this.DeleteEntity(Id).getJQueryMessage();
         }
         #endregion
 
@@ -113,8 +112,7 @@ namespace CloudPublish.Manager
             SiteAccount model =Load(keyValue);
             
             model = (SiteAccount)ReflectionObject.GetModel(model,model.GetType(), request);
-            Result result = this.UpdateEntity(model);
-           return result.getJQueryMessage();
+            return this.UpdateEntity(model).getJQueryMessage();
         }
         #endregion
 
@@ -128,8 +126,7 @@ namespace CloudPublish.Manager
         {
             SiteAccount model =new SiteAccount();
            model = (SiteAccount)ReflectionObject.GetModel(model,model.GetType(), request);
-           Result result = this.AddEntity(model);
-           return result.getJQueryMessage();
+           return this.AddEntity(model).getJQueryMessage();
         }
         #endregion
 

@@ -55,7 +55,7 @@ namespace CloudPublish.Manager
 		/// <returns></returns>
 		public string SortQuery(System.Web.HttpRequest request) 
 		{
-			string TableName = "cpp_Task";
+			string tableName = TableName;
 			string orderby = "task_CreateTime";
 			
 			// 接收参数
@@ -80,7 +80,7 @@ namespace CloudPublish.Manager
 			// 带有分页
 			if (limit > 0) 
 			{
-				ds = GetPage(TableName, " * ", where.ToString(false), orderby, limit, page, out recordCount); 
+				ds = GetPage(tableName, " * ", where.ToString(false), orderby, limit, page, out recordCount); 
 				return JsonBuilder.ConvertJQuery(ds.Tables[0], recordCount);
 			}
 			else
@@ -295,14 +295,14 @@ namespace CloudPublish.Manager
 		/// <returns></returns>
 		public Result DeleteEntity(string keyIds)
 		{
-			string[] keyIdDict;
+			string[] ids;
 			Result result = new Result();
 			
 			// 可能会多个一起删除
-			keyIdDict = keyIds.Split(',');
-		    for (int i = 0; i < keyIdDict.Length; i++) 
+			ids = keyIds.Split(',');
+		    for (int i = 0; i < ids.Length; i++) 
 		    {
-				if (Delete(keyIdDict[i]) == false) 
+				if (Delete(ids[i]) == false) 
 				{
 					result.returnMessage = "删除失败";
 		    		result.returnResult = false;
