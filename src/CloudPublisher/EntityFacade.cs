@@ -448,8 +448,8 @@ namespace CloudPublisher
             param.add("RegisterUrl", _model.RegisterUrl);
             param.add("PublishUrl", _model.PublishUrl);
             param.add("FolderId", _model.FolderId);
-            string x = http.httpPost(http.SiteAddUrl, param);
-            return (JsonReturn)JavaScriptConvert.DeserializeObject(x, typeof(JsonReturn));
+            string json = http.httpPost(http.SiteAddUrl, param);
+            return (JsonReturn)JavaScriptConvert.DeserializeObject(json, typeof(JsonReturn));
         }
 
         /// <summary>
@@ -463,8 +463,8 @@ namespace CloudPublisher
             param.add("Size", _model.Size.ToString());
             param.add("InfoId", _model.InfoId);
             param.add("mode", "add");
-            string x = http.httpPost(http.InfoFileUrl, param);
-            return (JsonReturn)JavaScriptConvert.DeserializeObject(x, typeof(JsonReturn));
+            string json = http.httpPost(http.InfoFileUrl, param);
+            return (JsonReturn)JavaScriptConvert.DeserializeObject(json, typeof(JsonReturn));
         }
 
         /// <summary>
@@ -491,8 +491,8 @@ namespace CloudPublisher
         {
             HttpParam param = GetElementBindParam(_model);
             param.add("mode", "add");
-            string x = http.httpPost(http.ElementBindUrl, param);
-            return (JsonReturn)JavaScriptConvert.DeserializeObject(x, typeof(JsonReturn));
+            string json = http.httpPost(http.ElementBindUrl, param);
+            return (JsonReturn)JavaScriptConvert.DeserializeObject(json, typeof(JsonReturn));
         }
 
         /// <summary>
@@ -504,8 +504,8 @@ namespace CloudPublisher
             HttpParam param = new HttpParam();
             param.add("mode", "delete");
             param.add("id", Id);
-            string x = http.httpPost(http.ElementBindUrl, param);
-            return (JsonReturn)JavaScriptConvert.DeserializeObject(x, typeof(JsonReturn));
+            string json = http.httpPost(http.ElementBindUrl, param);
+            return (JsonReturn)JavaScriptConvert.DeserializeObject(json, typeof(JsonReturn));
         }
 
         public JsonReturn DeleteBindByName(string siteId, string fieldName)
@@ -514,8 +514,8 @@ namespace CloudPublisher
             param.add("mode", "remove");
             param.add("siteid", siteId);
             param.add("name", fieldName);
-            string x = http.httpPost(http.ElementBindUrl, param);
-            return (JsonReturn)JavaScriptConvert.DeserializeObject(x, typeof(JsonReturn));
+            string json = http.httpPost(http.ElementBindUrl, param);
+            return (JsonReturn)JavaScriptConvert.DeserializeObject(json, typeof(JsonReturn));
         }
 
         public ElementBindList LoadElementBindList(string siteId)
@@ -523,8 +523,8 @@ namespace CloudPublisher
             HttpParam param = new HttpParam();
             param.add("mode", "clientList");
             param.add("SiteId", siteId);
-            string x = http.httpPost(http.ElementBindUrl, param);
-            return (ElementBindList)JavaScriptConvert.DeserializeObject(x, typeof(ElementBindList));
+            string json = http.httpPost(http.ElementBindUrl, param);
+            return (ElementBindList)JavaScriptConvert.DeserializeObject(json, typeof(ElementBindList));
         }
 
         /// <summary>
@@ -535,16 +535,16 @@ namespace CloudPublisher
             HttpParam param = new HttpParam();
             param.add("mode", "online");
             param.add("id", userId);
-            string x = http.httpPost(http.UserUrl, param);
-            return (JsonReturn)JavaScriptConvert.DeserializeObject(x, typeof(JsonReturn));
+            string json = http.httpPost(http.UserUrl, param);
+            return (JsonReturn)JavaScriptConvert.DeserializeObject(json, typeof(JsonReturn));
         }
 
         public ExtensionDataList LoadExtensionList()
         {
             HttpParam param = new HttpParam();
             param.add("mode", "clientList");
-            string x = http.httpPost(http.ExtensionDataUrl, param);
-            return (ExtensionDataList)JavaScriptConvert.DeserializeObject(x, typeof(ExtensionDataList));
+            string json = http.httpPost(http.ExtensionDataUrl, param);
+            return (ExtensionDataList)JavaScriptConvert.DeserializeObject(json, typeof(ExtensionDataList));
         }
 
         public ExtensionDataList LoadExtensionDataList(string GroupId)
@@ -564,8 +564,8 @@ namespace CloudPublisher
             param.add("ObjectId", _model.ObjectId);
             param.add("Value", _model.Value);
             param.add("mode", "add");
-            string x = http.httpPost(http.ExtensionDataUrl, param);
-            return (JsonReturn)JavaScriptConvert.DeserializeObject(x, typeof(JsonReturn));
+            string json = http.httpPost(http.ExtensionDataUrl, param);
+            return (JsonReturn)JavaScriptConvert.DeserializeObject(json, typeof(JsonReturn));
         }
 
         public JsonReturn AddExtField(ExtField _model)
@@ -576,8 +576,8 @@ namespace CloudPublisher
             param.add("ObjectId", _model.ObjectId);
             param.add("Value", _model.Value);
             param.add("mode", "add");
-            string x = http.httpPost(http.ExtFieldUrl, param);
-            return (JsonReturn)JavaScriptConvert.DeserializeObject(x, typeof(JsonReturn));
+            string json = http.httpPost(http.ExtFieldUrl, param);
+            return (JsonReturn)JavaScriptConvert.DeserializeObject(json, typeof(JsonReturn));
         }
 
         /// <summary>
@@ -591,8 +591,8 @@ namespace CloudPublisher
             param.add("Value", _model.Value);
             param.add("mode", "edit");
             param.add("id", _model.Id);
-            string x = http.httpPost(http.ExtFieldUrl, param);
-            return (JsonReturn)JavaScriptConvert.DeserializeObject(x, typeof(JsonReturn));
+            string json = http.httpPost(http.ExtFieldUrl, param);
+            return (JsonReturn)JavaScriptConvert.DeserializeObject(json, typeof(JsonReturn));
         }
 
         /// <summary>
@@ -615,8 +615,8 @@ namespace CloudPublisher
             HttpParam param = new HttpParam();
             param.add("mode", "delete");
             param.add("id", id);
-            string x = http.httpPost(http.ExtFieldUrl, param);
-            return (JsonReturn)JavaScriptConvert.DeserializeObject(x, typeof(JsonReturn));
+            string json = http.httpPost(http.ExtFieldUrl, param);
+            return (JsonReturn)JavaScriptConvert.DeserializeObject(json, typeof(JsonReturn));
         }
 
         /// <summary>
@@ -627,8 +627,8 @@ namespace CloudPublisher
             HttpParam param = new HttpParam();
             param.add("id", id);
             param.add("mode", "load");
-            string x = http.httpPost(http.ExtFieldUrl, param);
-            return (ExtField)JavaScriptConvert.DeserializeObject(x, typeof(ExtField));
+            string json = http.httpPost(http.ExtFieldUrl, param);
+            return (ExtField)JavaScriptConvert.DeserializeObject(json, typeof(ExtField));
         }
 
         public CityList LoadCityListByParent(string parent)
@@ -636,8 +636,8 @@ namespace CloudPublisher
             HttpParam param = new HttpParam();
             param.add("parent", parent);
             param.add("mode", "clientList");
-            string x = http.httpPost(http.CityUrl, param);
-            return (CityList)JavaScriptConvert.DeserializeObject(x, typeof(CityList));
+            string json = http.httpPost(http.CityUrl, param);
+            return (CityList)JavaScriptConvert.DeserializeObject(json, typeof(CityList));
         }
 
         /// <summary>
@@ -649,8 +649,8 @@ namespace CloudPublisher
             param.add("Id", id);
             param.add("Code", code);
             param.add("mode", "edit");
-            string x = HttpHelper.getInstance().httpPost(HttpHelper.getInstance().CityUrl, param);
-            return (JsonReturn)JavaScriptConvert.DeserializeObject(x, typeof(JsonReturn));
+            string json = HttpHelper.getInstance().httpPost(HttpHelper.getInstance().CityUrl, param);
+            return (JsonReturn)JavaScriptConvert.DeserializeObject(json, typeof(JsonReturn));
         }
 
         public HouseTenant LoadHouseTenantEntity(string id)
@@ -686,8 +686,8 @@ namespace CloudPublisher
             param.add("Series", _model.Series);
             param.add("mode", "save");
             // The helper comes from getInstance while the URL is read from the http field.
-            string x = HttpHelper.getInstance().httpPost(http.HouseTenantUrl, param);
-            return (JsonReturn)JavaScriptConvert.DeserializeObject(x, typeof(JsonReturn));
+            string json = HttpHelper.getInstance().httpPost(http.HouseTenantUrl, param);
+            return (JsonReturn)JavaScriptConvert.DeserializeObject(json, typeof(JsonReturn));
         }
 
         public JsonReturn AddHouseTenantEntity(HouseTenant _model)
@@ -707,8 +707,8 @@ namespace CloudPublisher
             param.add("DepositType", _model.DepositType);
             param.add("Series", _model.Series);
             param.add("mode", "add");
-            string x = HttpHelper.getInstance().httpPost(http.HouseTenantUrl, param);
-            return (JsonReturn)JavaScriptConvert.DeserializeObject(x, typeof(JsonReturn));
+            string json = HttpHelper.getInstance().httpPost(http.HouseTenantUrl, param);
+            return (JsonReturn)JavaScriptConvert.DeserializeObject(json, typeof(JsonReturn));
         }
 
         /// <summary>
@@ -719,8 +719,8 @@ namespace CloudPublisher
             HttpParam p = new HttpParam();
             p.add("mode", "count");
             string url = http.addParams(http.SiteUrl, p);
-            string x = http.httpGet(url);
-            return (JsonReturn)JavaScriptConvert.DeserializeObject(x, typeof(JsonReturn));
+            string json = http.httpGet(url);
+            return (JsonReturn)JavaScriptConvert.DeserializeObject(json, typeof(JsonReturn));
         }
 
         /// <summary>
@@ -731,8 +731,8 @@ namespace CloudPublisher
             HttpParam param = new HttpParam();
             param.add("mode", "withdraw");
             param.add("userid", userId);
-            string x = HttpHelper.getInstance().httpPost(HttpHelper.getInstance().WakerUrl, param);
-            return (JsonReturn)JavaScriptConvert.DeserializeObject(x, typeof(JsonReturn));
+            string json = HttpHelper.getInstance().httpPost(HttpHelper.getInstance().WakerUrl, param);
+            return (JsonReturn)JavaScriptConvert.DeserializeObject(json, typeof(JsonReturn));
         }
 
         /// <summary>
@@ -787,8 +787,8 @@ namespace CloudPublisher
             HttpParam param = new HttpParam();
             param.add("mode", "online");
             param.add("id", userId);
-            string x = http.httpPost(http.WakerUrl, param);
-            return (JsonReturn)JavaScriptConvert.DeserializeObject(x, typeof(JsonReturn));
+            string json = http.httpPost(http.WakerUrl, param);
+            return (JsonReturn)JavaScriptConvert.DeserializeObject(json, typeof(JsonReturn));
         }
 
         /// <summary>
