@@ -553,8 +553,7 @@ namespace CloudPublisher
             param.add("mode", "clientList");
             param.add("ObjectId", GroupId);
             string json = HttpHelper.getInstance().httpPost(HttpHelper.getInstance().ExtensionDataUrl, param);
-            ExtensionDataList list = (ExtensionDataList)JavaScriptConvert.DeserializeObject(json, typeof(ExtensionDataList));
-            return list;
+            return (ExtensionDataList)JavaScriptConvert.DeserializeObject(json, typeof(ExtensionDataList));
         }
 
         public JsonReturn AddExtension(ExtensionData _model)
@@ -606,8 +605,7 @@ namespace CloudPublisher
             param.add("UserId", UserId);
             param.add("ObjectId", ObjectId);
             string json = HttpHelper.getInstance().httpPost(HttpHelper.getInstance().ExtFieldUrl, param);
-            ExtFieldList list = (ExtFieldList)JavaScriptConvert.DeserializeObject(json, typeof(ExtFieldList));
-            return list;
+            return (ExtFieldList)JavaScriptConvert.DeserializeObject(json, typeof(ExtFieldList));
         }
 
         public JsonReturn DeleteExtField(string id)

@@ -231,8 +231,7 @@ namespace CloudPublisher {
             try {
                 WebClient client = new WebClient();
                 byte[] buffer = client.DownloadData(url);
-                String data = System.Text.Encoding.GetEncoding("utf-8").GetString(buffer);
-                return data;
+                return System.Text.Encoding.GetEncoding("utf-8").GetString(buffer);
             }
             catch (Exception) {
             }
@@ -261,8 +260,7 @@ namespace CloudPublisher {
                 WebClient client = new WebClient();
                 fullUrl = this.addParams(url, param);
                 byte[] buffer = client.DownloadData(fullUrl);
-                String data = System.Text.Encoding.GetEncoding("utf-8").GetString(buffer);
-                return data;
+                return System.Text.Encoding.GetEncoding("utf-8").GetString(buffer);
             }
             catch (Exception ex) {
                 MessageBox.Show(ex.Message + fullUrl);
@@ -274,8 +272,7 @@ namespace CloudPublisher {
         /// http://publish-server.example/User/Login.aspx?username=2&amp;password=2.
         /// </summary>
         public String comineUrl(String url, HttpParam param) {
-            String reqUrl = url + "?" + param.toString();
-            return reqUrl;
+            return url + "?" + param.toString();
         }
 
         /// <summary>
