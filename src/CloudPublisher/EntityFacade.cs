@@ -255,12 +255,12 @@ namespace CloudPublisher
 
         
 
-        public Result Charge(string userId, decimal money, string adminUser)
+        public Result Charge(string userId, decimal money, string adminId)
         {
             HttpParam param = new HttpParam();
             param.add("userid", userId);
             param.add("money", money.ToString(CultureInfo.InvariantCulture));
-            param.add("adminid", adminUser);
+            param.add("adminid", adminId);
             string s = http.httpPost(http.ChargeUrl, param);
             return createReplyResult(s);
         }
