@@ -13,7 +13,7 @@ using Xunit;
 namespace CloudPublish.Tests
 {
     /// <summary>
-    /// S5 and S14: the menu HTML and the interface language.
+    /// The menu HTML and the interface language.
     /// </summary>
     public class LanguageTests
     {

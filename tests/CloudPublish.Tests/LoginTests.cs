@@ -9,7 +9,7 @@ using Xunit;
 namespace CloudPublish.Tests
 {
     /// <summary>
-    /// S1-S4: logins, passwords, the session's account, registration.
+    /// Logins, passwords, the session's account, registration.
     /// </summary>
     public class LoginTests
     {

@@ -10,7 +10,7 @@ using Xunit;
 namespace CloudPublish.Tests
 {
     /// <summary>
-    /// S11: charges, the sales figure, withdrawals; the grid JSON of a record query.
+    /// Charges, the sales figure, withdrawals; the grid JSON of a record query.
     /// </summary>
     public class MoneyTests
     {

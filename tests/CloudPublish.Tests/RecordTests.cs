@@ -8,7 +8,7 @@ using Xunit;
 namespace CloudPublish.Tests
 {
     /// <summary>
-    /// S15: system settings, system log, dictionary and employ records, added or edited from a request.
+    /// System settings, system log, dictionary and employ records, added or edited from a request.
     /// </summary>
     public class RecordTests
     {

@@ -9,7 +9,7 @@ using Xunit;
 namespace CloudPublish.Tests
 {
     /// <summary>
-    /// S9 and S10: publishing a task group, the wakers' work on its tasks, the waker figure.
+    /// Publishing a task group, the wakers' work on its tasks, the waker figure.
     /// </summary>
     public class TaskTests
     {
