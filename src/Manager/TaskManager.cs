@@ -55,7 +55,6 @@ namespace CloudPublish.Manager
 		/// <returns></returns>
 		public string SortQuery(System.Web.HttpRequest request) 
 		{
-			string tableName = TableName;
 			string orderby = "task_CreateTime";
 			
 			// 接收参数
@@ -80,7 +79,7 @@ namespace CloudPublish.Manager
 			// 带有分页
 			if (limit > 0) 
 			{
-				ds = GetPage(tableName, " * ", where.ToString(false), orderby, limit, page, out recordCount); 
+				ds = GetPage(TableName, " * ", where.ToString(false), orderby, limit, page, out recordCount); 
 				return JsonBuilder.ConvertJQuery(ds.Tables[0], recordCount);
 			}
 			else
